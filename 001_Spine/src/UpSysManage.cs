@@ -1,0 +1,10 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class UpSysManage : MonoBehaviour {
+
+    void Start () {
+	
+	}
+	
+}
