@@ -1,0 +1,24 @@
+/// <summary>
+/// The limited-packet activity: its bundles, with ids 1, 2, ... in order.
+/// </summary>
+public class LimitPacketManager : TActivityBean
+{
+	public LimitPacket[] Packets = new LimitPacket[0];
+
+	public int GetPackerListCount()
+	{
+		return Packets.Length;
+	}
+
+	/// <summary>
+	/// The bundle with this id, or null.
+	/// </summary>
+	public LimitPacket GetPacketItem(int id)
+	{
+		foreach (LimitPacket packet in Packets)
+		{
+			if (packet.Id == id) return packet;
+		}
+		return null;
+	}
+}

@@ -1,0 +1,24 @@
+/// <summary>
+/// The limited-shop activity: its offers, with ids 1, 2, ... in order.
+/// </summary>
+public class LimitShopMarketActivity : TActivityBean
+{
+	public LimitShopItem[] Items = new LimitShopItem[0];
+
+	public int GetShopListCount()
+	{
+		return Items.Length;
+	}
+
+	/// <summary>
+	/// The offer with this id, or null.
+	/// </summary>
+	public LimitShopItem GetShopItem(int id)
+	{
+		foreach (LimitShopItem item in Items)
+		{
+			if (item.Id == id) return item;
+		}
+		return null;
+	}
+}
