@@ -1,0 +1,41 @@
+using UnityEngine;
+using Xunit;
+
+// Job 31: a platform JSON message handed to PlatformMessage.handleMessage reaches
+// unityPlatformMessageHandle and sets the result the menus poll.
+[Collection("Engine")]
+public class PlatformMessageTests
+{
+	static PlatformMessage Receiver()
+	{
+		EngineHost.Reset(null);
+		unityPlatformMessageHandle.InitSelf();
+		return new GameObject("PlatformMessage").AddComponent<PlatformMessage>();
+	}
+
+	[Theory]
+	[InlineData("true", unityPlatformMessageHandle.UnityPlatformPayResultType.PaySuccess)]
+	[InlineData("false", unityPlatformMessageHandle.UnityPlatformPayResultType.PayFail)]
+	[InlineData("1", unityPlatformMessageHandle.UnityPlatformPayResultType.PayFail)]
+	public void PayMessageSetsThePayResultIapControlPolls(string b, unityPlatformMessageHandle.UnityPlatformPayResultType expected)
+	{
+		PlatformMessage receiver = Receiver();
+		unityPlatformMessageHandle.payResultType = unityPlatformMessageHandle.UnityPlatformPayResultType.None;
+		receiver.handleMessage("{\"action\":\"pay\",\"className\":\"PaymentListener\",\"methodName\":\"payNotify\",\"b\":\"" + b + "\",\"order\":\"o1\"}");
+		Assert.Equal(expected, unityPlatformMessageHandle.payResultType);
+	}
+
+	[Fact]
+	public void GiftCodeAndShareMessagesSetTheirResults()
+	{
+		PlatformMessage receiver = Receiver();
+		receiver.handleMessage("{\"action\":\"inputRewardKey\",\"className\":\"RewardListener\",\"methodName\":\"inputRewardNotify\",\"arg0\":\"true\",\"arg1\":\"1*2*3\"}");
+		Assert.Equal(unityPlatformMessageHandle.UnityPlatformInputRewardType.Success, unityPlatformMessageHandle.inputRewardResultType);
+		Assert.Equal("1*2*3", unityPlatformMessageHandle.vipRewardsStr);
+		receiver.handleMessage("{\"action\":\"inputRewardKey\",\"className\":\"RewardListener\",\"methodName\":\"inputRewardNotify\",\"arg0\":\"false\",\"arg1\":\"1*2*3\"}");
+		Assert.Equal(unityPlatformMessageHandle.UnityPlatformInputRewardType.Fail, unityPlatformMessageHandle.inputRewardResultType);
+		Assert.Equal("", unityPlatformMessageHandle.vipRewardsStr);
+		receiver.handleMessage("{\"action\":\"share\",\"className\":\"DialogListener\",\"methodName\":\"cancel\",\"msg\":\"m\",\"imgURL\":\"\"}");
+		Assert.Equal(unityPlatformMessageHandle.UnityPlatformShareAchievementResultType.Fail, unityPlatformMessageHandle.shareAchievementResultType);
+	}
+}
