@@ -183,12 +183,16 @@ namespace UnityEngine
 		}
 
 		// Runs a builder with Awake and OnEnable held back until it is done, as a loaded scene's
-		// objects wake only once all their fields are set.
+		// objects wake only once all their fields are set; then every component it made (active or
+		// not) is placed.
 		internal static void Build(Action builder)
 		{
+			int first = objects.Count;
 			deferDepth++;
 			try { builder(); }
 			finally { deferDepth--; }
+			for (int i = first; i < objects.Count; i++)
+				if (objects[i].inScene) foreach (Component c in objects[i].comps.ToList()) Place(c);
 			FlushDeferred();
 		}
 

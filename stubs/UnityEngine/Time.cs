@@ -8,7 +8,5 @@ namespace UnityEngine
 		internal static int frames;
 		public static float time { get { return (float)now; } }
 		public static float deltaTime { get { return delta; } }
-		public static int frameCount { get { return frames; } }
-		public static float realtimeSinceStartup { get { return (float)now; } }
 	}
 }
