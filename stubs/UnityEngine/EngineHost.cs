@@ -14,10 +14,13 @@ namespace UnityEngine
 		public static float FrameSeconds = 1f / 30f;
 		public static Dictionary<string, Action> SceneBuilders = new Dictionary<string, Action>();
 		public static Dictionary<string, Func<Object>> PrefabBuilders = new Dictionary<string, Func<Object>>();
-		// Called once for each component the code did not get by Instantiate: right before its first
-		// Awake (after the builder that placed it has set its fields), or when Resources.Load has
-		// built the prefab holding it.
+		// Called once for each component a scene or prefab builder made, when the builder is done
+		// (before any Awake), so the start can fill what the builder left unset.
 		public static Action<Component> ComponentPlaced;
+		// Placeholders (the start's blank objects for missing art): an object marked blank, and its
+		// copies, answers GetComponent* for a component it lacks with what BlankComponent gives.
+		public static Func<GameObject, Type, Component> BlankComponent;
+		public static void MarkBlank(GameObject go) { go.blank = true; }
 
 		// Destroys every object (DontDestroyOnLoad ones too), clears the engine's state, sets Time to
 		// 0 and loads PlayerPrefs from dataDir. Builders and ComponentPlaced stay registered.
@@ -189,10 +192,13 @@ namespace UnityEngine
 		{
 			int first = objects.Count;
 			deferDepth++;
-			try { builder(); }
+			try
+			{
+				builder();
+				for (int i = first; i < objects.Count; i++)
+					if (objects[i].inScene) foreach (Component c in objects[i].comps.ToList()) Place(c);
+			}
 			finally { deferDepth--; }
-			for (int i = first; i < objects.Count; i++)
-				if (objects[i].inScene) foreach (Component c in objects[i].comps.ToList()) Place(c);
 			FlushDeferred();
 		}
 
@@ -243,7 +249,6 @@ namespace UnityEngine
 			foreach (Component c in go.comps.ToList())
 			{
 				if (c.destroyed || !go.activeInHierarchy) return;
-				Place(c);
 				if (!(c is Behaviour b)) continue;
 				if (!b.awoken) { b.awoken = true; Call(b, "Awake"); }
 				if (b.enabled && !b.live && !b.destroyed && go.activeInHierarchy) { b.live = true; Call(b, "OnEnable"); }
@@ -324,7 +329,7 @@ namespace UnityEngine
 
 		static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
 		{
-			var go = new GameObject(src.name) { active = src.active, tag = src.tag, layer = src.layer };
+			var go = new GameObject(src.name) { active = src.active, tag = src.tag, layer = src.layer, blank = src.blank };
 			map[src] = go;
 			map[src.transform] = go.transform;
 			go.transform.lp = src.transform.lp; go.transform.lr = src.transform.lr; go.transform.ls = src.transform.ls;

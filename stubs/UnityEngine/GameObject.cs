@@ -14,6 +14,7 @@ namespace UnityEngine
 		internal bool active = true;
 		internal bool asset;   // part of a prefab built for Resources.Load: outside the scene
 		internal bool keep;    // DontDestroyOnLoad
+		internal bool blank;   // a placeholder: see EngineHost.BlankComponent
 		Transform trans;
 
 		public string tag = "Untagged";
@@ -61,7 +62,7 @@ namespace UnityEngine
 		public Component GetComponent(Type type)
 		{
 			foreach (Component c in comps) if (type.IsInstanceOfType(c)) return c;
-			return null;
+			return blank && EngineHost.BlankComponent != null ? EngineHost.BlankComponent(this, type) : null;
 		}
 		public Component GetComponent(string type)
 		{
@@ -79,20 +80,21 @@ namespace UnityEngine
 		public Component GetComponentInChildren(Type type)
 		{
 			if (!activeInHierarchy) return null;
-			Component c = GetComponent(type);
+			Component c = comps.Find(type.IsInstanceOfType);
 			if (c != null) return c;
 			foreach (Transform child in trans.children)
 			{
 				c = child.go.GetComponentInChildren(type);
 				if (c != null) return c;
 			}
-			return null;
+			return blank ? GetComponent(type) : null;
 		}
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
 			var list = new List<T>();
 			Collect(this, includeInactive, list);
+			if (list.Count == 0 && blank && GetComponent(typeof(T)) is T c) list.Add(c);
 			return list.ToArray();
 		}
 		static void Collect<T>(GameObject go, bool includeInactive, List<T> list)

@@ -1,11 +1,12 @@
 using UnityEngine;
 using Xunit;
 
-// Job 31: a platform JSON message handed to PlatformMessage.handleMessage reaches
-// unityPlatformMessageHandle and sets the result the menus poll.
+// Platform and test screens (jobs 31-34).
 [Collection("Engine")]
-public class PlatformMessageTests
+public class PlatformTests
 {
+	// Job 31: a platform JSON message handed to PlatformMessage.handleMessage reaches
+	// unityPlatformMessageHandle and sets the result the menus poll.
 	static PlatformMessage Receiver()
 	{
 		EngineHost.Reset(null);
@@ -37,5 +38,16 @@ public class PlatformMessageTests
 		Assert.Equal("", unityPlatformMessageHandle.vipRewardsStr);
 		receiver.handleMessage("{\"action\":\"share\",\"className\":\"DialogListener\",\"methodName\":\"cancel\",\"msg\":\"m\",\"imgURL\":\"\"}");
 		Assert.Equal(unityPlatformMessageHandle.UnityPlatformShareAchievementResultType.Fail, unityPlatformMessageHandle.shareAchievementResultType);
+	}
+
+	// Job 33: the platform test screen's pay reaches the platform stand-in, which answers unpaid.
+	[Fact]
+	public void PlatformScreenPayIsAnsweredUnpaid()
+	{
+		using var session = new GameSession("debug");
+		unityPlatformMessageHandle.payResultType = unityPlatformMessageHandle.UnityPlatformPayResultType.None;
+		string printed = session.Run("tap pay( int id, string order,  int promotion)");
+		Assert.Contains("\"b\":\"false\"", printed);
+		Assert.Equal(unityPlatformMessageHandle.UnityPlatformPayResultType.PayFail, unityPlatformMessageHandle.payResultType);
 	}
 }

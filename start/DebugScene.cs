@@ -1,0 +1,10 @@
+// The "debug" scene: the first commit's test screens, one object each.
+using UnityEngine;
+
+public static class DebugScene
+{
+	public static void Build()
+	{
+		new GameObject("PlatformInterfaceTest").AddComponent<PlatformInterfaceTest>();
+	}
+}

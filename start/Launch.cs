@@ -1,0 +1,19 @@
+// The launch: what the Unity player and the game's first scene do before the player can act.
+using UnityEngine;
+
+public static class Launch
+{
+	public static void Start(string dataDir, string scene)
+	{
+		EngineHost.Reset(dataDir);
+		Builders.Register();
+		EngineHost.ComponentPlaced = Placeholders.Fill;
+		EngineHost.BlankComponent = Placeholders.Give;
+		// Nothing in the code calls it; the player's native side would, before any SDK reply.
+		unityPlatformMessageHandle.InitSelf();
+		// TODO: start the server stand-in (stubs/server/GameServer.cs) and point NetConfig.LOGIN_URL at it unless SECURITY_LOGIN_URL is set.
+		Application.LoadLevel(scene);
+		EngineHost.Frame();   // the load happens at the end of this frame
+		EngineHost.Frame();   // Start, then the first Update
+	}
+}
