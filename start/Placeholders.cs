@@ -49,7 +49,7 @@ public static class Placeholders
 
 	static bool Fillable(Type t)
 	{
-		return t == typeof(GameObject) || t == typeof(AudioClip) || t == typeof(Transform) || Givable(t == typeof(Collider) ? typeof(BoxCollider) : t);
+		return t == typeof(GameObject) || t == typeof(AudioClip) || t == typeof(Transform) || Givable(Concrete(t));
 	}
 
 	static object Blank(string name, Type type, Component owner)
@@ -62,6 +62,11 @@ public static class Placeholders
 		return go.GetComponent(type);
 	}
 
+	static Type Concrete(Type t)
+	{
+		return t == typeof(Collider) ? typeof(BoxCollider) : t == typeof(Renderer) ? typeof(MeshRenderer) : t;
+	}
+
 	// Any engine or plug-in component, not the project's own scripts (builders place those).
 	static bool Givable(Type t)
 	{
@@ -72,7 +77,7 @@ public static class Placeholders
 	// A blank component for a blank object that lacks it.
 	public static Component Give(GameObject go, Type type)
 	{
-		if (type == typeof(Collider)) type = typeof(BoxCollider);
+		type = Concrete(type);
 		return Givable(type) ? go.AddComponent(type) : null;
 	}
 }

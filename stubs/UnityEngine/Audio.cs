@@ -24,6 +24,15 @@ namespace UnityEngine
 			playing = true;
 			endsAt = Time.now + (clip == null ? 0 : clip.length);
 		}
+		// A one-shot sound over whatever plays; it does not change clip or isPlaying.
+		public void PlayOneShot(AudioClip clip)
+		{
+			Debug.Log("AudioSource '" + name + "' plays '" + (clip == null ? "nothing" : clip.name) + "' once" + (mute ? " (muted)" : ""));
+		}
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+		{
+			Debug.Log("Plays '" + clip.name + "' at " + position);
+		}
 		public void Stop() { playing = false; }
 		public void Pause() { playing = false; }
 	}

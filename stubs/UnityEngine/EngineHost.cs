@@ -405,6 +405,7 @@ namespace UnityEngine
 				return m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg });
 			}
 			catch (TargetInvocationException e) { LogException(e.InnerException); return null; }
+			catch (ArgumentException) { Debug.LogError("Failed to call function " + name + " of class " + b.GetType().Name); return null; }
 		}
 
 		// SendMessage to one object's scripts; false when none has the method.
