@@ -47,7 +47,7 @@ public class CommandHost
 			case "key":
 				if (rest != "back") { Error("unknown key '" + rest + "' (only: back)"); break; }
 				EngineHost.PressKey(KeyCode.Escape);
-				EngineHost.Frame();
+				Settle();
 				break;
 			case "wait":
 				if (words.Length != 1 || !Number(words[0], out float seconds) || seconds < 0) { Error("wait takes a number of seconds"); break; }
@@ -62,6 +62,10 @@ public class CommandHost
 		return true;
 	}
 
+	// Two frames after an action: one for it to take effect (a scene it loads comes at the end of
+	// that frame), one for what it started to run.
+	static void Settle() { EngineHost.Frame(); EngineHost.Frame(); }
+
 	void Error(string message) { output.WriteLine("error: " + message); }
 
 	static bool Number(string s, out float v) { return float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out v); }
@@ -69,7 +73,7 @@ public class CommandHost
 	void Tap(string name)
 	{
 		if (name == "") { Error("tap needs a button name"); return; }
-		if (EngineHost.TapGuiButton(name)) { EngineHost.Frame(); return; }
+		if (EngineHost.TapGuiButton(name)) { Settle(); return; }
 		Error("no button '" + name + "' to tap now");
 	}
 
