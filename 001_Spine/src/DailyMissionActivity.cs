@@ -1,3 +1,5 @@
+using System;
+
 /// <summary>
 /// The daily-mission activity, with the exchanges its tokens buy.
 /// </summary>
@@ -10,10 +12,6 @@ public class DailyMissionActivity : TActivityBean
 	/// </summary>
 	public DailyMissonExchange GetExchange(int id)
 	{
-		foreach (DailyMissonExchange exchange in Exchanges)
-		{
-			if (exchange.Id == id) return exchange;
-		}
-		return null;
+		return Array.Find(Exchanges, exchange => exchange.Id == id);
 	}
 }

@@ -1,3 +1,5 @@
+using System;
+
 /// <summary>
 /// The limited-packet activity: its bundles, with ids 1, 2, ... in order.
 /// </summary>
@@ -15,10 +17,6 @@ public class LimitPacketManager : TActivityBean
 	/// </summary>
 	public LimitPacket GetPacketItem(int id)
 	{
-		foreach (LimitPacket packet in Packets)
-		{
-			if (packet.Id == id) return packet;
-		}
-		return null;
+		return Array.Find(Packets, packet => packet.Id == id);
 	}
 }

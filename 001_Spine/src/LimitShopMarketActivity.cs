@@ -1,3 +1,5 @@
+using System;
+
 /// <summary>
 /// The limited-shop activity: its offers, with ids 1, 2, ... in order.
 /// </summary>
@@ -15,10 +17,6 @@ public class LimitShopMarketActivity : TActivityBean
 	/// </summary>
 	public LimitShopItem GetShopItem(int id)
 	{
-		foreach (LimitShopItem item in Items)
-		{
-			if (item.Id == id) return item;
-		}
-		return null;
+		return Array.Find(Items, item => item.Id == id);
 	}
 }

@@ -87,13 +87,6 @@ public static class GameServer
 		}
 	}
 
-	private static string ReadString(ByteArrayDataInputStream dis)
-	{
-		var chars = new char[dis.readShort()];
-		for (var i = 0; i < chars.Length; i++) chars[i] = dis.readChar();
-		return new string(chars);
-	}
-
 	private static Player PlayerOf(string uuid)
 	{
 		Player player;
@@ -105,7 +98,7 @@ public static class GameServer
 	{
 		int protocolID = dis.readShort();
 		dis.readInt();
-		ReadString(dis);
+		ResponseHandler.readStringShort(dis);
 		var dos = new ByteArrayDataOutputStream();
 		dos.writeShort(protocolID);
 		lock (sync)
@@ -118,17 +111,17 @@ public static class GameServer
 					dos.writeStringShort(uuid);
 					break;
 				case 2:
-					LoginUser(PlayerOf(ReadString(dis)), dos);
+					LoginUser(PlayerOf(ResponseHandler.readStringShort(dis)), dos);
 					break;
 				case 3:
-					Player claimer = PlayerOf(ReadString(dis));
+					Player claimer = PlayerOf(ResponseHandler.readStringShort(dis));
 					int awardType = dis.readInt();
-					string awardId = ReadString(dis);
+					string awardId = ResponseHandler.readStringShort(dis);
 					dos.writeInt(ClaimAward(claimer, awardType, awardId));
 					dos.writeStringShort(awardId);
 					break;
 				case 4:
-					ReadString(dis);
+					ResponseHandler.readStringShort(dis);
 					dis.readByte();
 					dos.writeStringShort(GameServerData.GameVersion);
 					dos.writeShort(GameServerData.Files.Count);
@@ -136,17 +129,17 @@ public static class GameServer
 					break;
 				case 5:
 					string content;
-					string name = ReadString(dis);
+					string name = ResponseHandler.readStringShort(dis);
 					GameServerData.Files.TryGetValue(name, out content);
 					dos.writeStringShort(name);
 					dos.writeUTFInt(content ?? "");
 					break;
 				case 6:
-					ShowMails(PlayerOf(ReadString(dis)), dos);
+					ShowMails(PlayerOf(ResponseHandler.readStringShort(dis)), dos);
 					break;
 				case 7:
 					long lookId = dis.readLong();
-					Player reader = PlayerOf(ReadString(dis));
+					Player reader = PlayerOf(ResponseHandler.readStringShort(dis));
 					bool known = GameServerData.MailById(lookId) != null;
 					if (known) reader.readMails.Add(lookId);
 					dos.writeLong(lookId);
@@ -154,13 +147,13 @@ public static class GameServer
 					break;
 				case 8:
 					long getId = dis.readLong();
-					GetMail(getId, PlayerOf(ReadString(dis)), dos);
+					GetMail(getId, PlayerOf(ResponseHandler.readStringShort(dis)), dos);
 					break;
 				// 9 answers 1 while the player has not taken the activity's current round; 10
 				// records it taken.
 				case 9:
 				case 10:
-					Player taker = PlayerOf(ReadString(dis));
+					Player taker = PlayerOf(ResponseHandler.readStringShort(dis));
 					int aid = dis.readInt();
 					string round;
 					string taken;
