@@ -8,5 +8,7 @@ public static class Builders
 	public static void Register()
 	{
 		EngineHost.SceneBuilders["debug"] = DebugScene.Build;
+		LoadingScene.Register();
+		MainScene.Register();
 	}
 }

@@ -18,6 +18,9 @@ public class CommandHost
 	{
 		c => c is TextMesh t ? "text \"" + t.text + "\"" : null,
 	};
+	// Objects with one of these components are listed without their children (a describer tells
+	// what they hold, e.g. the board's cells).
+	public static readonly List<Type> Folded = new List<Type>();
 
 	public void Run(TextReader input, bool echo)
 	{
@@ -74,6 +77,8 @@ public class CommandHost
 	{
 		if (name == "") { Error("tap needs a button name"); return; }
 		if (EngineHost.TapGuiButton(name)) { Settle(); return; }
+		foreach (tk2dButton b in Buttons())
+			if (b.name == name && b.Tap()) { Settle(); return; }
 		Error("no button '" + name + "' to tap now");
 	}
 
@@ -100,7 +105,13 @@ public class CommandHost
 		foreach (GameObject go in EngineHost.SceneObjects.Where(g => g.transform.parent == null && g.activeSelf))
 			PrintTree(go.transform, "");
 		if (EngineHost.GuiLabels.Count > 0) output.WriteLine("labels: " + string.Join(" | ", EngineHost.GuiLabels));
-		output.WriteLine("buttons: " + string.Join(" | ", EngineHost.GuiButtons));
+		output.WriteLine("buttons: " + string.Join(" | ", EngineHost.GuiButtons.Concat(Buttons().Select(b => b.name).Distinct())));
+	}
+
+	// The tk2d buttons a tap can press now: enabled, on active objects.
+	static IEnumerable<tk2dButton> Buttons()
+	{
+		return EngineHost.SceneObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<tk2dButton>()).Where(b => b.enabled).ToList();
 	}
 
 	void PrintTree(Transform t, string path)
@@ -114,6 +125,7 @@ public class CommandHost
 				if (d != null) shown.Add(d);
 			}
 		if (shown.Count > 0) output.WriteLine("  " + path + ": " + string.Join(", ", shown));
+		if (Folded.Any(f => t.GetComponent(f) != null)) return;
 		foreach (Transform child in t)
 			if (child.gameObject.activeSelf) PrintTree(child, path);
 	}

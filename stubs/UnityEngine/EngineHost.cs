@@ -21,6 +21,9 @@ namespace UnityEngine
 		// copies, answers GetComponent* for a component it lacks with what BlankComponent gives.
 		public static Func<GameObject, Type, Component> BlankComponent;
 		public static void MarkBlank(GameObject go) { go.blank = true; }
+		// A prefab that a scene's field refers to (an asset outside the scene), made the way a
+		// Resources prefab is.
+		public static Object Asset(Func<Object> builder) { return Engine.BuildAsset(builder); }
 
 		// Destroys every object (DontDestroyOnLoad ones too), clears the engine's state, sets Time to
 		// 0 and loads PlayerPrefs from dataDir. Builders and ComponentPlaced stay registered.
@@ -214,6 +217,12 @@ namespace UnityEngine
 		{
 			if (prefabs.TryGetValue(path, out Object o) && !o.destroyed) return o;
 			if (!EngineHost.PrefabBuilders.TryGetValue(path, out Func<Object> builder)) return null;
+			return prefabs[path] = BuildAsset(builder);
+		}
+
+		internal static Object BuildAsset(Func<Object> builder)
+		{
+			Object o;
 			assetDepth++;
 			try
 			{
@@ -224,7 +233,6 @@ namespace UnityEngine
 						foreach (Component c in t.go.comps.ToList()) Place(c);
 			}
 			finally { assetDepth--; }
-			prefabs[path] = o;
 			return o;
 		}
 

@@ -1,0 +1,265 @@
+// The scene "main": one level's board with its layers, the goals, the moves or time, the score,
+// the hero, the tools, the tutorials and the pause button, built with plain Unity API as the scene
+// file holds them. World units are screen pixels with the origin at the lower left, as the tk2d
+// camera shows them: the board's cell (row, col) sits at x 65 + 85 col, y 790 - 85 row.
+using UnityEngine;
+using static Parts;
+using static PlayPrefabs;
+
+static class MainScene
+{
+	public static void Register()
+	{
+		EngineHost.SceneBuilders["main"] = Build;
+		PlayPrefabs.Register();
+		CommandHost.Describers.Add(c => c is SpriteManage s ? Cells(s) : null);
+		CommandHost.Folded.Add(typeof(SpriteManage));
+	}
+
+	// The board as the player sees it, one line a row: each cell's tile (or "-" when it is empty,
+	// blank where the board has no cell), with what covers it, under the screen x of its column.
+	static string Cells(SpriteManage s)
+	{
+		if (s.appearBuffer == null || GridsManage.Instance == null) return null;
+		Camera cam = tk2dCamera.Instance.ScreenCamera;
+		var text = new System.Text.StringBuilder("board, a cell's screen point is its column's x and its row's y\n    x          ");
+		for (int col = 0; col < s.colNum; col++)
+			text.Append(System.Math.Round(cam.WorldToScreenPoint(GridsManage.Instance.GetMapPos(0, col)).x).ToString().PadRight(12));
+		text.Length = text.ToString().TrimEnd().Length;
+		for (int row = 0; row < s.rowNum; row++)
+		{
+			text.Append("\n    row " + row + " y " + System.Math.Round(cam.WorldToScreenPoint(GridsManage.Instance.GetMapPos(row, 0)).y).ToString().PadRight(4));
+			for (int col = 0; col < s.colNum; col++) text.Append(Cell(s, row, col).PadRight(12));
+			text.Length = text.ToString().TrimEnd().Length;
+		}
+		return text.ToString();
+	}
+
+	static string Cell(SpriteManage s, int row, int col)
+	{
+		if (s.levelData[row, col] == 0) return "";
+		GameObject tile = s.appearBuffer.GetObj(row, col);
+		string cell = tile != null ? tile.GetComponent<VTSprite>().Type.ToString().ToLower()
+			: s.levelData[row, col] > 100 ? ((LevelMapType)s.levelData[row, col]).ToString().ToLower() : "-";
+		if (tile != null && tile.GetComponent<VTSprite>().CurrentState != VTSprite.VTState.Normal)
+			cell += "+" + tile.GetComponent<VTSprite>().CurrentState.ToString().ToLower();
+		GameObject mud = MudManage.Instance.mudMap == null ? null : MudManage.Instance.mudMap[row, col];
+		if (mud != null && mud.activeSelf) cell += "+mud";
+		return cell;
+	}
+
+	static void Build()
+	{
+		// In front of every layer: the panels go up to z -200.
+		GameObject camObj = Go(null, "tk2dCamera");
+		camObj.tag = "MainCamera";
+		Camera cam = camObj.AddComponent<Camera>();
+		cam.orthographicSize = Screen.height / 2f;
+		camObj.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f, -500f);
+		camObj.AddComponent<tk2dCamera>();
+		camObj.AddComponent<CameraShake>();
+
+		Background();
+		Add<BGManage>(null, "BGManage").gameObject.AddComponent<AudioSource>();
+		Add<SoundManage>(null, "SoundManage").gameObject.AddComponent<AudioSource>();
+		Add<EffectManage>(null, "EffectManage").qieziHeroSkillEffect = (GameObject)EngineHost.Asset(EggplantPowerPrefab);
+		Add<iapControl>(null, "iapControl").tag = "iApControl";
+		Add<AchievementManage>(null, "AchievementManage");
+		Add<JumpNumManage>(null, "JumpNumManage");
+		Add<LevelExcitation>(null, "LevelExcitation");
+		Add<HillManage>(null, "HillManage").hillPb = (GameObject)EngineHost.Asset(HillPrefab);
+
+		Board();
+		// FailureManage hooks the time dock to TargetManage's EndPlay, which the activity level
+		// raises in TargetManage's Start: it must start first.
+		Moves();
+		Goals();
+		Score();
+		Hero();
+		Tools();
+		Pouch();
+		Tutorials();
+		RootButton(At(Add<PauseButton>(null, "PauseButtonPress").gameObject, 590, 910), "PauseButtonPress");
+
+		foreach (GameObject go in EngineHost.SceneObjects)
+			foreach (tk2dButton b in go.GetComponents<tk2dButton>()) if (b.viewCamera == null) b.viewCamera = cam;
+	}
+
+	// The backdrop: each part anchored to the camera (PlayBG sets the camera).
+	static void Background()
+	{
+		var bg = Add<PlayBG>(null, "PlayBG");
+		Spr(bg, "bgTop").AddComponent<tk2dCameraAnchor>().AnchorPoint = tk2dBaseSprite.Anchor.UpperCenter;
+		Spr(bg, "bgBottom").AddComponent<tk2dCameraAnchor>().AnchorPoint = tk2dBaseSprite.Anchor.LowerCenter;
+	}
+
+	// The board: GridsManage hands each layer the level's map in Awake; each layer builds itself.
+	static void Board()
+	{
+		var g = Add<GridsManage>(null, "GridsManage");
+		g.posAnchor = At(Go(g, "posAnchor"), 65, 790).transform;
+		g.SpriteManage = Add<SpriteManage>(g, "SpriteManage");
+		g.SpriteManage.GridPb = (GameObject)EngineHost.Asset(TilePrefab);
+		g.SpriteManage.touchLine = Add<LineManage>(g.SpriteManage, "touchLine");
+		g.SpriteManage.noway = Spr(g.SpriteManage, "noway", null, false).GetComponent<tk2dSprite>();
+		g.BackImageManage = Add<BackImageManage>(g, "BackImageManage");
+		g.GridsBGManage = Add<GridsBGManage>(g, "GridsBGManage");
+		g.boundLightManage = Add<BoundLightManage>(g, "BoundLightManage");
+		g.mudManage = Add<MudManage>(g, "MudManage");
+		g.ropeManage = Add<RopeManage>(g, "RopeManage");
+		g.boxManage = Add<BoxManage>(g, "BoxManage");
+		g.boxManage.GridPb = (GameObject)EngineHost.Asset(BoxPrefab);
+		g.boxManage.mudManage = g.mudManage;
+		g.stoneManage = Add<StoneManage>(g, "StoneManage");
+		// The dark mask centred on the board, between the tiles (z 0) and a lit tile (z -5).
+		g.nightManage = Add<NightManage>(g, "NightManage");
+		At(g.nightManage.gameObject, 320, 492.5f, -3);
+		g.nightManage.GridPb = (GameObject)EngineHost.Asset(NightMaskPrefab);
+	}
+
+	// Moves or seconds left, top left: FailureManage shows the dock the level ends by.
+	static void Moves()
+	{
+		var f = Add<FailureManage>(null, "FailureManage");
+		At(f.gameObject, 70, 900);
+		var steps = Add<stepDock>(f, "stepDock");
+		steps.numText = Text(steps, "numText").GetComponent<TextMesh>();
+		f.stepDock = steps.gameObject;
+		var time = Add<timeDock>(f, "timeDock");
+		time.numText = Text(time, "numText").GetComponent<TextMesh>();
+		f.timeDock = time.gameObject;
+	}
+
+	// The goals along the top; the pop-up that lists them when the level opens; the results board.
+	static void Goals()
+	{
+		var t = Add<TargetManage>(null, "TargetManage");
+		At(t.gameObject, 320, 900);
+		GameObject board = Go(t, "TargetsBoard");
+		board.tag = "TargetsBoard";
+		t.targetPopUp = At(Go(t, "targetPopUp"), 0, -420);
+		Target[] slots = new Target[4];
+		for (int i = 0; i < 4; i++)
+		{
+			var s = slots[i] = At(Add<Target>(board, "target0" + (i + 1)).gameObject, -150 + 100 * i, 0).GetComponent<Target>();
+			s.spriteObj = Sprite(s, "spriteObj");
+			s.num01 = Sprite(s, "num01");
+			s.num02 = Sprite(s, "num02");
+			GameObject pop = At(Go(t.targetPopUp, "target0" + (i + 1)), -150 + 100 * i, 0);
+			s.spritePopUp = Sprite(pop, "spritePopUp", false);
+			s.x_popUp = Sprite(pop, "x_popUp", false);
+			s.num01_popUp = Sprite(pop, "num01_popUp", false);
+			s.num02_popUp = Sprite(pop, "num02_popUp", false);
+		}
+		t.target01 = slots[0]; t.target02 = slots[1]; t.target03 = slots[2]; t.target04 = slots[3];
+		t.scoreToSkill = Sprite(t, "scoreToSkill");
+		t.successPan = (GameObject)EngineHost.Asset(WinBoardPrefab);
+	}
+
+	// The score bar under the goals, with a star at each third.
+	static void Score()
+	{
+		var s = Add<ScoreManage>(null, "ScoreManage");
+		At(s.gameObject, 320, 835);
+		s.barBG = Go(s, "barBG").AddComponent<tk2dSlicedSprite>();
+		s.bar = Go(s, "bar").AddComponent<tk2dSlicedSprite>();
+		s.star1 = Sprite(s, "star1");
+		s.star2 = Sprite(s, "star2");
+		s.star3 = Sprite(s, "star3");
+		s.star1_Percent = 0.3f;
+		s.star2_Percent = 0.6f;
+		s.star3_Percent = 1f;
+	}
+
+	// The hero, bottom left: a drag from its dock (the "HeroDock" layer) aims the hero skill.
+	static void Hero()
+	{
+		var h = Add<HeroManage>(null, "HeroManage");
+		At(h.gameObject, 80, 90);
+		h.HeroDock = Collider(Go(h, "HeroDock"), "HeroDock", 130, 130);
+		h.HeroDock.tag = "HeroDock";
+		h.board = Go(h, "board");
+		h.energyBar = Go(h, "energyBar").AddComponent<tk2dClippedSprite>();
+	}
+
+	// The tool buttons along the bottom, each its tool's own button; the radar and the swap hide
+	// until their tutorial levels are passed. A buy pop-up offers a tool when none is left.
+	static void Tools()
+	{
+		var m = Add<ToolsManage>(null, "ToolsManage");
+		m.radarButton = Tool<RadarTool>(m, "radarButton", 260).gameObject;
+		m.radarButton.tag = "RadarButton";
+		m.bombButton = Tool<BombTool>(m, "bombButton", 360).gameObject;
+		m.exchangeButton = Tool<ExchangeTool>(m, "exchangeButton", 460).gameObject;
+		m.exchangeButton.tag = "ExchangeButton";
+		m.addStepButton = Tool<AddStepTool>(m, "addStepButton", 560).gameObject;
+
+		var buy = Add<BuyPopByTools>(null, "BuyPopByTools");
+		buy.board = Go(buy, "board");
+		Centered(buy.board);
+		buy.priceText = Text(buy.board, "priceText").GetComponent<TextMesh>();
+		Btn(buy.board, "BuyButtonPress", buy);
+		Btn(buy.board, "CloseButtonPress", buy);
+	}
+
+	static T Tool<T>(Component parent, string name, float x) where T : AllTools
+	{
+		var t = Add<T>(parent, name);
+		At(t.gameObject, x, 90);
+		RootButton(t.gameObject, "ButtonPress");
+		// Touches on a button are not aimed at the board (AllTools.IsCancelTouch).
+		t.gameObject.AddComponent<BoxCollider>().size = new Vector3(90, 90, 1);
+		t.numText = Text(t, "numText").GetComponent<TextMesh>();
+		t.toolIcoImage = Spr(t, "toolIcoImage", null, false);
+		return t;
+	}
+
+	// The pouch of rewards the level holds, top right.
+	static void Pouch()
+	{
+		var j = Add<JInnangManage>(null, "JInnangManage");
+		At(j.gameObject, 510, 905);
+		Btn(j, "JInnangButtonPress", j).name = "jinnang";
+		j.board = Go(j, "board");
+		j.contentText = Text(j.board, "contentText").GetComponent<TextMesh>();
+	}
+
+	// The tutorial boards over a dark background (the "BlackBG" layer) that stops touches, except on
+	// the tiles a step raises in front of it.
+	static void Tutorials()
+	{
+		var m = Add<TeachManage>(null, "TeachManage");
+		At(m.gameObject, 320, 480);
+		m.mainBlackBG = Collider(At(Go(m, "mainBlackBG"), 0, 0, -35), "BlackBG", Screen.width, Screen.height);
+
+		var s = Add<TeachBoardSmall>(m, "TeachBoardSmall");
+		At(s.gameObject, 0, 0, -30);
+		s.BlackBG = Collider(Go(s, "BlackBG"), "BlackBG", Screen.width, Screen.height);
+		s.mainBoard = At(Go(s, "mainBoard"), 0, 6, -15);
+		s.text = Text(s.mainBoard, "text").GetComponent<TextMesh>();
+		s.buttonBoard = Button(s.mainBoard, "TeachButtton", "ButtonPress", s);
+		s.finger = Sprite(s, "finger", false);
+		s.fingerAnimation = (GameObject)EngineHost.Asset(() => SpineObj(null, "fingerAnimation"));
+		m.TeachBoardSmall = s.gameObject;
+
+		var b = Add<TeachBoardBig>(m, "TeachBoardBig");
+		At(b.gameObject, 0, 0, -40);
+		b.image = Sprite(b, "image");
+		b.text = Text(b, "text").GetComponent<TextMesh>();
+		Button(b, "TeachButttonBig", "ButtonPress", b);
+		m.TeachBoardBig = b.gameObject;
+	}
+
+	static tk2dSprite Sprite(object parent, string name, bool active = true)
+	{
+		return Spr(parent, name, null, active).GetComponent<tk2dSprite>();
+	}
+
+	// A button on the object of the component it calls.
+	static void RootButton(GameObject go, string message)
+	{
+		var b = go.AddComponent<tk2dButton>();
+		b.targetObject = go;
+		b.messageName = message;
+	}
+}
