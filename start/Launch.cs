@@ -11,7 +11,9 @@ public static class Launch
 		EngineHost.BlankComponent = Placeholders.Give;
 		// Nothing in the code calls it; the player's native side would, before any SDK reply.
 		unityPlatformMessageHandle.InitSelf();
-		// TODO: start the server stand-in (stubs/server/GameServer.cs) and point NetConfig.LOGIN_URL at it unless SECURITY_LOGIN_URL is set.
+		// The game's server: the stand-in in this process, or the one the setting SECURITY_LOGIN_URL names.
+		string loginUrl = System.Environment.GetEnvironmentVariable("SECURITY_LOGIN_URL");
+		NetConfig.LOGIN_URL = string.IsNullOrEmpty(loginUrl) ? GameServer.Start() : loginUrl;
 		Application.LoadLevel(scene);
 		EngineHost.Frame();   // the load happens at the end of this frame
 		EngineHost.Frame();   // Start, then the first Update
