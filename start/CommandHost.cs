@@ -77,8 +77,6 @@ public class CommandHost
 	{
 		if (name == "") { Error("tap needs a button name"); return; }
 		if (EngineHost.TapGuiButton(name)) { Settle(); return; }
-		foreach (tk2dButton b in Buttons())
-			if (b.name == name && b.Tap()) { Settle(); return; }
 		Error("no button '" + name + "' to tap now");
 	}
 
@@ -105,13 +103,7 @@ public class CommandHost
 		foreach (GameObject go in EngineHost.SceneObjects.Where(g => g.transform.parent == null && g.activeSelf))
 			PrintTree(go.transform, "");
 		if (EngineHost.GuiLabels.Count > 0) output.WriteLine("labels: " + string.Join(" | ", EngineHost.GuiLabels));
-		output.WriteLine("buttons: " + string.Join(" | ", EngineHost.GuiButtons.Concat(Buttons().Select(b => b.name).Distinct())));
-	}
-
-	// The tk2d buttons a tap can press now: enabled, on active objects.
-	static IEnumerable<tk2dButton> Buttons()
-	{
-		return EngineHost.SceneObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<tk2dButton>()).Where(b => b.enabled).ToList();
+		output.WriteLine("buttons: " + string.Join(" | ", EngineHost.GuiButtons));
 	}
 
 	void PrintTree(Transform t, string path)

@@ -13,7 +13,11 @@ static class MainScene
 		EngineHost.SceneBuilders["main"] = Build;
 		PlayPrefabs.Register();
 		CommandHost.Describers.Add(c => c is SpriteManage s ? Cells(s) : null);
-		CommandHost.Folded.Add(typeof(SpriteManage));
+		CommandHost.Describers.Add(c => c is HeroManage h ? Hero(h) : null);
+		CommandHost.Describers.Add(c => c is ScoreManage s && s.bar != null ? "score " + s.NowScore : null);
+		// The tiles are listed as the board's cells; the board's frame, backdrop and checkers only
+		// decorate it.
+		CommandHost.Folded.AddRange(new[] { typeof(SpriteManage), typeof(BoundLightManage), typeof(GridsBGManage), typeof(BackImageManage) });
 	}
 
 	// The board as the player sees it, one line a row: each cell's tile (or "-" when it is empty,
@@ -33,6 +37,14 @@ static class MainScene
 			text.Length = text.ToString().TrimEnd().Length;
 		}
 		return text.ToString();
+	}
+
+	// The hero's meter, and where a drag from its dock starts.
+	static string Hero(HeroManage h)
+	{
+		Vector3 dock = tk2dCamera.Instance.ScreenCamera.WorldToScreenPoint(h.HeroDock.transform.position);
+		return "hero " + h.HeroType.ToString().ToLower() + ", meter " + h.NowHeroEnergy + " of " + h.TotalHeroEnergy
+			+ ", dock at " + System.Math.Round(dock.x) + " " + System.Math.Round(dock.y);
 	}
 
 	static string Cell(SpriteManage s, int row, int col)
@@ -98,10 +110,6 @@ static class MainScene
 	{
 		var g = Add<GridsManage>(null, "GridsManage");
 		g.posAnchor = At(Go(g, "posAnchor"), 65, 790).transform;
-		g.SpriteManage = Add<SpriteManage>(g, "SpriteManage");
-		g.SpriteManage.GridPb = (GameObject)EngineHost.Asset(TilePrefab);
-		g.SpriteManage.touchLine = Add<LineManage>(g.SpriteManage, "touchLine");
-		g.SpriteManage.noway = Spr(g.SpriteManage, "noway", null, false).GetComponent<tk2dSprite>();
 		g.BackImageManage = Add<BackImageManage>(g, "BackImageManage");
 		g.GridsBGManage = Add<GridsBGManage>(g, "GridsBGManage");
 		g.boundLightManage = Add<BoundLightManage>(g, "BoundLightManage");
@@ -115,6 +123,12 @@ static class MainScene
 		g.nightManage = Add<NightManage>(g, "NightManage");
 		At(g.nightManage.gameObject, 320, 492.5f, -3);
 		g.nightManage.GridPb = (GameObject)EngineHost.Asset(NightMaskPrefab);
+		// The tiles last: RopeManage's Instance only exists once its Start has run, and the
+		// activity level looks for lines in SpriteManage's Start.
+		g.SpriteManage = Add<SpriteManage>(g, "SpriteManage");
+		g.SpriteManage.GridPb = (GameObject)EngineHost.Asset(TilePrefab);
+		g.SpriteManage.touchLine = Add<LineManage>(g.SpriteManage, "touchLine");
+		g.SpriteManage.noway = Spr(g.SpriteManage, "noway", null, false).GetComponent<tk2dSprite>();
 	}
 
 	// Moves or seconds left, top left: FailureManage shows the dock the level ends by.
@@ -122,10 +136,10 @@ static class MainScene
 	{
 		var f = Add<FailureManage>(null, "FailureManage");
 		At(f.gameObject, 70, 900);
-		var steps = Add<stepDock>(f, "stepDock");
+		var steps = At(Add<stepDock>(f, "stepDock").gameObject, 0, 0).GetComponent<stepDock>();
 		steps.numText = Text(steps, "numText").GetComponent<TextMesh>();
 		f.stepDock = steps.gameObject;
-		var time = Add<timeDock>(f, "timeDock");
+		var time = At(Add<timeDock>(f, "timeDock").gameObject, 0, 0).GetComponent<timeDock>();
 		time.numText = Text(time, "numText").GetComponent<TextMesh>();
 		f.timeDock = time.gameObject;
 	}
@@ -135,7 +149,7 @@ static class MainScene
 	{
 		var t = Add<TargetManage>(null, "TargetManage");
 		At(t.gameObject, 320, 900);
-		GameObject board = Go(t, "TargetsBoard");
+		GameObject board = At(Go(t, "TargetsBoard"), 0, 0);
 		board.tag = "TargetsBoard";
 		t.targetPopUp = At(Go(t, "targetPopUp"), 0, -420);
 		Target[] slots = new Target[4];
@@ -176,9 +190,9 @@ static class MainScene
 	{
 		var h = Add<HeroManage>(null, "HeroManage");
 		At(h.gameObject, 80, 90);
-		h.HeroDock = Collider(Go(h, "HeroDock"), "HeroDock", 130, 130);
+		h.HeroDock = Collider(At(Go(h, "HeroDock"), 0, 0), "HeroDock", 130, 130);
 		h.HeroDock.tag = "HeroDock";
-		h.board = Go(h, "board");
+		h.board = At(Go(h, "board"), 0, 0);
 		h.energyBar = Go(h, "energyBar").AddComponent<tk2dClippedSprite>();
 	}
 
@@ -234,7 +248,7 @@ static class MainScene
 
 		var s = Add<TeachBoardSmall>(m, "TeachBoardSmall");
 		At(s.gameObject, 0, 0, -30);
-		s.BlackBG = Collider(Go(s, "BlackBG"), "BlackBG", Screen.width, Screen.height);
+		s.BlackBG = Collider(At(Go(s, "BlackBG"), 0, 0), "BlackBG", Screen.width, Screen.height);
 		s.mainBoard = At(Go(s, "mainBoard"), 0, 6, -15);
 		s.text = Text(s.mainBoard, "text").GetComponent<TextMesh>();
 		s.buttonBoard = Button(s.mainBoard, "TeachButtton", "ButtonPress", s);
