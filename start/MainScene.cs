@@ -1,7 +1,8 @@
 // The scene "main": one level's board with its layers, the goals, the moves or time, the score,
 // the hero, the tools, the tutorials and the pause button, built with plain Unity API as the scene
 // file holds them. World units are screen pixels with the origin at the lower left, as the tk2d
-// camera shows them: the board's cell (row, col) sits at x 65 + 85 col, y 790 - 85 row.
+// camera shows them: the board's cell (row, col) sits at x 57 + 85 col, y 722 - 85 row, where the
+// tutorials' fixed finger points put it (cell 6,1 at 142 212; the hero at 142 836 above the board).
 using UnityEngine;
 using static Parts;
 using static PlayPrefabs;
@@ -21,22 +22,49 @@ static class MainScene
 	}
 
 	// The board as the player sees it, one line a row: each cell's tile (or "-" when it is empty,
-	// blank where the board has no cell), with what covers it, under the screen x of its column.
+	// blank where the board has no cell) with what holds or covers it, under the screen x of its
+	// column; then the ropes between cells.
 	static string Cells(SpriteManage s)
 	{
 		if (s.appearBuffer == null || GridsManage.Instance == null) return null;
 		Camera cam = tk2dCamera.Instance.ScreenCamera;
+		var cells = new string[s.rowNum, s.colNum];
+		int width = 6;
+		for (int row = 0; row < s.rowNum; row++)
+			for (int col = 0; col < s.colNum; col++) width = Mathf.Max(width, (cells[row, col] = Cell(s, row, col)).Length + 2);
 		var text = new System.Text.StringBuilder("board, a cell's screen point is its column's x and its row's y\n    x          ");
 		for (int col = 0; col < s.colNum; col++)
-			text.Append(System.Math.Round(cam.WorldToScreenPoint(GridsManage.Instance.GetMapPos(0, col)).x).ToString().PadRight(12));
-		text.Length = text.ToString().TrimEnd().Length;
+			text.Append(System.Math.Round(cam.WorldToScreenPoint(GridsManage.Instance.GetMapPos(0, col)).x).ToString().PadRight(width));
 		for (int row = 0; row < s.rowNum; row++)
 		{
-			text.Append("\n    row " + row + " y " + System.Math.Round(cam.WorldToScreenPoint(GridsManage.Instance.GetMapPos(row, 0)).y).ToString().PadRight(4));
-			for (int col = 0; col < s.colNum; col++) text.Append(Cell(s, row, col).PadRight(12));
 			text.Length = text.ToString().TrimEnd().Length;
+			text.Append("\n    row " + row + " y " + System.Math.Round(cam.WorldToScreenPoint(GridsManage.Instance.GetMapPos(row, 0)).y).ToString().PadRight(4));
+			for (int col = 0; col < s.colNum; col++) text.Append(cells[row, col].PadRight(width));
 		}
+		text.Length = text.ToString().TrimEnd().Length;
+		int[,] ropes = RopeManage.Instance == null ? null : RopeManage.Instance.levelData;
+		string[] sides = { "", "left", "top", "right", "bottom" };
+		var list = new System.Collections.Generic.List<string>();
+		for (int row = 0; ropes != null && row < s.rowNum; row++)
+			for (int col = 0; col < s.colNum; col++)
+				if (ropes[row, col] > 0 && ropes[row, col] < sides.Length) list.Add(row + "," + col + " " + sides[ropes[row, col]]);
+		if (list.Count > 0) text.Append("\n    ropes (row,col side): " + string.Join(" | ", list));
 		return text.ToString();
+	}
+
+	static string Cell(SpriteManage s, int row, int col)
+	{
+		int data = s.levelData[row, col];
+		if (data == 0) return "";
+		GameObject tile = s.appearBuffer.GetObj(row, col);
+		VTSprite v = tile == null ? null : tile.GetComponent<VTSprite>();
+		string cell = v != null ? v.Type.ToString().ToLower()
+			: data == (int)LevelMapType.Stone ? "stone" : data == HillManage.hillCell ? "hill" : data == 111 ? "box" : data > 100 ? data.ToString() : "-";
+		if (v != null && v.CurrentState != VTSprite.VTState.Normal)
+			cell += "/" + (v.CurrentState == VTSprite.VTState.Freezing ? "ice" : v.CurrentState == VTSprite.VTState.Gasing ? "gas" : "solid");
+		GameObject mud = MudManage.Instance.mudMap == null ? null : MudManage.Instance.mudMap[row, col];
+		if (mud != null && mud.activeSelf) cell += "/mud";
+		return cell;
 	}
 
 	// The hero's meter, and where a drag from its dock starts.
@@ -47,18 +75,6 @@ static class MainScene
 			+ ", dock at " + System.Math.Round(dock.x) + " " + System.Math.Round(dock.y);
 	}
 
-	static string Cell(SpriteManage s, int row, int col)
-	{
-		if (s.levelData[row, col] == 0) return "";
-		GameObject tile = s.appearBuffer.GetObj(row, col);
-		string cell = tile != null ? tile.GetComponent<VTSprite>().Type.ToString().ToLower()
-			: s.levelData[row, col] > 100 ? ((LevelMapType)s.levelData[row, col]).ToString().ToLower() : "-";
-		if (tile != null && tile.GetComponent<VTSprite>().CurrentState != VTSprite.VTState.Normal)
-			cell += "+" + tile.GetComponent<VTSprite>().CurrentState.ToString().ToLower();
-		GameObject mud = MudManage.Instance.mudMap == null ? null : MudManage.Instance.mudMap[row, col];
-		if (mud != null && mud.activeSelf) cell += "+mud";
-		return cell;
-	}
 
 	static void Build()
 	{
@@ -91,7 +107,7 @@ static class MainScene
 		Tools();
 		Pouch();
 		Tutorials();
-		RootButton(At(Add<PauseButton>(null, "PauseButtonPress").gameObject, 590, 910), "PauseButtonPress");
+		RootButton(At(Add<PauseButton>(null, "PauseButtonPress").gameObject, 600, 920), "PauseButtonPress");
 
 		foreach (GameObject go in EngineHost.SceneObjects)
 			foreach (tk2dButton b in go.GetComponents<tk2dButton>()) if (b.viewCamera == null) b.viewCamera = cam;
@@ -109,7 +125,7 @@ static class MainScene
 	static void Board()
 	{
 		var g = Add<GridsManage>(null, "GridsManage");
-		g.posAnchor = At(Go(g, "posAnchor"), 65, 790).transform;
+		g.posAnchor = At(Go(g, "posAnchor"), 57, 722).transform;
 		g.BackImageManage = Add<BackImageManage>(g, "BackImageManage");
 		g.GridsBGManage = Add<GridsBGManage>(g, "GridsBGManage");
 		g.boundLightManage = Add<BoundLightManage>(g, "BoundLightManage");
@@ -121,7 +137,7 @@ static class MainScene
 		g.stoneManage = Add<StoneManage>(g, "StoneManage");
 		// The dark mask centred on the board, between the tiles (z 0) and a lit tile (z -5).
 		g.nightManage = Add<NightManage>(g, "NightManage");
-		At(g.nightManage.gameObject, 320, 492.5f, -3);
+		At(g.nightManage.gameObject, 312, 424.5f, -3);
 		g.nightManage.GridPb = (GameObject)EngineHost.Asset(NightMaskPrefab);
 		// The tiles last: RopeManage's Instance only exists once its Start has run, and the
 		// activity level looks for lines in SpriteManage's Start.
@@ -131,11 +147,11 @@ static class MainScene
 		g.SpriteManage.noway = Spr(g.SpriteManage, "noway", null, false).GetComponent<tk2dSprite>();
 	}
 
-	// Moves or seconds left, top left: FailureManage shows the dock the level ends by.
+	// Moves or seconds left, top centre: FailureManage shows the dock the level ends by.
 	static void Moves()
 	{
 		var f = Add<FailureManage>(null, "FailureManage");
-		At(f.gameObject, 70, 900);
+		At(f.gameObject, 290, 900);
 		var steps = At(Add<stepDock>(f, "stepDock").gameObject, 0, 0).GetComponent<stepDock>();
 		steps.numText = Text(steps, "numText").GetComponent<TextMesh>();
 		f.stepDock = steps.gameObject;
@@ -148,14 +164,14 @@ static class MainScene
 	static void Goals()
 	{
 		var t = Add<TargetManage>(null, "TargetManage");
-		At(t.gameObject, 320, 900);
+		At(t.gameObject, 450, 880);
 		GameObject board = At(Go(t, "TargetsBoard"), 0, 0);
 		board.tag = "TargetsBoard";
-		t.targetPopUp = At(Go(t, "targetPopUp"), 0, -420);
+		t.targetPopUp = At(Go(t, "targetPopUp"), -130, -400);
 		Target[] slots = new Target[4];
 		for (int i = 0; i < 4; i++)
 		{
-			var s = slots[i] = At(Add<Target>(board, "target0" + (i + 1)).gameObject, -150 + 100 * i, 0).GetComponent<Target>();
+			var s = slots[i] = At(Add<Target>(board, "target0" + (i + 1)).gameObject, -90 + 60 * i, 0).GetComponent<Target>();
 			s.spriteObj = Sprite(s, "spriteObj");
 			s.num01 = Sprite(s, "num01");
 			s.num02 = Sprite(s, "num02");
@@ -174,7 +190,7 @@ static class MainScene
 	static void Score()
 	{
 		var s = Add<ScoreManage>(null, "ScoreManage");
-		At(s.gameObject, 320, 835);
+		At(s.gameObject, 450, 815);
 		s.barBG = Go(s, "barBG").AddComponent<tk2dSlicedSprite>();
 		s.bar = Go(s, "bar").AddComponent<tk2dSlicedSprite>();
 		s.star1 = Sprite(s, "star1");
@@ -185,18 +201,18 @@ static class MainScene
 		s.star3_Percent = 1f;
 	}
 
-	// The hero, bottom left: a drag from its dock (the "HeroDock" layer) aims the hero skill.
+	// The hero, top left: a drag from its dock (the "HeroDock" layer) aims the hero skill.
 	static void Hero()
 	{
 		var h = Add<HeroManage>(null, "HeroManage");
-		At(h.gameObject, 80, 90);
-		h.HeroDock = Collider(At(Go(h, "HeroDock"), 0, 0), "HeroDock", 130, 130);
+		At(h.gameObject, 142, 836);
+		h.HeroDock = Collider(At(Go(h, "HeroDock"), 0, 0), "HeroDock", 110, 110);
 		h.HeroDock.tag = "HeroDock";
 		h.board = At(Go(h, "board"), 0, 0);
 		h.energyBar = Go(h, "energyBar").AddComponent<tk2dClippedSprite>();
 	}
 
-	// The tool buttons along the bottom, each its tool's own button; the radar and the swap hide
+	// The tool buttons under the board, each its tool's own button; the radar and the swap hide
 	// until their tutorial levels are passed. A buy pop-up offers a tool when none is left.
 	static void Tools()
 	{
@@ -219,20 +235,20 @@ static class MainScene
 	static T Tool<T>(Component parent, string name, float x) where T : AllTools
 	{
 		var t = Add<T>(parent, name);
-		At(t.gameObject, x, 90);
+		At(t.gameObject, x, 40);
 		RootButton(t.gameObject, "ButtonPress");
 		// Touches on a button are not aimed at the board (AllTools.IsCancelTouch).
-		t.gameObject.AddComponent<BoxCollider>().size = new Vector3(90, 90, 1);
+		t.gameObject.AddComponent<BoxCollider>().size = new Vector3(80, 80, 1);
 		t.numText = Text(t, "numText").GetComponent<TextMesh>();
 		t.toolIcoImage = Spr(t, "toolIcoImage", null, false);
 		return t;
 	}
 
-	// The pouch of rewards the level holds, top right.
+	// The pouch of rewards the level holds, right of the goals.
 	static void Pouch()
 	{
 		var j = Add<JInnangManage>(null, "JInnangManage");
-		At(j.gameObject, 510, 905);
+		At(j.gameObject, 600, 830);
 		Btn(j, "JInnangButtonPress", j).name = "jinnang";
 		j.board = Go(j, "board");
 		j.contentText = Text(j.board, "contentText").GetComponent<TextMesh>();
@@ -244,11 +260,11 @@ static class MainScene
 	{
 		var m = Add<TeachManage>(null, "TeachManage");
 		At(m.gameObject, 320, 480);
-		m.mainBlackBG = Collider(At(Go(m, "mainBlackBG"), 0, 0, -35), "BlackBG", Screen.width, Screen.height);
+		m.mainBlackBG = Collider(At(Spr(m, "mainBlackBG"), 0, 0, -35), "BlackBG", Screen.width, Screen.height);
 
 		var s = Add<TeachBoardSmall>(m, "TeachBoardSmall");
 		At(s.gameObject, 0, 0, -30);
-		s.BlackBG = Collider(At(Go(s, "BlackBG"), 0, 0), "BlackBG", Screen.width, Screen.height);
+		s.BlackBG = Collider(At(Spr(s, "BlackBG"), 0, 0), "BlackBG", Screen.width, Screen.height);
 		s.mainBoard = At(Go(s, "mainBoard"), 0, 6, -15);
 		s.text = Text(s.mainBoard, "text").GetComponent<TextMesh>();
 		s.buttonBoard = Button(s.mainBoard, "TeachButtton", "ButtonPress", s);
