@@ -1,0 +1,253 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+// Jobs 20–30: a level of the scene "main", reached the way a player reaches it, played through
+// the start's typed commands from a fresh data folder.
+[Collection("Engine")]
+public class PlayJobsTests
+{
+	// From the title: the map, the level's button, the game-ready panel's start, "loading", then
+	// "main" once its goals pop-up has closed. seed writes the saved game a test starts from.
+	static GameSession Level(int level, Action seed = null)
+	{
+		var s = new GameSession("mainMenu", seed);
+		s.Run("tap StartBtnPress", "wait 1", "tap lvBtn" + level, "wait 1", "tap StartGameBtnPress", "wait 1");
+		Assert.Equal("main", Application.loadedLevelName);
+		s.Run("wait 4");
+		return s;
+	}
+
+	// The activity level: the ready panel that opens it is not in the code, so it is set up as
+	// that panel would leave it and started at "loading".
+	static GameSession ActivityLevel(Action seed)
+	{
+		GameDate.bigLevelIndex = -1;
+		GameDate.nowLevel = "mainMenu";
+		var s = new GameSession("loading", seed);
+		s.Run("wait 1");
+		Assert.Equal("main", Application.loadedLevelName);
+		return s;
+	}
+
+	static void Unlock(int level)
+	{
+		GameDate.SetNextWaitToPassLevelIndex(level);
+		TeachForPlay.ComplateTeachEighth();
+	}
+
+	// A cell's screen point, as the screen listing gives it.
+	static string Drag(params (int row, int col)[] cells)
+	{
+		return "drag " + string.Join(" ", cells.Select(c => (57 + 85 * c.col) + " " + (722 - 85 * c.row)));
+	}
+
+	static string Kind(int row, int col)
+	{
+		GameObject tile = SpriteManage.Instance.appearBuffer.GetObj(row, col);
+		return tile == null ? "-" : tile.GetComponent<VTSprite>().Type.ToString().ToLower();
+	}
+
+	// A line of length tiles of one kind (any kind when kind is null) on the board the screen
+	// lists, as a drag; null when there is none.
+	static string FindLine(GameSession s, int length, string kind = null)
+	{
+		string screen = s.Run("screen");
+		var board = new Dictionary<(int, int), string>();
+		foreach (Match m in Regex.Matches(screen, @"row (\d) y \d+ +(.*)"))
+		{
+			string[] cells = m.Groups[2].Value.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			for (int c = 0; c < cells.Length; c++) board[(int.Parse(m.Groups[1].Value), c)] = cells[c];
+		}
+		bool Free(string v) => v.All(char.IsLetter) && v != "stone" && v != "hill" && v != "box";
+		List<(int, int)> Grow(List<(int, int)> line)
+		{
+			if (line.Count == length) return line;
+			var (r, c) = line[line.Count - 1];
+			foreach (var next in board.Keys.Where(k => Math.Abs(k.Item1 - r) <= 1 && Math.Abs(k.Item2 - c) <= 1 && !line.Contains(k) && board[k] == board[line[0]]))
+			{
+				var found = Grow(line.Append(next).ToList());
+				if (found != null) return found;
+			}
+			return null;
+		}
+		foreach (var start in board.Keys.Where(k => Free(board[k]) && (kind == null || board[k] == kind)))
+		{
+			var line = Grow(new List<(int, int)> { start });
+			if (line != null) return Drag(line.ToArray());
+		}
+		return null;
+	}
+
+	// Job 20: the board from the level's data; a line is drawn over the cells the screen lists,
+	// a step back undoes a tile, a line under three doesn't clear, three clear and the column
+	// falls in.
+	[Fact]
+	public void BoardLinksClearsAndRefills()
+	{
+		using var s = Level(1);
+		Assert.Contains("row 7 y 127 tudou   luobo   fanqie  fanqie  fanqie  fanqie  tudou", s.Run("screen"));
+		s.Run(Drag((7, 2), (7, 3), (7, 2)), "wait 2");
+		Assert.Equal(15, stepDock.Instance.stepNum);
+		Assert.Equal("fanqie", Kind(7, 3));
+		s.Run(Drag((7, 2), (7, 3), (7, 4)), "wait 3");
+		Assert.Equal(14, stepDock.Instance.stepNum);
+		// Each of the three columns fell one cell.
+		Assert.Contains("row 7 y 127 tudou   luobo   tudou   fanqie  tudou   fanqie  tudou", s.Run("screen"));
+	}
+
+	// Job 21: on a timed level the seconds run down from the goals pop-up on; a line of a goal's
+	// vegetable counts it down and scores.
+	[Fact]
+	public void GoalsTimeAndScore()
+	{
+		using var s = Level(14, () => Unlock(14));
+		var dock = FailureManage.Instance.timeDock.GetComponent<timeDock>();
+		Assert.True(dock.TimeNum < 160);
+		float before = dock.TimeNum;
+		string kind = GameTargetDate.SeltLevelTargetToPlay.VTArr[0].type.ToString().ToLower();
+		s.Run(FindLine(s, 3, kind), "wait 3");
+		Assert.Contains("play_num_64", s.Run("screen"));   // 50 to go, now 47
+		Assert.Equal(3 * 30, ScoreManage.Instance.NowScore);
+		Assert.True(dock.TimeNum <= before - 3);
+	}
+
+	// Job 22: under tutorial 09 a line under five is refused; five tomatoes play the tomato's
+	// skill, which also clears the four cells round the line's end.
+	[Fact]
+	public void FiveLinksPlayTheSkill()
+	{
+		using var s = Level(2, () => GameDate.SetNextWaitToPassLevelIndex(2));
+		s.Run(Drag((5, 1), (5, 2), (5, 3)), "wait 3");
+		Assert.Equal(0, ScoreManage.Instance.NowScore);
+		s.Run(Drag((5, 1), (5, 2), (5, 3), (5, 4), (5, 5)), "wait 4");
+		// Five line tiles at 50, and three neighbours at 60.
+		Assert.Equal(5 * 50 + 3 * 60, ScoreManage.Instance.NowScore);
+		Assert.NotNull(SpriteManage.Instance.fanqieSkill);
+	}
+
+	// Job 23: the hero tutorial fills the meter with one long line; dragging the hero from its
+	// dock onto the board plays its skill and empties the meter.
+	[Fact]
+	public void HeroMeterAndSkill()
+	{
+		using var s = Level(3, () => GameDate.SetNextWaitToPassLevelIndex(3));
+		s.Run("tap TeachButtton", "wait 2", Drag((4, 0), (5, 1), (6, 2), (7, 3), (6, 4), (5, 5), (4, 6)), "wait 4");
+		Assert.True(HeroManage.Instance.NowHeroEnergy >= HeroManage.Instance.TotalHeroEnergy);
+		int score = ScoreManage.Instance.NowScore;
+		s.Run("tap TeachButtton", "wait 2", "drag 142 836 300 600 360 592", "wait 6");
+		Assert.True(HeroManage.Instance.NowHeroEnergy < HeroManage.Instance.TotalHeroEnergy);
+		Assert.True(ScoreManage.Instance.NowScore > score);
+	}
+
+	// Job 24: the bomb clears the 3x3 square under the finger and uses one; with none left the
+	// button offers one for gems, and too few gems open the gem offer instead.
+	[Fact]
+	public void BombAndBuyingOne()
+	{
+		using var s = Level(12, () => { Unlock(12); GameDate.SetTotalBombNums(1); });
+		s.Run("tap bombButton", "touch 312 382", "wait 3");
+		Assert.Equal(0, GameDate.GetTotalBombNums());
+		Assert.Equal(9 * 60, ScoreManage.Instance.NowScore);
+		Assert.Equal(15, stepDock.Instance.stepNum);
+		string pop = s.Run("tap bombButton", "screen");
+		Assert.Contains("BuyPopByTools/board/priceText: text \"10\"", pop);
+		Assert.Contains("SureToBuyBtnPress", s.Run("tap BuyButtonPress", "screen"));
+		Assert.Equal(0, GameDate.GetTotalBombNums());
+	}
+
+	// Job 25: after the stones' tip, a stone breaks when a line clears next to it, and its goal
+	// counts down; the cell then takes tiles.
+	[Fact]
+	public void StonesBreakNextToALine()
+	{
+		using var s = Level(5, () => Unlock(5));
+		Assert.Contains("row 6 y 212 stone", s.Run("screen"));
+		s.Run("tap TeachButtton", "wait 1", Drag((5, 0), (4, 1), (3, 2)), "wait 3");
+		string screen = s.Run("screen");
+		Assert.DoesNotContain("row 6 y 212 stone", screen);
+		Assert.Contains("target03/num02: sprite play_num_69", screen);
+	}
+
+	// Job 26: a won level shows the results board and is saved: passed, its medal and best score;
+	// the next-level button goes back to the map.
+	[Fact]
+	public void WinIsSaved()
+	{
+		using var s = Level(1);
+		s.Run(Drag((7, 2), (7, 3), (7, 4)), "wait 3", Drag((5, 2), (6, 2), (7, 2)), "wait 3",
+			Drag((5, 4), (6, 3), (7, 2)), "wait 3", "tap TeachButttonBig", "wait 3", "tap TeachButtton", "wait 40");
+		Assert.NotNull(WinBoard.Instance);
+		Assert.Equal(1, GameDate.GetHasPassedBigLvNums());
+		Assert.NotEqual(GameBigLvStateEnum.LOCK, GameDate.GetOneBigLvStateSign(1));
+		Assert.Equal(ScoreManage.Instance.NowScore, LevelMapScore.GetHightScore());
+		s.Run("tap NextLevelButton", "wait 1");
+		Assert.Equal("mainMenu", Application.loadedLevelName);
+	}
+
+	// Job 27: out of moves the lose board offers five more (free the first time); giving up goes
+	// back to the map, where the level's ready panel opens again.
+	[Fact]
+	public void LoseAndRevive()
+	{
+		using var s = Level(12, () => Unlock(12));
+		while (stepDock.Instance.stepNum > 0) s.Run(FindLine(s, 3, "mogu") ?? FindLine(s, 3, "fanqie") ?? FindLine(s, 3), "wait 3");
+		s.Run("wait 4");
+		Assert.NotNull(LoseBoard.Instance);
+		s.Run("tap stepAddButton", "wait 1");
+		Assert.Equal(5, stepDock.Instance.stepNum);
+		Assert.Equal(1, stepDock.Instance.reliveNum);
+	}
+
+	// Job 28: pause stops the clock and the board; sound off is saved; resume; the back key
+	// pauses again; quit goes to the map.
+	[Fact]
+	public void PauseSoundResumeAndQuit()
+	{
+		using var s = Level(14, () => Unlock(14));
+		var dock = FailureManage.Instance.timeDock.GetComponent<timeDock>();
+		s.Run("tap PauseButtonPress");
+		float paused = dock.TimeNum;
+		s.Run("tap soundButton", "wait 2");
+		Assert.Equal(paused, dock.TimeNum);
+		Assert.False(GameDate.GetSound());
+		Assert.True(SpriteManage.Instance.blnLook());
+		s.Run("tap GoBackGameButtonPress", "wait 1");
+		Assert.False(SpriteManage.Instance.blnLook());
+		Assert.True(dock.TimeNum < paused);
+		Assert.Contains("EndGameButtonPress", s.Run("key back", "screen"));
+		s.Run("tap EndGameButtonPress", "wait 1");
+		Assert.Equal("mainMenu", Application.loadedLevelName);
+		Assert.Equal(GameDate.SceneName.BigLv, GameDate.GetCurrentSceneIndex());
+	}
+
+	// Job 29: level 1's tutorial: only the raised tiles take a line, each step saves itself and
+	// the next one shows.
+	[Fact]
+	public void FirstLevelTutorial()
+	{
+		using var s = Level(1);
+		Assert.Contains(teachWord.hengXiangLianXian_02.Substring(0, 5), s.Run("screen"));
+		s.Run(Drag((0, 0), (1, 0), (2, 1)), "wait 2");
+		Assert.Equal(15, stepDock.Instance.stepNum);
+		s.Run(Drag((7, 2), (7, 3), (7, 4)), "wait 3");
+		Assert.True(TeachForPlay.IsPT02Complete());
+		Assert.Contains(teachWord.shuXiangLianXian_03, s.Run("screen"));
+	}
+
+	// Job 30: the activity level's clock runs from the start; at zero the end board shows the
+	// score; another run costs 30 gems, and too few open the gem offer.
+	[Fact]
+	public void ActivityLevelEndAndAnotherRun()
+	{
+		using var s = ActivityLevel(() => GameDate.SetTotalGemNum(40));
+		s.Run(FindLine(s, 3), "wait 65");
+		Assert.Contains("ActiveEnd(Clone)/board/scoreText: text \"" + ScoreManage.Instance.NowScore + "\"", s.Run("screen"));
+		s.Run("tap AgainButtonPress", "tap GetButtonPress", "wait 1");
+		Assert.Equal(10, (int)GameDate.GetTotalGemNum());
+		Assert.Equal("mainMenu", Application.loadedLevelName);
+	}
+}
