@@ -23,7 +23,7 @@ static class MainScene
 
 	// The board as the player sees it, one line a row: each cell's tile (or "-" when it is empty,
 	// blank where the board has no cell) with what holds or covers it, under the screen x of its
-	// column; then the ropes between cells.
+	// column; then the ropes between cells, and the no-line sign.
 	static string Cells(SpriteManage s)
 	{
 		if (s.appearBuffer == null || GridsManage.Instance == null) return null;
@@ -49,6 +49,7 @@ static class MainScene
 			for (int col = 0; col < s.colNum; col++)
 				if (ropes[row, col] > 0 && ropes[row, col] < sides.Length) list.Add(row + "," + col + " " + sides[ropes[row, col]]);
 		if (list.Count > 0) text.Append("\n    ropes (row,col side): " + string.Join(" | ", list));
+		if (s.noway.gameObject.activeSelf) text.Append("\n    no line left: the board is shuffled");
 		return text.ToString();
 	}
 
@@ -62,6 +63,8 @@ static class MainScene
 			: data == (int)LevelMapType.Stone ? "stone" : data == HillManage.hillCell ? "hill" : data == 111 ? "box" : data > 100 ? data.ToString() : "-";
 		if (v != null && v.CurrentState != VTSprite.VTState.Normal)
 			cell += "/" + (v.CurrentState == VTSprite.VTState.Freezing ? "ice" : v.CurrentState == VTSprite.VTState.Gasing ? "gas" : "solid");
+		// The idle hint wiggles the tiles of a line that can be made.
+		if (v != null && DG.Tweening.DOTween.IsTweening(tile.transform.Find("spineAnimation"))) cell += "/hint";
 		GameObject mud = MudManage.Instance.mudMap == null ? null : MudManage.Instance.mudMap[row, col];
 		if (mud != null && mud.activeSelf) cell += "/mud";
 		return cell;
