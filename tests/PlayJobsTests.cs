@@ -180,7 +180,7 @@ public class PlayJobsTests
 		using var s = Level(1);
 		s.Run(Drag((7, 2), (7, 3), (7, 4)), "wait 3", Drag((5, 2), (6, 2), (7, 2)), "wait 3",
 			Drag((5, 4), (6, 3), (7, 2)), "wait 3", "tap TeachButttonBig", "wait 3", "tap TeachButtton", "wait 40");
-		Assert.NotNull(WinBoard.Instance);
+		Assert.Contains("NextLevelButton", s.Run("screen"));
 		Assert.Equal(1, GameDate.GetHasPassedBigLvNums());
 		Assert.NotEqual(GameBigLvStateEnum.LOCK, GameDate.GetOneBigLvStateSign(1));
 		Assert.Equal(ScoreManage.Instance.NowScore, LevelMapScore.GetHightScore());
@@ -188,18 +188,21 @@ public class PlayJobsTests
 		Assert.Equal("mainMenu", Application.loadedLevelName);
 	}
 
-	// Job 27: out of moves the lose board offers five more (free the first time); giving up goes
-	// back to the map, where the level's ready panel opens again.
+	// Job 27: out of moves the lose board offers five more, free the first time (tutorial 80), and
+	// play goes on.
 	[Fact]
 	public void LoseAndRevive()
 	{
 		using var s = Level(12, () => Unlock(12));
 		while (stepDock.Instance.stepNum > 0) s.Run(FindLine(s, 3, "mogu") ?? FindLine(s, 3, "fanqie") ?? FindLine(s, 3), "wait 3");
 		s.Run("wait 4");
-		Assert.NotNull(LoseBoard.Instance);
+		Assert.Contains("stepAddButton", s.Run("screen"));
 		s.Run("tap stepAddButton", "wait 1");
 		Assert.Equal(5, stepDock.Instance.stepNum);
 		Assert.Equal(1, stepDock.Instance.reliveNum);
+		Assert.True(TeachForPlay.IsPT80Complete());
+		Assert.NotNull(FindLine(s, 3));
+		Assert.False(SpriteManage.Instance.blnLook());
 	}
 
 	// Job 28: pause stops the clock and the board; sound off is saved; resume; the back key
