@@ -258,7 +258,7 @@ public class TeachManage : MonoBehaviour {
 	
 	void PlayTeach14(){
 		
-		if(!TeachForPlay.IsPT92Complete()){
+		if(!TeachForPlay.IsPT93Complete()){
 			TargetManage.Instance.EndPlay += DisplayTeach93;
 			return;
 		}
