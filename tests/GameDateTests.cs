@@ -179,11 +179,14 @@ public class GameDateTests : IDisposable
 	{
 		GameDate.bigLevelIndex = 2;
 		GameDate.SetHasPassedBigLvNums();
-		Assert.Equal(0, GameDate.GetHasPassedBigLvNums());
 		GameDate.bigLevelIndex = 1;
 		GameDate.SetHasPassedBigLvNums();
-		Assert.Equal(1, GameDate.GetHasPassedBigLvNums());
+		Assert.Equal(2, GameDate.GetHasPassedBigLvNums());   // replaying an earlier level keeps it
+		GameDate.bigLevelIndex = -1;
+		GameDate.SetHasPassedBigLvNums();
+		Assert.Equal(2, GameDate.GetHasPassedBigLvNums());   // nor does the activity level count
 
+		GameDate.bigLevelIndex = 1;
 		Assert.Equal(GameBigLvStateEnum.NONE, GameDate.GetOneBigLvStateSign(1));
 		GameDate.SetCurrBigLvStateSign(GameBigLvStateEnum.SILVER);
 		GameDate.SetCurrBigLvStateSign(GameBigLvStateEnum.COPPER);
