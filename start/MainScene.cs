@@ -78,7 +78,6 @@ static class MainScene
 			+ ", dock at " + System.Math.Round(dock.x) + " " + System.Math.Round(dock.y);
 	}
 
-
 	static void Build()
 	{
 		// In front of every layer: the panels go up to z -200.
@@ -189,7 +188,7 @@ static class MainScene
 		t.successPan = (GameObject)EngineHost.Asset(WinBoardPrefab);
 	}
 
-	// The score bar under the goals, with a star at each third.
+	// The score bar under the goals; its stars come at 30 %, 60 % and a full bar.
 	static void Score()
 	{
 		var s = Add<ScoreManage>(null, "ScoreManage");
