@@ -1,0 +1,10 @@
+// Stand-in for 2D Toolkit's tk2dSpriteDefinition: one sprite of a collection, known by its name.
+public class tk2dSpriteDefinition
+{
+	public string name;
+
+	public tk2dSpriteDefinition(string name)
+	{
+		this.name = name;
+	}
+}
