@@ -13,9 +13,11 @@ namespace DG.Tweening
 
 		internal static void Add(Tweener tween)
 		{
-			// The hook is made on first use, and again if the engine destroyed it.
+			// The hook is made on first use, and again if the engine was reset (which destroys it);
+			// the tweens of the old game go with it.
 			if (hook == null)
 			{
+				tweens.Clear();
 				GameObject go = new GameObject("[DOTween]");
 				Object.DontDestroyOnLoad(go);
 				hook = go.AddComponent<DOTweenComponent>();

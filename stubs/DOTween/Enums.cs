@@ -1,5 +1,5 @@
 // Stand-in for DOTween (DG.Tweening): the ease, path type and path mode choices the code passes.
-using UnityEngine;
+using System;
 
 namespace DG.Tweening
 {
@@ -35,7 +35,7 @@ namespace DG.Tweening
 			{
 				case Ease.InQuad: return t * t;
 				case Ease.OutQuad: return -t * (t - 2);
-				case Ease.InCirc: return 1 - Mathf.Sqrt(1 - t * t);
+				case Ease.InCirc: return 1 - (float)Math.Sqrt(1 - t * t);
 				case Ease.InOutQuint:
 					if (t < 0.5f) return 16 * t * t * t * t * t;
 					float u = -2 * t + 2;

@@ -34,7 +34,7 @@ namespace DG.Tweening
 				{
 					Vector3 v = target.localPosition;
 					v.x = from + (endValue - from) * p;
-					if (snapping) v.x = Mathf.Round(v.x);
+					if (snapping) v.x = (float)Math.Round(v.x);
 					target.localPosition = v;
 				};
 			});
@@ -99,7 +99,7 @@ namespace DG.Tweening
 
 		private static float Shake(float p, int vibrato)
 		{
-			return Mathf.Sin(p * vibrato * Mathf.PI) * (1 - p);
+			return (float)Math.Sin(p * vibrato * Math.PI) * (1 - p);
 		}
 	}
 }

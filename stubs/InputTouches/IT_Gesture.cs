@@ -45,8 +45,14 @@ public static class IT_Gesture
 
 	private static void Hook()
 	{
-		// Made on first use, and again if the engine destroyed it.
+		// Made on first use, and again if the engine was reset (which destroys it); the listeners
+		// and the finger of the old game go with it.
 		if (hook != null) return;
+		touchDown = touch = touchUp = mouse1Down = mouse1 = mouse1Up = null;
+		draggingStart = null;
+		dragging = null;
+		draggingEnd = null;
+		pressed = isDragging = false;
 		GameObject go = new GameObject("[IT_Gesture]");
 		Object.DontDestroyOnLoad(go);
 		hook = go.AddComponent<IT_GestureHook>();
