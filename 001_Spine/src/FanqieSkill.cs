@@ -344,7 +344,7 @@ public class FanqieSkill : VSkillBase
         if (obj != null)
         {
 
-            if (obj.GetComponent<VTSprite>().CurrentState == VTConstant.eNodeState.Normal)
+            if (obj.GetComponent<VTSprite>().CurrentState == (VTSprite.VTState)VTConstant.eNodeState.Normal)
             {
 
                 SpriteManage.Instance.RemoveSprite(obj.GetComponent<VTSprite>(), false, VTSprite.KilledType.BySkill);

@@ -282,7 +282,7 @@ public class LajiaoSkill : VSkillBase
 
                 // A Normal sprite is moved to disappearBuffer and out of the appear buffer before
                 // the wait. Sprites in other states stay where they are but still die by fire.
-                if (obj.GetComponent<VTSprite>().CurrentState == VTConstant.eNodeState.Normal)
+                if (obj.GetComponent<VTSprite>().CurrentState == (VTSprite.VTState)VTConstant.eNodeState.Normal)
                 {
                     SpriteManage.Instance.disappearBuffer.Put(obj);
                     SpriteManage.Instance.AppearedBufferRemove(obj);

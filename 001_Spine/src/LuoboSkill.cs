@@ -272,7 +272,7 @@ public class LuoboSkill : VSkillBase
 			if (obj1 != null)
 			{
 
-				if (obj1.GetComponent<VTSprite>().CurrentState == VTConstant.eNodeState.Normal)
+				if (obj1.GetComponent<VTSprite>().CurrentState == (VTSprite.VTState)VTConstant.eNodeState.Normal)
 				{
 
 					SpriteManage.Instance.RemoveSprite(obj1.GetComponent<VTSprite>(), false, VTSprite.KilledType.BySkill);
@@ -331,7 +331,7 @@ public class LuoboSkill : VSkillBase
                     if (obj != null)
                     {
 
-                        if (obj.GetComponent<VTSprite>().CurrentState == VTConstant.eNodeState.Normal)
+                        if (obj.GetComponent<VTSprite>().CurrentState == (VTSprite.VTState)VTConstant.eNodeState.Normal)
                         {
 
                             SpriteManage.Instance.RemoveSprite(obj.GetComponent<VTSprite>(), false, VTSprite.KilledType.BySkill);
@@ -372,7 +372,7 @@ public class LuoboSkill : VSkillBase
                     if (obj != null)
                     {
 
-                        if (obj.GetComponent<VTSprite>().CurrentState == VTConstant.eNodeState.Normal)
+                        if (obj.GetComponent<VTSprite>().CurrentState == (VTSprite.VTState)VTConstant.eNodeState.Normal)
                         {
 
                             SpriteManage.Instance.RemoveSprite(obj.GetComponent<VTSprite>(), false, VTSprite.KilledType.BySkill);

@@ -339,7 +339,7 @@ public class MoguSkill : VSkillBase
             GameObject obj = SpriteManage.Instance.appearBuffer.IsHave(row, col);
             if (obj != null)
             {
-                if (obj.GetComponent<VTSprite>().CurrentState == VTConstant.eNodeState.Normal)
+                if (obj.GetComponent<VTSprite>().CurrentState == (VTSprite.VTState)VTConstant.eNodeState.Normal)
                 {
                     SpriteManage.Instance.RemoveSprite(obj.GetComponent<VTSprite>(), false, VTSprite.KilledType.BySkill);
                 }

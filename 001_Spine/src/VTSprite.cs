@@ -483,7 +483,7 @@ public class VTSprite : MonoBehaviour
 
     #region 动画表现
 
-    public void ChangeType(LevelMapType type, bool isNew)
+    public void ChangeType(LevelMapType type, bool isNew = false)
     {
         this.type = type;
         this.isNew = isNew;

@@ -1,0 +1,279 @@
+/// <summary>
+/// The tile layer of every level: 8 rows of 7 cells, row 0 at the top. Cell codes: '#' a random
+/// tile (100, filled when the level starts), 'S' a stone, '1' to '8' a fixed tile of that kind
+/// (the LevelMapType value). Levels 1 to 8 are fixed boards laid out for their tutorials; the
+/// later boards carry as many stones as their goals ask for, in the bottom rows. Each call
+/// returns a new array, since the board changes it while it is played.
+/// </summary>
+public static class LevelMapData
+{
+	public static int[,] CreateSpriteLevelMap(int levelNum)
+	{
+		switch (levelNum)
+		{
+		case 1:
+			return CreateMap(
+				"1231231",
+				"2312312",
+				"3123123",
+				"1231231",
+				"2322312",
+				"3123123",
+				"1221231",
+				"2311112");
+		case 2:
+			return CreateMap(
+				"1231231",
+				"2312312",
+				"3123123",
+				"1231231",
+				"2312312",
+				"3111113",
+				"1231231",
+				"2312312");
+		case 3:
+		case 4:
+			return CreateMap(
+				"1231231",
+				"2312312",
+				"3123123",
+				"1231231",
+				"1312311",
+				"3123113",
+				"1211131",
+				"2311312");
+		case 5:
+			return CreateMap(
+				"1231231",
+				"2312312",
+				"3123123",
+				"1231231",
+				"2312312",
+				"3123123",
+				"S23S23S",
+				"SSSSSSS");
+		case 6:
+			return CreateMap(
+				"1231231",
+				"2312312",
+				"3123123",
+				"1231231",
+				"2312312",
+				"3131313",
+				"S31313S",
+				"SS222SS");
+		case 7:
+			return CreateMap(
+				"1231231",
+				"2312312",
+				"3123123",
+				"1231231",
+				"2312312",
+				"3131131",
+				"1313132",
+				"SS221SS");
+		case 8:
+			return CreateMap(
+				"1231231",
+				"2312312",
+				"3123123",
+				"3132312",
+				"2223123",
+				"2221312",
+				"3332131",
+				"111SSSS");
+		case 9:
+			return CreateMap(
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"S#S#S#S");
+		case 10:
+		case 27:
+			return CreateMap(
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"SSSSS#S",
+				"SSSSSSS");
+		case 11:
+		case 82:
+			return CreateMap(
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"SSSSS#S");
+		case 12:
+		case 14:
+		case 15:
+		case 16:
+		case 17:
+		case 18:
+		case 19:
+		case 20:
+		case 21:
+		case 22:
+		case 23:
+		case 24:
+		case 25:
+		case 26:
+		case 29:
+		case 30:
+		case 31:
+		case 32:
+		case 33:
+		case 34:
+		case 35:
+		case 36:
+		case 37:
+		case 38:
+		case 39:
+		case 40:
+		case 41:
+		case 42:
+		case 44:
+		case 45:
+		case 46:
+		case 47:
+		case 48:
+		case 49:
+		case 50:
+		case 51:
+		case 52:
+		case 53:
+		case 54:
+		case 55:
+		case 56:
+		case 57:
+		case 58:
+		case 59:
+		case 60:
+		case 61:
+		case 63:
+		case 64:
+		case 65:
+		case 66:
+		case 67:
+		case 68:
+		case 69:
+		case 70:
+		case 71:
+		case 72:
+		case 73:
+		case 74:
+		case 75:
+		case 76:
+		case 77:
+		case 78:
+		case 79:
+		case 80:
+		case 81:
+		case 83:
+		case 84:
+		case 85:
+		case 86:
+		case 87:
+		case 88:
+		case 89:
+		case 90:
+		case 91:
+		case 92:
+		case 93:
+		case 94:
+		case 95:
+		case 96:
+		case 97:
+		case 98:
+		case 99:
+		case 100:
+			return CreateMap(
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"#######");
+		case 13:
+		case 43:
+			return CreateMap(
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"SSS#S#S");
+		case 28:
+			return CreateMap(
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"S#S####",
+				"SSSSSSS",
+				"SSSSSSS");
+		case 62:
+			return CreateMap(
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"S#S#S##");
+		default:
+			// Levels outside the table, such as the activity level, play a full board of random
+			// tiles.
+			return CreateMap(
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"#######",
+				"#######");
+		}
+	}
+
+	private static int[,] CreateMap(params string[] rows)
+	{
+		int[,] map = new int[8, 7];
+		for (int r = 0; r < 8; r++)
+		{
+			for (int c = 0; c < 7; c++)
+			{
+				char cell = rows[r][c];
+				if (cell == '#')
+				{
+					map[r, c] = 100;
+				}
+				else if (cell == 'S')
+				{
+					map[r, c] = (int)LevelMapType.Stone;
+				}
+				else
+				{
+					map[r, c] = cell - '0';
+				}
+			}
+		}
+		return map;
+	}
+}
