@@ -59,9 +59,4 @@ public class AchievementManage : MonoBehaviour
 	{
 		useRadarNum++;
 	}
-
-	public void UseBomb()
-	{
-		useBombNum++;
-	}
 }

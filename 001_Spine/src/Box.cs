@@ -5,5 +5,5 @@ public class Box
 {
 	public BoxSealType boxType;
 
-	public int targetID;
+	public int typeId;
 }

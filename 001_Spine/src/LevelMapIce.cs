@@ -62,7 +62,6 @@ public static class LevelMapIce
 				".......");
 		case 39:
 		case 41:
-		case 75:
 		case 76:
 			return CreateIcePos(
 				"IIIIIII",
@@ -74,13 +73,12 @@ public static class LevelMapIce
 				".......",
 				".......");
 		case 45:
-		case 63:
 		case 95:
 			return CreateIcePos(
+				".IIIII.",
 				"IIIIIII",
 				"IIIIIII",
-				"IIIIIII",
-				"IIII...",
+				"IIIIII.",
 				".......",
 				".......",
 				".......",
@@ -97,7 +95,6 @@ public static class LevelMapIce
 				".......");
 		case 57:
 		case 59:
-		case 65:
 			return CreateIcePos(
 				"IIIIIII",
 				"IIIIIII",
@@ -118,6 +115,36 @@ public static class LevelMapIce
 				".......",
 				".......",
 				".......");
+		case 63:
+			return CreateIcePos(
+				"IIIIIII",
+				"IIIIIII",
+				"IIIIIII",
+				"IIII...",
+				".......",
+				".......",
+				".......",
+				".......");
+		case 65:
+			return CreateIcePos(
+				".IIIII.",
+				"IIIIIII",
+				"III....",
+				".......",
+				".......",
+				".......",
+				".......",
+				".......");
+		case 75:
+			return CreateIcePos(
+				".IIIII.",
+				"IIIII..",
+				".......",
+				".......",
+				".......",
+				".......",
+				".......",
+				".......");
 		case 83:
 			return CreateIcePos(
 				"IIIIIII",
@@ -130,11 +157,11 @@ public static class LevelMapIce
 				".......");
 		case 85:
 			return CreateIcePos(
+				".IIIII.",
 				"IIIIIII",
 				"IIIIIII",
 				"IIIIIII",
-				"IIIIII.",
-				".......",
+				"I......",
 				".......",
 				".......",
 				".......");
