@@ -17,7 +17,15 @@ public class CommandHost
 	public static readonly List<Func<Component, string>> Describers = new List<Func<Component, string>>
 	{
 		c => c is TextMesh t ? "text \"" + t.text + "\"" : null,
+		c => c is tk2dBaseSprite s && s.spriteId != 0 ? "sprite " + s.CurrentSprite.name : null,
 	};
+
+	// The tk2dButtons a player can tap now: on active objects, enabled.
+	static IEnumerable<tk2dButton> Buttons()
+	{
+		return EngineHost.SceneObjects.Where(go => go.activeInHierarchy)
+			.SelectMany(go => go.GetComponents<tk2dButton>()).Where(b => b.enabled);
+	}
 
 	public void Run(TextReader input, bool echo)
 	{
@@ -73,7 +81,8 @@ public class CommandHost
 	void Tap(string name)
 	{
 		if (name == "") { Error("tap needs a button name"); return; }
-		if (EngineHost.TapGuiButton(name)) { Settle(); return; }
+		tk2dButton button = Buttons().FirstOrDefault(b => b.name == name);
+		if (button != null ? button.Tap() : EngineHost.TapGuiButton(name)) { Settle(); return; }
 		Error("no button '" + name + "' to tap now");
 	}
 
@@ -100,7 +109,7 @@ public class CommandHost
 		foreach (GameObject go in EngineHost.SceneObjects.Where(g => g.transform.parent == null && g.activeSelf))
 			PrintTree(go.transform, "");
 		if (EngineHost.GuiLabels.Count > 0) output.WriteLine("labels: " + string.Join(" | ", EngineHost.GuiLabels));
-		output.WriteLine("buttons: " + string.Join(" | ", EngineHost.GuiButtons));
+		output.WriteLine("buttons: " + string.Join(" | ", Buttons().Select(b => b.name).Concat(EngineHost.GuiButtons)));
 	}
 
 	void PrintTree(Transform t, string path)

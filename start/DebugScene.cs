@@ -5,6 +5,7 @@ public static class DebugScene
 {
 	public static void Build()
 	{
+		new GameObject("TCheatTestor").AddComponent<TCheatTestor>();
 		new GameObject("PlatformInterfaceTest").AddComponent<PlatformInterfaceTest>();
 	}
 }

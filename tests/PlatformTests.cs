@@ -40,6 +40,18 @@ public class PlatformTests
 		Assert.Equal(unityPlatformMessageHandle.UnityPlatformShareAchievementResultType.Fail, unityPlatformMessageHandle.shareAchievementResultType);
 	}
 
+	// Job 32: the tamper test screen's "B tt1" raises the protected value, which TPlayerPrefs
+	// writes and reads back.
+	[Fact]
+	public void TamperScreenBumpsTheProtectedValueThroughTPlayerPrefs()
+	{
+		using var session = new GameSession("debug");
+		string printed = session.Run("tap B tt1", "tap B tt1", "screen");
+		Assert.Contains("tt1 : 2", printed);
+		Assert.Contains("labels: 0 | 0 | 2 | 0", printed);
+		Assert.Equal(2, (int)T.Cheat.Type.TPlayerPrefs.GetInt("TT1"));
+	}
+
 	// Job 33: the platform test screen's pay reaches the platform stand-in, which answers unpaid.
 	[Fact]
 	public void PlatformScreenPayIsAnsweredUnpaid()
