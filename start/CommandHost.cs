@@ -17,15 +17,8 @@ public class CommandHost
 	public static readonly List<Func<Component, string>> Describers = new List<Func<Component, string>>
 	{
 		c => c is TextMesh t ? "text \"" + t.text + "\"" : null,
-		c => c is tk2dBaseSprite s && s.spriteId != 0 ? "sprite " + s.CurrentSprite.name : null,
+		c => c is tk2dBaseSprite s && s.CurrentSprite.name != "" ? "sprite " + s.CurrentSprite.name : null,
 	};
-
-	// The tk2dButtons a player can tap now: on active objects, enabled.
-	static IEnumerable<tk2dButton> Buttons()
-	{
-		return EngineHost.SceneObjects.Where(go => go.activeInHierarchy)
-			.SelectMany(go => go.GetComponents<tk2dButton>()).Where(b => b.enabled);
-	}
 
 	public void Run(TextReader input, bool echo)
 	{
@@ -81,9 +74,24 @@ public class CommandHost
 	void Tap(string name)
 	{
 		if (name == "") { Error("tap needs a button name"); return; }
-		tk2dButton button = Buttons().FirstOrDefault(b => b.name == name);
-		if (button != null ? button.Tap() : EngineHost.TapGuiButton(name)) { Settle(); return; }
+		if (EngineHost.TapGuiButton(name)) { Settle(); return; }
+		tk2dButton b = Tk2dButtons().FirstOrDefault(p => p.Key == name).Value;
+		if (b != null && b.Tap()) { Settle(); return; }
 		Error("no button '" + name + "' to tap now");
+	}
+
+	// The tk2d buttons that can be tapped now, in scene order, by their object's name; a name
+	// that repeats is told apart as NAME#2, NAME#3…
+	static List<KeyValuePair<string, tk2dButton>> Tk2dButtons()
+	{
+		var list = new List<KeyValuePair<string, tk2dButton>>();
+		foreach (GameObject go in EngineHost.SceneObjects.Where(g => g.activeInHierarchy))
+			foreach (tk2dButton b in go.GetComponents<tk2dButton>().Where(b => b.enabled && b.messageName != ""))
+			{
+				int n = list.Count(p => p.Value.name == go.name) + 1;
+				list.Add(new KeyValuePair<string, tk2dButton>(n == 1 ? go.name : go.name + "#" + n, b));
+			}
+		return list;
 	}
 
 	void Finger(string command, string[] words)
@@ -109,7 +117,7 @@ public class CommandHost
 		foreach (GameObject go in EngineHost.SceneObjects.Where(g => g.transform.parent == null && g.activeSelf))
 			PrintTree(go.transform, "");
 		if (EngineHost.GuiLabels.Count > 0) output.WriteLine("labels: " + string.Join(" | ", EngineHost.GuiLabels));
-		output.WriteLine("buttons: " + string.Join(" | ", Buttons().Select(b => b.name).Concat(EngineHost.GuiButtons)));
+		output.WriteLine("buttons: " + string.Join(" | ", EngineHost.GuiButtons.Concat(Tk2dButtons().Select(p => p.Key))));
 	}
 
 	void PrintTree(Transform t, string path)
