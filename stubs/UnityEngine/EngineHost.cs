@@ -434,7 +434,9 @@ namespace UnityEngine
 
 		internal static void LogException(Exception e)
 		{
-			Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+			// The game's frames only, not the engine's reflection call.
+			var frames = (e.StackTrace ?? "").Split('\n').TakeWhile(l => !l.TrimStart().StartsWith("at System.Reflection."));
+			Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + string.Join("\n", frames));
 		}
 	}
 }
