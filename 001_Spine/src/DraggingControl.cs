@@ -27,6 +27,8 @@ public class DraggingControl : MonoBehaviour {
 
 	private int startTouch_num;
 	private int endTouch_num;
+	// NormalState is mainMenu's name for WaitToStartDrag, the resting state in which taps are allowed.
+	public enum DragStateType { WaitToStartDrag, Dragging, DraggingEnd, NormalState = WaitToStartDrag }
 	public static DragStateType theDragStateType = DragStateType.WaitToStartDrag;
 
 	private bool isLastDraggingToTop;
@@ -200,7 +202,7 @@ public class DraggingControl : MonoBehaviour {
 	private bool IsCurrSceneStateAllowDrag() {
 		GameDate.SceneName allTotalSceneName = GameDate.GetCurrentSceneIndex();
 		GameDate.BigLvShowState currBigLvShowState = GameDate.GetCurrBigLvShowState();
-		if(allTotalSceneName != GameDate.SceneName.BigLv || currBigLvShowState != GameDate.BigLvShowState.NormalState) return false;
+		if(allTotalSceneName != GameDate.SceneName.BigLv || currBigLvShowState != GameDate.BigLvShowState.Normal) return false;
 		return true;
 	}
 

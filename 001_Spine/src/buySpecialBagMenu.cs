@@ -61,9 +61,9 @@ public class buySpecialBagMenu : MonoBehaviour {
 											// 而iapControl中addRwards会先把对象的sActive设为true，因此需要传过来的引用。
 		this.gameObject.SetActive(true);
 		specialBagIndex = theSpecialBagIndex;
-		// Index 1 selects NoAds4_8Rmb, and any other index selects NoAds6_9RmbOneWeek. The same
+		// Index 1 selects SpecialBag_chaoZhi, and any other index selects SpecialBag_haoHua. The same
 		// product number is later used to match IAP callbacks and to grant the reward.
-		theIapProductNo = specialBagIndex == 1 ? iapControl.IapProductNo.NoAds4_8Rmb : iapControl.IapProductNo.NoAds6_9RmbOneWeek;		// 以iapControl.iapProductsArr做index的对应
+		theIapProductNo = specialBagIndex == 1 ? iapControl.IapProductNo.SpecialBag_chaoZhi : iapControl.IapProductNo.SpecialBag_haoHua;		// 以iapControl.iapProductsArr做index的对应
 		InitSpecialBagPart();
 		
 		

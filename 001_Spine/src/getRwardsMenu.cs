@@ -77,7 +77,7 @@ public class getRwardsMenu : MonoBehaviour {
 	void OkBtnPress () {
 		// OK is ignored while achiCheckObj is showing something. This requires
 		// achiCheckObj.Instance to exist.
-		if (achiCheckObj.Instance.showingState != achiCheckObj.ShowingState.None) {
+		if (achiCheckObj.Instance.showingState != 0) {
 			return;
 		}
 		playCancelSoundEvent();
