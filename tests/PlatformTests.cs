@@ -1,0 +1,53 @@
+using UnityEngine;
+using Xunit;
+
+// Platform and test screens (jobs 31-34).
+[Collection("Engine")]
+public class PlatformTests
+{
+	// Job 31: a platform JSON message handed to PlatformMessage.handleMessage reaches
+	// unityPlatformMessageHandle and sets the result the menus poll.
+	static PlatformMessage Receiver()
+	{
+		EngineHost.Reset(null);
+		unityPlatformMessageHandle.InitSelf();
+		return new GameObject("PlatformMessage").AddComponent<PlatformMessage>();
+	}
+
+	[Theory]
+	[InlineData("true", unityPlatformMessageHandle.UnityPlatformPayResultType.PaySuccess)]
+	[InlineData("false", unityPlatformMessageHandle.UnityPlatformPayResultType.PayFail)]
+	[InlineData("1", unityPlatformMessageHandle.UnityPlatformPayResultType.PayFail)]
+	public void PayMessageSetsThePayResultIapControlPolls(string b, unityPlatformMessageHandle.UnityPlatformPayResultType expected)
+	{
+		PlatformMessage receiver = Receiver();
+		unityPlatformMessageHandle.payResultType = unityPlatformMessageHandle.UnityPlatformPayResultType.None;
+		receiver.handleMessage("{\"action\":\"pay\",\"className\":\"PaymentListener\",\"methodName\":\"payNotify\",\"b\":\"" + b + "\",\"order\":\"o1\"}");
+		Assert.Equal(expected, unityPlatformMessageHandle.payResultType);
+	}
+
+	[Fact]
+	public void GiftCodeAndShareMessagesSetTheirResults()
+	{
+		PlatformMessage receiver = Receiver();
+		receiver.handleMessage("{\"action\":\"inputRewardKey\",\"className\":\"RewardListener\",\"methodName\":\"inputRewardNotify\",\"arg0\":\"true\",\"arg1\":\"1*2*3\"}");
+		Assert.Equal(unityPlatformMessageHandle.UnityPlatformInputRewardType.Success, unityPlatformMessageHandle.inputRewardResultType);
+		Assert.Equal("1*2*3", unityPlatformMessageHandle.vipRewardsStr);
+		receiver.handleMessage("{\"action\":\"inputRewardKey\",\"className\":\"RewardListener\",\"methodName\":\"inputRewardNotify\",\"arg0\":\"false\",\"arg1\":\"1*2*3\"}");
+		Assert.Equal(unityPlatformMessageHandle.UnityPlatformInputRewardType.Fail, unityPlatformMessageHandle.inputRewardResultType);
+		Assert.Equal("", unityPlatformMessageHandle.vipRewardsStr);
+		receiver.handleMessage("{\"action\":\"share\",\"className\":\"DialogListener\",\"methodName\":\"cancel\",\"msg\":\"m\",\"imgURL\":\"\"}");
+		Assert.Equal(unityPlatformMessageHandle.UnityPlatformShareAchievementResultType.Fail, unityPlatformMessageHandle.shareAchievementResultType);
+	}
+
+	// Job 33: the platform test screen's pay reaches the platform stand-in, which answers unpaid.
+	[Fact]
+	public void PlatformScreenPayIsAnsweredUnpaid()
+	{
+		using var session = new GameSession("debug");
+		unityPlatformMessageHandle.payResultType = unityPlatformMessageHandle.UnityPlatformPayResultType.None;
+		string printed = session.Run("tap pay( int id, string order,  int promotion)");
+		Assert.Contains("\"b\":\"false\"", printed);
+		Assert.Equal(unityPlatformMessageHandle.UnityPlatformPayResultType.PayFail, unityPlatformMessageHandle.payResultType);
+	}
+}
