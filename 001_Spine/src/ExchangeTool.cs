@@ -155,7 +155,7 @@ public class ExchangeTool : AllTools
 	private void CheckFirstSelected()
 	{
 		hitSpriteFirst = hitInfo.transform.GetComponent<VTSprite>();
-		if (hitSpriteFirst.CurrentState == VTSprite.FSMState.Normal)
+		if (hitSpriteFirst.CurrentState == VTSprite.VTState.Normal)
 		{
 			firstPos = hitSpriteFirst.transform.position;
 			EffectManage.Instance.PlayExchangeBox(firstPos);
@@ -170,7 +170,7 @@ public class ExchangeTool : AllTools
 		hitSpriteSecond = hitInfo.transform.GetComponent<VTSprite>();
 		// A second tap on a non-Normal tile or on the first tile is ignored, and the tool keeps
 		// waiting for a second press.
-		if (hitSpriteSecond.CurrentState == VTSprite.FSMState.Normal && hitSpriteSecond.GetInstanceID() != hitSpriteFirst.GetInstanceID())
+		if (hitSpriteSecond.CurrentState == VTSprite.VTState.Normal && hitSpriteSecond.GetInstanceID() != hitSpriteFirst.GetInstanceID())
 		{
 			secondPos = hitSpriteSecond.transform.position;
 			EffectManage.Instance.PlayExchangeBox(secondPos);

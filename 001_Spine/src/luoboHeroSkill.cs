@@ -1,0 +1,27 @@
+using UnityEngine;
+
+/// <summary>
+/// On the radish hero's streak. EffectManage marks it playing while the streak runs along its row,
+/// and it clears each cell it passes on the way.
+/// </summary>
+public class luoboHeroSkill : MonoBehaviour
+{
+	public bool isPlaying;
+
+	private int lastCell = -1;
+
+	/// <summary>
+	/// Runs after the frame's tweens, so the cell is the one the streak is over now.
+	/// </summary>
+	void LateUpdate()
+	{
+		if (isPlaying)
+		{
+			VSkillBase.SweepCell(transform.position, ref lastCell);
+		}
+		else
+		{
+			lastCell = -1;
+		}
+	}
+}
