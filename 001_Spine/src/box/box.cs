@@ -1,5 +1,7 @@
 using UnityEngine;
 
+// In a folder of its own: the compiler takes box.cs and the Box data class's Box.cs, side by side,
+// for one file.
 /// <summary>
 /// One treasure box on the board, made by BoxManage from its Box data and shown once the mud over
 /// it is gone. The seals come off one layer at a time (see BoxSealType). An open box gives up the
