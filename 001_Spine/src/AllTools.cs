@@ -124,10 +124,13 @@ public class AllTools : MonoBehaviour
 
 	/// <summary>
 	/// A press counts only while the board is free: not while a line resolves or another task
-	/// holds it, and not while the hero skill is aimed.
+	/// holds it, and not while the hero skill is aimed. On a night level it first stops the
+	/// torch hint, which holds the board while it runs, as a touch on the board does; the radar
+	/// and the bomb start the hint again once they are done.
 	/// </summary>
 	public bool IsCancelButton()
 	{
+		NightManage.Instance.CancelFireTip();
 		return SpriteManage.Instance.blnLook() || HeroManage.Instance.isUsing;
 	}
 
