@@ -331,6 +331,7 @@ public static class GameDate
 	public static int GetTotalLeiDaNums(){ return PlayerPrefs.GetInt("totalLeiDaNums_dx", 0); }
 	public static void SetTotalLeiDaNums(int num){ PlayerPrefs.SetInt("totalLeiDaNums_dx", num); }
 	
+	public static int GetTotalPropNumsForAddStepsForOne(){ return PlayerPrefs.GetInt("totalPropNumsForAddStepsForOne_dx", 0); }
 	public static void UpdateTotalPropNumsForAddStepsForOne(int addNum){
 		PlayerPrefs.SetInt("totalPropNumsForAddStepsForOne_dx", PlayerPrefs.GetInt("totalPropNumsForAddStepsForOne_dx", 0) + addNum);
 	}
