@@ -52,6 +52,17 @@ public class PlatformTests
 		Assert.Equal(2, (int)T.Cheat.Type.TPlayerPrefs.GetInt("TT1"));
 	}
 
+	// Job 34: the debug info screen fills its lines, hides them and shows them again.
+	[Fact]
+	public void DebugInfoScreenShowsAndHidesItsLines()
+	{
+		using var session = new GameSession("debug");
+		Assert.Contains("UIDebugInf/text01: text \"Fanqie level = 1\"", session.Run("tap DisplayDebugInf01", "screen"));
+		string hidden = session.Run("tap HideText", "screen");
+		Assert.DoesNotContain("UIDebugInf/text", hidden);
+		Assert.Contains("UIDebugInf/text08: text \"Lajiao level = 1\"", session.Run("tap DspText", "screen"));
+	}
+
 	// Job 33: the platform test screen's pay reaches the platform stand-in, which answers unpaid.
 	[Fact]
 	public void PlatformScreenPayIsAnsweredUnpaid()
