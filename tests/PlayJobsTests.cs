@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -10,15 +11,63 @@ using Xunit;
 [Collection("Engine")]
 public class PlayJobsTests
 {
-	// From the title: the map, the level's button, the game-ready panel's start, "loading", then
-	// "main" once its goals pop-up has closed. seed writes the saved game a test starts from.
-	static GameSession Level(int level, Action seed = null)
+	// A player's way into a level: the title, the map (past the daily sign-in on a fresh folder,
+	// where the new-player guide opens level 1's panel by itself), the level's button, the
+	// game-ready panel's start, "loading", then "main" once its goals pop-up has closed. Any other
+	// level starts from a saved game with the levels before it passed, the map's guides done and
+	// today's sign-in taken; more adds to that save.
+	static GameSession Level(int level, Action more = null)
 	{
-		var s = new GameSession("mainMenu", seed);
-		s.Run("tap StartBtnPress", "wait 1", "tap lvBtn" + level, "wait 1", "tap StartGameBtnPress", "wait 1");
-		Assert.Equal("main", Application.loadedLevelName);
+		FreshMap();
+		bool fresh = level == 1 && more == null;
+		var s = new GameSession("mainMenu", fresh ? null : () =>
+		{
+			tutorialData.SetAllTutorialFinishForTest();
+			PlayerPrefs.SetInt("hasPassedBigLvNums_dx", level - 1);
+			GameDate.SetNextWaitToPassLevelIndex(level);
+			PlayerPrefs.SetString("todayTime", DateTime.Today.ToShortDateString());
+			PlayerPrefs.SetInt("IsGetTodayLoginReward_dx", 0);
+			more?.Invoke();
+		});
+		s.Run("wait 2", "tap StartBtnPress", "wait 1");
+		if (fresh) s.Run("tap GetRewardButtonPress");
+		else
+		{
+			Until(s, () => Shown("lvBtn" + level));
+			s.Run("tap lvBtn" + level);
+		}
+		Until(s, () => Shown("StartGameBtnPress"));
+		s.Run("tap StartGameBtnPress");
+		Until(s, () => Application.loadedLevelName == "main");
 		s.Run("wait 4");
 		return s;
+	}
+
+	// The map's statics that an earlier launch in this process leaves set.
+	static void FreshMap()
+	{
+		tutorialPfb.isShowingTutorial = tutorialPfb.IsShowingCanCloseTutorial = false;
+		mainMenu.isPlayerFlagMoving = machinePfb.isShowingRandomYfMachine = buySpecialBagMenu.isShowingBuySpecialBagMenu = false;
+		DraggingControl.isAllowTapBtnInBigLvScene = true;
+		DraggingControl.theDragStateType = DraggingControl.DragStateType.WaitToStartDrag;
+	}
+
+	// Game time runs until done holds; the server's answers come in real time on another thread.
+	static void Until(GameSession s, Func<bool> done)
+	{
+		DateTime end = DateTime.UtcNow.AddSeconds(15);
+		while (!done())
+		{
+			Assert.True(DateTime.UtcNow < end, "timed out");
+			s.Run("wait 0.2");
+			Thread.Sleep(5);
+		}
+	}
+
+	static bool Shown(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		return go != null && go.activeInHierarchy;
 	}
 
 	// The activity level: the ready panel that opens it is not in the code, so it is set up as
@@ -31,12 +80,6 @@ public class PlayJobsTests
 		s.Run("wait 1");
 		Assert.Equal("main", Application.loadedLevelName);
 		return s;
-	}
-
-	static void Unlock(int level)
-	{
-		GameDate.SetNextWaitToPassLevelIndex(level);
-		TeachForPlay.ComplateTeachEighth();
 	}
 
 	// A cell's screen point, as the screen listing gives it.
@@ -104,7 +147,7 @@ public class PlayJobsTests
 	[Fact]
 	public void GoalsTimeAndScore()
 	{
-		using var s = Level(14, () => Unlock(14));
+		using var s = Level(14, TeachForPlay.ComplateTeachEighth);
 		var dock = FailureManage.Instance.timeDock.GetComponent<timeDock>();
 		Assert.True(dock.TimeNum < 160);
 		float before = dock.TimeNum;
@@ -120,7 +163,7 @@ public class PlayJobsTests
 	[Fact]
 	public void FiveLinksPlayTheSkill()
 	{
-		using var s = Level(2, () => GameDate.SetNextWaitToPassLevelIndex(2));
+		using var s = Level(2);
 		s.Run(Drag((5, 1), (5, 2), (5, 3)), "wait 3");
 		Assert.Equal(0, ScoreManage.Instance.NowScore);
 		s.Run(Drag((5, 1), (5, 2), (5, 3), (5, 4), (5, 5)), "wait 4");
@@ -134,7 +177,7 @@ public class PlayJobsTests
 	[Fact]
 	public void HeroMeterAndSkill()
 	{
-		using var s = Level(3, () => GameDate.SetNextWaitToPassLevelIndex(3));
+		using var s = Level(3);
 		s.Run("tap TeachButtton", "wait 2", Drag((4, 0), (5, 1), (6, 2), (7, 3), (6, 4), (5, 5), (4, 6)), "wait 4");
 		Assert.True(HeroManage.Instance.NowHeroEnergy >= HeroManage.Instance.TotalHeroEnergy);
 		int score = ScoreManage.Instance.NowScore;
@@ -148,7 +191,7 @@ public class PlayJobsTests
 	[Fact]
 	public void BombAndBuyingOne()
 	{
-		using var s = Level(12, () => { Unlock(12); GameDate.SetTotalBombNums(1); });
+		using var s = Level(12, () => { TeachForPlay.ComplateTeachEighth(); GameDate.SetTotalBombNums(1); });
 		s.Run("tap bombButton", "touch 312 382", "wait 3");
 		Assert.Equal(0, GameDate.GetTotalBombNums());
 		Assert.Equal(9 * 60, ScoreManage.Instance.NowScore);
@@ -164,7 +207,7 @@ public class PlayJobsTests
 	[Fact]
 	public void StonesBreakNextToALine()
 	{
-		using var s = Level(5, () => Unlock(5));
+		using var s = Level(5, TeachForPlay.ComplateTeachEighth);
 		Assert.Contains("row 6 y 212 stone", s.Run("screen"));
 		s.Run("tap TeachButtton", "wait 1", Drag((5, 0), (4, 1), (3, 2)), "wait 3");
 		string screen = s.Run("screen");
@@ -193,7 +236,7 @@ public class PlayJobsTests
 	[Fact]
 	public void LoseAndRevive()
 	{
-		using var s = Level(12, () => Unlock(12));
+		using var s = Level(12, TeachForPlay.ComplateTeachEighth);
 		while (stepDock.Instance.stepNum > 0) s.Run(FindLine(s, 3, "mogu") ?? FindLine(s, 3, "fanqie") ?? FindLine(s, 3), "wait 3");
 		s.Run("wait 4");
 		Assert.Contains("stepAddButton", s.Run("screen"));
@@ -210,7 +253,7 @@ public class PlayJobsTests
 	[Fact]
 	public void PauseSoundResumeAndQuit()
 	{
-		using var s = Level(14, () => Unlock(14));
+		using var s = Level(14, TeachForPlay.ComplateTeachEighth);
 		var dock = FailureManage.Instance.timeDock.GetComponent<timeDock>();
 		s.Run("tap PauseButtonPress");
 		float paused = dock.TimeNum;
