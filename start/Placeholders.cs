@@ -18,6 +18,10 @@ public static class Placeholders
 		return t.Namespace == null && typeof(MonoBehaviour).IsAssignableFrom(t) && !plugInPrefixes.Any(p => t.Name.StartsWith(p));
 	}
 
+	// Fields that the scene leaves empty on purpose, as "Type.field": the code makes those objects
+	// itself when it finds them null.
+	public static readonly HashSet<string> LeftEmpty = new HashSet<string>();
+
 	public static void Fill(Component c)
 	{
 		if (!IsProjectType(c.GetType())) return;
@@ -26,6 +30,7 @@ public static class Placeholders
 			{
 				if (f.IsInitOnly || f.GetCustomAttribute<NonSerializedAttribute>() != null) continue;
 				if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+				if (LeftEmpty.Contains(t.Name + "." + f.Name)) continue;
 				Type ft = f.FieldType;
 				object v = f.GetValue(c);
 				if (ft.IsArray && ft.GetArrayRank() == 1 && Fillable(ft.GetElementType()))

@@ -12,9 +12,11 @@ public sealed class GameSession : IDisposable
 
 	public string DataDir { get; } = Path.Combine(Path.GetTempPath(), "security-test-" + Guid.NewGuid().ToString("N"));
 
-	public GameSession(string scene)
+	// seed: writes a saved game (PlayerPrefs) into the fresh data folder before the launch.
+	public GameSession(string scene, Action seed = null)
 	{
 		Console.SetOut(log);
+		if (seed != null) { EngineHost.Reset(DataDir); seed(); }
 		Launch.Start(DataDir, scene);
 		host = new CommandHost(log);
 	}

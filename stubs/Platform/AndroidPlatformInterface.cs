@@ -61,6 +61,14 @@ public class AndroidPlatformInterface : PlatformInterface
 		PlatformMessageHandle.getInstance ().handle (json.ToJson ());
 	}
 
+	/// <summary>CorSpecification's function codes (about, contact us, trial bag, logo): the channel
+	/// offers each, through its partner LIHUAN (1).</summary>
+	public override int getFunctionCode (int id, String[] param)
+	{
+		Debug.Log (getPlatform () + ":getFunctionCode " + id);
+		return 1;
+	}
+
 	public override Boolean isMoreGame ()
 	{
 		Debug.Log (getPlatform () + ":isMoreGame");
