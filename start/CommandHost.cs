@@ -17,6 +17,7 @@ public class CommandHost
 	public static readonly List<Func<Component, string>> Describers = new List<Func<Component, string>>
 	{
 		c => c is TextMesh t ? "text \"" + t.text + "\"" : null,
+		c => c is tk2dBaseSprite s && s.CurrentSprite.name != "" ? "sprite " + s.CurrentSprite.name : null,
 	};
 
 	public void Run(TextReader input, bool echo)
@@ -74,7 +75,23 @@ public class CommandHost
 	{
 		if (name == "") { Error("tap needs a button name"); return; }
 		if (EngineHost.TapGuiButton(name)) { Settle(); return; }
+		tk2dButton b = Tk2dButtons().FirstOrDefault(p => p.Key == name).Value;
+		if (b != null && b.Tap()) { Settle(); return; }
 		Error("no button '" + name + "' to tap now");
+	}
+
+	// The tk2d buttons that can be tapped now, in scene order, by their object's name; a name
+	// that repeats is told apart as NAME#2, NAME#3…
+	static List<KeyValuePair<string, tk2dButton>> Tk2dButtons()
+	{
+		var list = new List<KeyValuePair<string, tk2dButton>>();
+		foreach (GameObject go in EngineHost.SceneObjects.Where(g => g.activeInHierarchy))
+			foreach (tk2dButton b in go.GetComponents<tk2dButton>().Where(b => b.enabled && b.messageName != ""))
+			{
+				int n = list.Count(p => p.Value.name == go.name) + 1;
+				list.Add(new KeyValuePair<string, tk2dButton>(n == 1 ? go.name : go.name + "#" + n, b));
+			}
+		return list;
 	}
 
 	void Finger(string command, string[] words)
@@ -100,7 +117,7 @@ public class CommandHost
 		foreach (GameObject go in EngineHost.SceneObjects.Where(g => g.transform.parent == null && g.activeSelf))
 			PrintTree(go.transform, "");
 		if (EngineHost.GuiLabels.Count > 0) output.WriteLine("labels: " + string.Join(" | ", EngineHost.GuiLabels));
-		output.WriteLine("buttons: " + string.Join(" | ", EngineHost.GuiButtons));
+		output.WriteLine("buttons: " + string.Join(" | ", EngineHost.GuiButtons.Concat(Tk2dButtons().Select(p => p.Key))));
 	}
 
 	void PrintTree(Transform t, string path)
