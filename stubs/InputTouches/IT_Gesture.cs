@@ -18,12 +18,13 @@ public static class IT_Gesture
 	public static event TouchHandler onTouchDownE { add { Hook(); touchDown += value; } remove { touchDown -= value; } }
 	public static event TouchHandler onTouchE { add { Hook(); touch += value; } remove { touch -= value; } }
 	public static event TouchHandler onTouchUpE { add { Hook(); touchUp += value; } remove { touchUp -= value; } }
-	// The left mouse button's down, hold and up, while no finger touches.
+	// The left mouse button's down, hold and up, while no finger touches. The engine's mouse is its
+	// finger, which comes as touches, so these are never raised.
 	public static event TouchHandler onMouse1DownE { add { Hook(); mouse1Down += value; } remove { mouse1Down -= value; } }
 	public static event TouchHandler onMouse1E { add { Hook(); mouse1 += value; } remove { mouse1 -= value; } }
 	public static event TouchHandler onMouse1UpE { add { Hook(); mouse1Up += value; } remove { mouse1Up -= value; } }
-	// A drag of the first finger or the mouse: start (at the press point) once it moves, then each
-	// move, then the release.
+	// A drag of the first finger: start (at the press point) once it moves, then each move, then
+	// the release.
 	public static event DraggingStartHandler onDraggingStartE { add { Hook(); draggingStart += value; } remove { draggingStart -= value; } }
 	public static event DraggingHandler onDraggingE { add { Hook(); dragging += value; } remove { dragging -= value; } }
 	public static event DraggingEndHandler onDraggingEndE { add { Hook(); draggingEnd += value; } remove { draggingEnd -= value; } }
@@ -60,27 +61,16 @@ public static class IT_Gesture
 
 	internal static void Detect()
 	{
-		if (Input.touchCount > 0)
+		for (int i = 0; i < Input.touchCount; i++)
 		{
-			for (int i = 0; i < Input.touchCount; i++)
-			{
-				Touch t = Input.GetTouch(i);
-				if (t.phase == TouchPhase.Began) Raise(touchDown, t.position);
-				else if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) Raise(touchUp, t.position);
-				else Raise(touch, t.position);
-			}
-			Touch first = Input.GetTouch(0);
-			Drag(first.phase == TouchPhase.Began, first.phase == TouchPhase.Ended || first.phase == TouchPhase.Canceled, first.position);
+			Touch t = Input.GetTouch(i);
+			if (t.phase == TouchPhase.Began) Raise(touchDown, t.position);
+			else if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) Raise(touchUp, t.position);
+			else Raise(touch, t.position);
 		}
-		else
-		{
-			Vector2 pos = Input.mousePosition;
-			if (Input.GetMouseButtonDown(0)) Raise(mouse1Down, pos);
-			else if (Input.GetMouseButton(0)) Raise(mouse1, pos);
-			else if (Input.GetMouseButtonUp(0)) Raise(mouse1Up, pos);
-			else if (!pressed) return;
-			Drag(Input.GetMouseButtonDown(0), !Input.GetMouseButton(0), pos);
-		}
+		if (Input.touchCount == 0) return;
+		Touch first = Input.GetTouch(0);
+		Drag(first.phase == TouchPhase.Began, first.phase == TouchPhase.Ended || first.phase == TouchPhase.Canceled, first.position);
 	}
 
 	private static void Drag(bool down, bool up, Vector2 pos)

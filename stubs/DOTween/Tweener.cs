@@ -1,10 +1,14 @@
-// Stand-in for DOTween's Tween and Tweener (DG.Tweening): one running tween and its settings.
+// Stand-in for DOTween's Tweener (DG.Tweening): one running tween and its settings.
 using System;
 using UnityEngine;
 
 namespace DG.Tweening
 {
-	public abstract class Tween
+	/// <summary>
+	/// Moves one value of its target from where it is when the tween starts (its first update, as
+	/// in DOTween) to the end value over duration seconds of game time.
+	/// </summary>
+	public class Tweener
 	{
 		/// <summary>Called once when the tween has played all its loops (not when killed).</summary>
 		public TweenCallback onComplete;
@@ -15,14 +19,6 @@ namespace DG.Tweening
 		internal int loops = 1;
 		internal bool paused;
 		internal bool killed;
-	}
-
-	/// <summary>
-	/// Moves one value of its target from where it is when the tween starts (its first update, as
-	/// in DOTween) to the end value over duration seconds of game time.
-	/// </summary>
-	public class Tweener : Tween
-	{
 		private readonly Func<Action<float>> startUp;
 		private Action<float> apply;
 		private float elapsed;
