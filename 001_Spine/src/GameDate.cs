@@ -21,12 +21,11 @@ public static class GameDate
 	}
 	
 	/// <summary>
-	/// Which menu is open over the level map. NormalState is another name for Normal.
+	/// Which menu is open over the level map.
 	/// </summary>
 	public enum BigLvShowState
 	{
 		Normal,
-		NormalState = Normal,
 		AddPowerMenu,
 		GetOreMenu,
 		GetTreasureMenu,
