@@ -10,7 +10,7 @@ using UnityEngine;
 
 public static class Placeholders
 {
-	static readonly string[] plugInPrefixes = { "tk2d", "iTween", "IT_" };
+	static readonly string[] plugInPrefixes = { "tk2d", "iTween", "IT_", "SkeletonAnimation" };
 
 	// The game's own scripts: global namespace, not a plug-in stand-in.
 	public static bool IsProjectType(Type t)
