@@ -8,5 +8,6 @@ public static class Builders
 	public static void Register()
 	{
 		EngineHost.SceneBuilders["debug"] = DebugScene.Build;
+		MainMenuScene.Register();
 	}
 }

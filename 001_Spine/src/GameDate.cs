@@ -1087,10 +1087,12 @@ public static class GameDate
 		PlayerPrefs.SetInt("lastUpdateKuangHour_dx", now.Hour);
 	}
 	
-	public static int GetLastUpdateKuangYear(){ return PlayerPrefs.GetInt("lastUpdateKuangYear_dx", 0); }
-	public static int GetLastUpdateKuangMonth(){ return PlayerPrefs.GetInt("lastUpdateKuangMonth_dx", 0); }
-	public static int GetLastUpdateKuangDay(){ return PlayerPrefs.GetInt("lastUpdateKuangDay_dx", 0); }
-	public static int GetLastUpdateKuangHour(){ return PlayerPrefs.GetInt("lastUpdateKuangHour_dx", 0); }
+	// Never stamped yet reads as now: OreAndTreasueControl takes the days of the stored month (month
+	// 0 throws) and, on a first launch, shows the pickups of the current hour.
+	public static int GetLastUpdateKuangYear(){ return PlayerPrefs.GetInt("lastUpdateKuangYear_dx", System.DateTime.Now.Year); }
+	public static int GetLastUpdateKuangMonth(){ return PlayerPrefs.GetInt("lastUpdateKuangMonth_dx", System.DateTime.Now.Month); }
+	public static int GetLastUpdateKuangDay(){ return PlayerPrefs.GetInt("lastUpdateKuangDay_dx", System.DateTime.Now.Day); }
+	public static int GetLastUpdateKuangHour(){ return PlayerPrefs.GetInt("lastUpdateKuangHour_dx", System.DateTime.Now.Hour); }
 	#endregion
 	
 	#region sound and text
