@@ -280,20 +280,32 @@ public class MapJobsTests
 	}
 
 	[Fact]
-	public void Job14_OresGiveGemsAndTreasureBoxesCostGemsToOpen()
+	public void Job14_OresRefreshAfterFourHoursGiveGemsAndBoxesCostGems()
 	{
-		using GameSession s = OnMap(12, 3);
+		// The last refresh was five hours ago, and pickup 1 of it was taken.
+		DateTime last = DateTime.Now.AddHours(-5);
+		using GameSession s = OnMap(12, 3, () =>
+		{
+			PlayerPrefs.SetInt("lastUpdateKuangYear_dx", last.Year);
+			PlayerPrefs.SetInt("lastUpdateKuangMonth_dx", last.Month);
+			PlayerPrefs.SetInt("lastUpdateKuangDay_dx", last.Day);
+			PlayerPrefs.SetInt("lastUpdateKuangHour_dx", last.Hour);
+			OreDate.SetHasTakenUpdateOre1Sign(true);
+		});
 		GameObject[] ores = GameObject.Find("OreAndTreasueMenu").GetComponent<OreAndTreasueControl>().fourOreObjArr;
-		Assert.Equal(4, ores.Length);
+		Assert.All(ores, o => Assert.NotNull(o));
+		Assert.False(OreDate.GetHasTakenUpdateOre1Sign());
+		Func<int, string> button = i => "oreOrTreasurePfb(Clone)" + (i == 0 ? "" : "#" + (i + 1));
+		Func<int, int> product = i => ores[i].GetComponent<oreOrTreasurePfb>().productId;
 		int gemOre = Array.FindIndex(ores, o => OreDate.IsGemOre(o.GetComponent<oreOrTreasurePfb>().productId));
 		int box = Array.FindIndex(ores, o => !OreDate.IsGemOre(o.GetComponent<oreOrTreasurePfb>().productId));
-		Tap(s, "oreOrTreasurePfb(Clone)" + (box == 0 ? "" : "#" + (box + 1)), "SureToOpenTreasureBtnPress");
+		Tap(s, button(box), "SureToOpenTreasureBtnPress");
 		Assert.True(Shown("lessMoneyForTMenuObj"));
 		Tap(s, "closeLessMenuBtnPress", "CloseToOpenTreasureBtnPress");
-		int gain = OreDate.productNumsArr_whole[ores[gemOre].GetComponent<oreOrTreasurePfb>().productId - 1];
-		Tap(s, "oreOrTreasurePfb(Clone)" + (gemOre == 0 ? "" : "#" + (gemOre + 1)), "CloseOneValueBtnPress");
+		int gain = OreDate.productNumsArr_whole[product(gemOre) - 1];
+		Tap(s, button(gemOre), "CloseOneValueBtnPress");
 		Assert.Equal(3 + gain, Gems);
-		Assert.True(gemOre == 0 ? OreDate.GetHasTakenUpdateOre1Sign() : gemOre == 1 ? OreDate.GetHasTakenUpdateOre2Sign() : gemOre == 2 ? OreDate.GetHasTakenUpdateOre3Sign() : OreDate.GetHasTakenUpdateOre4Sign());
+		Assert.Equal(3, Array.FindAll(ores, o => o != null).Length);
 	}
 
 	[Fact]
@@ -310,9 +322,9 @@ public class MapJobsTests
 		Assert.False(TMailManager._Mails.ContainsKey(1002));
 	}
 	[Fact]
-	public void Job16_ActivitiesWindowClaimsTheLoginAwardThroughTheServer()
+	public void Job16_ActivitiesWindowClaimsTheLoginAwardAndSellsPacketsAndProps()
 	{
-		using GameSession s = OnMap(3);
+		using GameSession s = OnMap(3, 50);
 		Tap(s, "ActivityBtnPress");
 		Assert.Equal(4, Count(Buttons(s), "activityPageBtnPfb(Clone)"));
 		Tap(s, "activityPageBtnPfb(Clone)#3");
@@ -320,8 +332,11 @@ public class MapJobsTests
 		Tap(s, "GetAwardBtnPress");
 		Until(s, () => Shown("getRewardsMenuPfb(Clone)"));
 		Assert.True(activitysListMenuManager.Instance.theLoginActivity.GetAward(1).State);
-		Tap(s, "OkBtnPress", "activityPageBtnPfb(Clone)", "BuyBtnPress");
-		Assert.Contains("(answered unpaid)", s.Output);
+		Assert.Equal(60, Gems);
+		Assert.Contains("(answered unpaid)", Tap(s, "OkBtnPress", "activityPageBtnPfb(Clone)", "BuyBtnPress"));
+		Tap(s, "activityPageBtnPfb(Clone)#4", "BuyBtnPress", "OkBtnPress");
+		Assert.Equal(3, GameDate.GetTotalBombNums());
+		Assert.True(Gems < 60);
 		Tap(s, "CloseActivitysListMenuBtnPress");
 		Assert.Equal(GameDate.BigLvShowState.Normal, GameDate.GetCurrBigLvShowState());
 	}
