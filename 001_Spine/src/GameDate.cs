@@ -783,6 +783,7 @@ public static class GameDate
 		}
 	}
 	
+	public static bool GetIsNewAchievementCompleteSign(){ return GetFlag("isNewAchievementCompleteSign_dx", false); }
 	/// <summary>Cleared when the achievement list is opened.</summary>
 	public static void SetIsNewAchievementCompleteSign(bool isNew){
 		SetFlag("isNewAchievementCompleteSign_dx", isNew);
