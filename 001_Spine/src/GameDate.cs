@@ -21,12 +21,11 @@ public static class GameDate
 	}
 	
 	/// <summary>
-	/// Which menu is open over the level map. NormalState is another name for Normal.
+	/// Which menu is open over the level map.
 	/// </summary>
 	public enum BigLvShowState
 	{
 		Normal,
-		NormalState = Normal,
 		AddPowerMenu,
 		GetOreMenu,
 		GetTreasureMenu,
@@ -331,6 +330,7 @@ public static class GameDate
 	public static int GetTotalLeiDaNums(){ return PlayerPrefs.GetInt("totalLeiDaNums_dx", 0); }
 	public static void SetTotalLeiDaNums(int num){ PlayerPrefs.SetInt("totalLeiDaNums_dx", num); }
 	
+	public static int GetTotalPropNumsForAddStepsForOne(){ return PlayerPrefs.GetInt("totalPropNumsForAddStepsForOne_dx", 0); }
 	public static void UpdateTotalPropNumsForAddStepsForOne(int addNum){
 		PlayerPrefs.SetInt("totalPropNumsForAddStepsForOne_dx", PlayerPrefs.GetInt("totalPropNumsForAddStepsForOne_dx", 0) + addNum);
 	}
