@@ -13,6 +13,10 @@ public class MapJobsTests
 	// not have.
 	static void FreshProcess()
 	{
+		// The last launch's server answers still run game handlers on the reader thread (one reads
+		// TUuid.UUID to ask again), so its connection closes, idle, before the statics go.
+		DateTime end = DateTime.UtcNow.AddSeconds(15);
+		while (TNet.http != null && !TNet.http.isClosed && DateTime.UtcNow < end) Thread.Sleep(20);
 		TUuid.UUID = null;
 		TVersion.NetSuccess = TVersion.VersionSuccess = false;
 		TMailManager._Mails = null;
