@@ -7,10 +7,14 @@ namespace net
 
 		// Takes the connection's next answer and handles it. With wait, blocks until one is there
 		// (returns without one only when the connection closes); without, returns at once if none is.
+		// A handler's exception is logged, as Unity logs one thrown on a script's thread, and the
+		// reader goes on.
 		public void handleMessage(Http http, bool wait)
 		{
 			Response resp = http.take(wait);
-			if (resp != null) handle(resp);
+			if (resp == null) return;
+			try { handle(resp); }
+			catch (System.Exception e) { UnityEngine.Debug.LogError(e.ToString()); }
 		}
 	}
 }
