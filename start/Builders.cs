@@ -8,6 +8,7 @@ public static class Builders
 	public static void Register()
 	{
 		EngineHost.SceneBuilders["debug"] = DebugScene.Build;
+		MainMenuScene.Register();
 		LoadingScene.Register();
 		MainScene.Register();
 	}
