@@ -132,7 +132,9 @@ static class MapPrefabs
 		p["loginActivityRewardItemPfb"] = LoginRewardItem;
 		p["limitTimePacketItemPfb"] = LimitPacketItem;
 		p["errorTipMenuPfb"] = ErrorTip;
-		p["serviceObjPfb"] = () => new GameObject("serviceObjPfb");
+		// The service object lives for the whole run: back from a level, mainMenu finds it and goes
+		// straight to the map.
+		p["serviceObjPfb"] = () => new GameObject("serviceObjPfb", typeof(KeptAcrossScenes));
 		p["TActivityManagerPfb"] = () => Parts.Add<TActivityManager>(null, "TActivityManagerPfb").gameObject;
 		p["RecommendBoard"] = Recommend;
 		p["oreOrTreasurePfb"] = Ore;
@@ -483,4 +485,10 @@ static class MapPrefabs
 		a.percentNumsObj = Parts.Nums(a.percentPartObj, "percentNumsObj", 3);
 		return a.gameObject;
 	}
+}
+
+// The service prefab's script: its object outlives scene loads.
+public class KeptAcrossScenes : MonoBehaviour
+{
+	void Awake() { DontDestroyOnLoad(gameObject); }
 }
