@@ -141,7 +141,8 @@ static class MapPrefabs
 		p["activityPageBtnPfb"] = ActivityPageBtn;
 		p["achiItemPfb"] = AchiItem;
 		p["machinePfb"] = () => Machine(null);
-		p["achiCheckObj"] = () => AchiCheck(null);
+		// Loaded by the results board, which anchors it to the screen camera.
+		p["achiCheckObj"] = () => { GameObject a = AchiCheck(null); Parts.Centered(a); return a; };
 		foreach (string s in new[] { "UI_daily mission", "PC_chouyangfen1", "PC_Teach", "PC_tapUI", "IL_Start03" })
 		{
 			string name = s;

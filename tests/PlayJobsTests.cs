@@ -215,18 +215,22 @@ public class PlayJobsTests
 		Assert.Contains("target03/num02: sprite play_num_69", screen);
 	}
 
-	// Job 26: a won level shows the results board and is saved: passed, its medal and best score;
-	// the next-level button goes back to the map.
+	// Job 26: a level won with goal lines shows the results board and is saved: passed, its medal,
+	// its best score, and the achievements' progress; the next-level button goes back to the map.
 	[Fact]
 	public void WinIsSaved()
 	{
-		using var s = Level(1);
-		s.Run(Drag((7, 2), (7, 3), (7, 4)), "wait 3", Drag((5, 2), (6, 2), (7, 2)), "wait 3",
-			Drag((5, 4), (6, 3), (7, 2)), "wait 3", "tap TeachButttonBig", "wait 3", "tap TeachButtton", "wait 40");
+		using var s = Level(12, TeachForPlay.ComplateTeachEighth);
+		string[] goals = GameTargetDate.SeltLevelTargetToPlay.VTArr.Select(t => t.type.ToString().ToLower()).ToArray();
+		while (stepDock.Instance.stepNum > 0 && !TargetManage.Instance.isSuccess)
+			s.Run(goals.SelectMany(k => new[] { 5, 4, 3 }.Select(n => FindLine(s, n, k))).FirstOrDefault(d => d != null) ?? FindLine(s, 3), "wait 3");
+		s.Run("wait 40");
 		Assert.Contains("NextLevelButton", s.Run("screen"));
-		Assert.Equal(1, GameDate.GetHasPassedBigLvNums());
-		Assert.NotEqual(GameBigLvStateEnum.LOCK, GameDate.GetOneBigLvStateSign(1));
+		Assert.Equal(12, GameDate.GetHasPassedBigLvNums());
+		Assert.NotEqual(GameBigLvStateEnum.LOCK, GameDate.GetOneBigLvStateSign(12));
 		Assert.Equal(ScoreManage.Instance.NowScore, LevelMapScore.GetHightScore());
+		Assert.Equal(12, GameDate.GetOneAchiCurrNum(GameDate.GetOneAchiIdByEnumName(GameDate.AchievementIdName.CompleteLv20)));
+		Assert.Equal(GameDate.SceneName.BigLv, GameDate.GetCurrentSceneIndex());
 		s.Run("tap NextLevelButton", "wait 1");
 		Assert.Equal("mainMenu", Application.loadedLevelName);
 	}
