@@ -632,8 +632,8 @@ static class MainMenuScene
 		downList = Go(page, "downLimitPosObj_list");
 	}
 
-	// The daily-mission page and its token exchange: four items for the running total, four
-	// one-match rewards.
+	// The daily-mission page, its token exchange (four items for the running total, four one-match
+	// rewards) and the activity level's ready panel.
 	static GameObject DailyMission(activitysListMenuManager a)
 	{
 		var d = Page<dailyMissionActivityMenu>(a, "dailyMissionPageMenuObj");
@@ -653,6 +653,18 @@ static class MainMenuScene
 		e.onceGameFakeCoinExchangeBtnArr = Many(4, i => Btn(once[i], "OnceGameFakeCoinBtn" + (i + 1) + "Press", e));
 		foreach (GameObject b in e.onceGameFakeCoinExchangeBtnArr) b.AddComponent<tk2dSprite>();
 		Btn(e, "CloseBtnPress", e);
+		// The activity level's ready panel, with its special-bag button and the pay-gems confirm.
+		d.theCamera = ui;
+		Btn(d, "ShowGameReadyMenuBtnPress", d);
+		GameObject r = d.gameReadyMenuObj = Go(d, "gameReadySceneForDailyMissionActivity", false);
+		Btn(r, "StartGameBtnPress", d);
+		Btn(r, "CloseGameReadyBtnPress", d);
+		d.iapBagBtnObj = Btn(r, "OpenIapBagBtnPress", null);
+		d.iapBagBtnObj.AddComponent<IapBag>().viewCamera = ui;
+		var pay = Add<isPayGemToPlayActive01Menu>(r, "isPayGemMenuObj", false);
+		d.isPayGemMenuObj = pay.gameObject;
+		pay.okBtnObj = Btn(pay, "GetButtonPress", pay);
+		pay.closeBtnObj = Btn(pay, "CloseButtonPress", pay);
 		return d.gameObject;
 	}
 

@@ -227,6 +227,16 @@ public class BoardTests : IDisposable
 		}
 	}
 
+	// Level 1 replayed after its tutorial: its goals are the normal ones, and so are its tiles.
+	[Fact]
+	public void AFirstLevelReplayedAfterItsTutorialPlaysANormalBoard()
+	{
+		TeachForPlay.Level01Complete();
+		Play(1);
+		Assert.True(BoardFull());
+		Assert.DoesNotContain("Exception", log.ToString());
+	}
+
 	[Fact]
 	public void ALinkOfThreeClearsAndTheColumnsRefill()
 	{

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Threading;
+using T.Network;
 using UnityEngine;
 
 // Shared by the tests: a fresh engine in a temp data folder, launched as the start does, driven by
@@ -16,9 +18,32 @@ public sealed class GameSession : IDisposable
 	public GameSession(string scene, Action seed = null)
 	{
 		Console.SetOut(log);
+		FreshProcess();
 		if (seed != null) { EngineHost.Reset(DataDir); seed(); }
 		Launch.Start(DataDir, scene);
 		host = new CommandHost(log);
+	}
+
+	// What a previous launch in this process left in the game's statics, which a new process would
+	// not have.
+	static void FreshProcess()
+	{
+		// The last launch's server answers still run game handlers on the reader thread (one reads
+		// TUuid.UUID to ask again), so its connection closes, idle, before the statics go.
+		DateTime end = DateTime.UtcNow.AddSeconds(15);
+		while (TNet.http != null && !TNet.http.isClosed && DateTime.UtcNow < end) Thread.Sleep(20);
+		TUuid.UUID = null;
+		TVersion.NetSuccess = TVersion.VersionSuccess = false;
+		TMailManager._Mails = null;
+		tutorialPfb.isShowingTutorial = tutorialPfb.IsShowingCanCloseTutorial = false;
+		machinePfb.isShowingRandomYfMachine = mainMenu.isPlayerFlagMoving = false;
+		DraggingControl.isAllowTapBtnInBigLvScene = true;
+		DraggingControl.theDragStateType = DraggingControl.DragStateType.WaitToStartDrag;
+		drawerMenu.IsDrawerShowing = drawerMenu.IsDrawerChangingState = false;
+		vipInputRewardControl.isShowingVipInputRewardMenuSign = false;
+		iapControl.isWaittingAddIapReward = buySpecialBagMenu.isShowingBuySpecialBagMenu = false;
+		AndroidPlatformInterface.payAnswersPaid = false;
+		AndroidPlatformInterface.giftCodeRewards = null;
 	}
 
 	// Runs the commands and returns what they printed (log lines included).

@@ -9,33 +9,10 @@ using Xunit;
 [Collection("Engine")]
 public class MapJobsTests
 {
-	// What a previous launch in this process left in the game's statics, which a new process would
-	// not have.
-	static void FreshProcess()
-	{
-		// The last launch's server answers still run game handlers on the reader thread (one reads
-		// TUuid.UUID to ask again), so its connection closes, idle, before the statics go.
-		DateTime end = DateTime.UtcNow.AddSeconds(15);
-		while (TNet.http != null && !TNet.http.isClosed && DateTime.UtcNow < end) Thread.Sleep(20);
-		TUuid.UUID = null;
-		TVersion.NetSuccess = TVersion.VersionSuccess = false;
-		TMailManager._Mails = null;
-		tutorialPfb.isShowingTutorial = tutorialPfb.IsShowingCanCloseTutorial = false;
-		machinePfb.isShowingRandomYfMachine = mainMenu.isPlayerFlagMoving = false;
-		DraggingControl.isAllowTapBtnInBigLvScene = true;
-		DraggingControl.theDragStateType = DraggingControl.DragStateType.WaitToStartDrag;
-		drawerMenu.IsDrawerShowing = drawerMenu.IsDrawerChangingState = false;
-		vipInputRewardControl.isShowingVipInputRewardMenuSign = false;
-		iapControl.isWaittingAddIapReward = buySpecialBagMenu.isShowingBuySpecialBagMenu = false;
-		AndroidPlatformInterface.payAnswersPaid = false;
-		AndroidPlatformInterface.giftCodeRewards = null;
-	}
-
 	// A launch on a fresh data folder. With passed >= 0 it holds a saved game: that many levels
 	// passed, every tutorial done, today's sign-in taken, and the given gems.
 	static GameSession Launch(int passed = -1, int gems = 0, Action more = null)
 	{
-		FreshProcess();
 		return new GameSession("mainMenu", () =>
 		{
 			if (passed >= 0)

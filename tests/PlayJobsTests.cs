@@ -14,25 +14,18 @@ public class PlayJobsTests
 	// A player's way into a level: the title, the map (past the daily sign-in on a fresh folder,
 	// where the new-player guide opens level 1's panel by itself), the level's button, the
 	// game-ready panel's start, "loading", then "main" once its goals pop-up has closed. Any other
-	// level starts from a saved game with the levels before it passed, the map's guides done and
-	// today's sign-in taken; more adds to that save.
+	// level starts from a saved game with the levels before it passed.
 	static GameSession Level(int level, Action more = null)
 	{
-		FreshMap();
-		bool fresh = level == 1 && more == null;
-		var s = new GameSession("mainMenu", fresh ? null : () =>
+		GameSession s;
+		if (level == 1 && more == null)
 		{
-			tutorialData.SetAllTutorialFinishForTest();
-			PlayerPrefs.SetInt("hasPassedBigLvNums_dx", level - 1);
-			GameDate.SetNextWaitToPassLevelIndex(level);
-			PlayerPrefs.SetString("todayTime", DateTime.Today.ToShortDateString());
-			PlayerPrefs.SetInt("IsGetTodayLoginReward_dx", 0);
-			more?.Invoke();
-		});
-		s.Run("wait 2", "tap StartBtnPress", "wait 1");
-		if (fresh) s.Run("tap GetRewardButtonPress");
+			s = new GameSession("mainMenu");
+			s.Run("wait 2", "tap StartBtnPress", "wait 1", "tap GetRewardButtonPress");
+		}
 		else
 		{
+			s = OnMap(level - 1, more);
 			Until(s, () => Shown("lvBtn" + level));
 			s.Run("tap lvBtn" + level);
 		}
@@ -43,13 +36,21 @@ public class PlayJobsTests
 		return s;
 	}
 
-	// The map's statics that an earlier launch in this process leaves set.
-	static void FreshMap()
+	// The map of a saved game: passed levels, the map's guides done and today's sign-in taken;
+	// more adds to that save.
+	static GameSession OnMap(int passed, Action more)
 	{
-		tutorialPfb.isShowingTutorial = tutorialPfb.IsShowingCanCloseTutorial = false;
-		mainMenu.isPlayerFlagMoving = machinePfb.isShowingRandomYfMachine = buySpecialBagMenu.isShowingBuySpecialBagMenu = false;
-		DraggingControl.isAllowTapBtnInBigLvScene = true;
-		DraggingControl.theDragStateType = DraggingControl.DragStateType.WaitToStartDrag;
+		var s = new GameSession("mainMenu", () =>
+		{
+			tutorialData.SetAllTutorialFinishForTest();
+			PlayerPrefs.SetInt("hasPassedBigLvNums_dx", passed);
+			GameDate.SetNextWaitToPassLevelIndex(passed + 1);
+			PlayerPrefs.SetString("todayTime", DateTime.Today.ToShortDateString());
+			PlayerPrefs.SetInt("IsGetTodayLoginReward_dx", 0);
+			more?.Invoke();
+		});
+		s.Run("wait 2", "tap StartBtnPress", "wait 1");
+		return s;
 	}
 
 	// Game time runs until done holds; the server's answers come in real time on another thread.
@@ -68,18 +69,6 @@ public class PlayJobsTests
 	{
 		GameObject go = GameObject.Find(name);
 		return go != null && go.activeInHierarchy;
-	}
-
-	// The activity level: the ready panel that opens it is not in the code, so it is set up as
-	// that panel would leave it and started at "loading".
-	static GameSession ActivityLevel(Action seed)
-	{
-		GameDate.bigLevelIndex = -1;
-		GameDate.nowLevel = "mainMenu";
-		var s = new GameSession("loading", seed);
-		s.Run("wait 1");
-		Assert.Equal("main", Application.loadedLevelName);
-		return s;
 	}
 
 	// A cell's screen point, as the screen listing gives it.
@@ -288,16 +277,41 @@ public class PlayJobsTests
 		Assert.Contains(teachWord.shuXiangLianXian_03, s.Run("screen"));
 	}
 
-	// Job 30: the activity level's clock runs from the start; at zero the end board shows the
-	// score; another run costs 30 gems, and too few open the gem offer.
+	// Job 30: the activities' daily-mission page opens the activity level's panel, whose start
+	// spends one of the day's three free runs; the clock runs out to the end board; another run
+	// costs 30 gems and goes back to the map, where the panel starts it; with no run left the
+	// panel asks for 30 gems, and too few open the special-bag offer in its place.
 	[Fact]
-	public void ActivityLevelEndAndAnotherRun()
+	public void ActivityLevelFromTheDailyMissionPage()
 	{
-		using var s = ActivityLevel(() => GameDate.SetTotalGemNum(40));
-		s.Run(FindLine(s, 3), "wait 65");
+		using var s = OnMap(12, () => GameDate.SetTotalGemNum(40));
+		int visits = 0;
+		void Panel()
+		{
+			// The map takes the window once this visit's login days are in from the server.
+			visits++;
+			Until(s, () => Regex.Matches(s.Output, "LoginUserAck").Count >= visits);
+			s.Run("wait 0.5", "tap ActivityBtnPress", "wait 1", "tap activityPageBtnPfb(Clone)#2", "tap ShowGameReadyMenuBtnPress");
+		}
+		void Play()
+		{
+			Panel();
+			s.Run("tap StartGameBtnPress");
+			Until(s, () => Application.loadedLevelName == "main");
+			s.Run("wait 4");
+			s.Run(FindLine(s, 3), "wait 65");
+		}
+		Play();
+		Assert.Equal(2, GameDate.GetActive01Times());
 		Assert.Contains("ActiveEnd(Clone)/board/scoreText: text \"" + ScoreManage.Instance.NowScore + "\"", s.Run("screen"));
 		s.Run("tap AgainButtonPress", "tap GetButtonPress", "wait 1");
 		Assert.Equal(10, (int)GameDate.GetTotalGemNum());
-		Assert.Equal("mainMenu", Application.loadedLevelName);
+		Play();
+		Assert.Equal(0, GameDate.GetActive01Times());
+		s.Run("tap CloseButtonPress", "wait 1");
+		Panel();
+		s.Run("tap StartGameBtnPress", "tap GetButtonPress", "wait 1");
+		Assert.True(Shown("buySpecialBagMenuPfb") && !Shown("gameReadySceneForDailyMissionActivity"));
+		Assert.Equal(10, (int)GameDate.GetTotalGemNum());
 	}
 }

@@ -998,6 +998,11 @@ public static class GameDate
 	#endregion
 	
 	#region activities
+	/// <summary>Runs of the activity level left: MaxFreeTimesForActive01 a new activity day, 1 a paid run.</summary>
+	public static int GetActive01Times(){
+		return PlayerPrefs.GetInt("active01Times_dx", 0);
+	}
+	
 	public static void SetActive01Times(int times){
 		PlayerPrefs.SetInt("active01Times_dx", times);
 	}

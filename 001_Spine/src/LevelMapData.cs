@@ -1,13 +1,27 @@
 /// <summary>
 /// The tile layer of every level: 8 rows of 7 cells, row 0 at the top. Cell codes: '#' a random
 /// tile (100, filled when the level starts), 'S' a stone, '1' to '8' a fixed tile of that kind
-/// (the LevelMapType value). Levels 1 to 8 are fixed boards laid out for their tutorials; the
+/// (the LevelMapType value). Levels 1 to 8 are fixed boards laid out for their tutorials, used
+/// while that level's tutorial is pending; once it is done (LevelMapTarget then gives the normal
+/// goals, and SpriteManage picks the kinds) their tiles are random and their stones stay. The
 /// later boards carry as many stones as their goals ask for, in the bottom rows. Each call
 /// returns a new array, since the board changes it while it is played.
 /// </summary>
 public static class LevelMapData
 {
 	public static int[,] CreateSpriteLevelMap(int levelNum)
+	{
+		int[,] map = CreateLevelMap(levelNum);
+		if (levelNum >= 1 && levelNum <= 8 && !CommonMethods.IsFrontEightTeachLevel())
+		{
+			for (int r = 0; r < 8; r++)
+				for (int c = 0; c < 7; c++)
+					if (map[r, c] != (int)LevelMapType.Stone) map[r, c] = 100;
+		}
+		return map;
+	}
+
+	private static int[,] CreateLevelMap(int levelNum)
 	{
 		switch (levelNum)
 		{
