@@ -304,6 +304,8 @@ public class PlayJobsTests
 		Play();
 		Assert.Equal(2, GameDate.GetActive01Times());
 		Assert.Contains("ActiveEnd(Clone)/board/scoreText: text \"" + ScoreManage.Instance.NowScore + "\"", s.Run("screen"));
+		Assert.True(ScoreManage.Instance.NowScore >= 10);
+		Assert.Equal(ScoreManage.Instance.NowScore / 10, GameDate.GetFakeCoin01ForAddUp());
 		s.Run("tap AgainButtonPress", "tap GetButtonPress", "wait 1");
 		Assert.Equal(10, (int)GameDate.GetTotalGemNum());
 		Play();

@@ -30,6 +30,12 @@ public class ActiveEnd : MonoBehaviour
 	{
 		board.GetComponent<tk2dCameraAnchor>().AnchorCamera = tk2dCamera.Instance.ScreenCamera;
 		scoreText.text = ScoreManage.Instance.NowScore.ToString();
+		// The run's tokens, one per 10 points, go to the exchange's total; its best run unlocks the exchange's second kind.
+		int coins = ScoreManage.Instance.NowScore / 10;
+		GameDate.SetTotalFakeCoins01(GameDate.GetFakeCoin01ForAddUp() + coins);
+		if(coins > GameDate.GetFakeCoin01ForOnce()){
+			GameDate.SetFakeCoin01ForOnce(coins);
+		}
 	}
 
 	/// <summary>

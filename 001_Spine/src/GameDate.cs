@@ -1024,7 +1024,8 @@ public static class GameDate
 	
 	/// <summary>Tokens of the best single match, which unlock the one-time rewards.</summary>
 	public static int GetFakeCoin01ForOnce(){ return PlayerPrefs.GetInt("fakeCoin01ForOnce_dx", 0); }
-	public static void ResetFakeCoin01ForOnce(){ PlayerPrefs.SetInt("fakeCoin01ForOnce_dx", 0); }
+	public static void SetFakeCoin01ForOnce(int num){ PlayerPrefs.SetInt("fakeCoin01ForOnce_dx", num); }
+	public static void ResetFakeCoin01ForOnce(){ SetFakeCoin01ForOnce(0); }
 	
 	public static bool GetOneRewardExchangeEnableSign(int rewardIndex){ return GetFlag("rewardExchangeEnableSign_" + rewardIndex + "_dx", false); }
 	public static void SetOneRewardExchangeEnableSign(int rewardIndex, bool isEnable){ SetFlag("rewardExchangeEnableSign_" + rewardIndex + "_dx", isEnable); }
