@@ -128,98 +128,6 @@ public static class LevelMapData
 				"#######",
 				"#######",
 				"SSSSS#S");
-		case 12:
-		case 14:
-		case 15:
-		case 16:
-		case 17:
-		case 18:
-		case 19:
-		case 20:
-		case 21:
-		case 22:
-		case 23:
-		case 24:
-		case 25:
-		case 26:
-		case 29:
-		case 30:
-		case 31:
-		case 32:
-		case 33:
-		case 34:
-		case 35:
-		case 36:
-		case 37:
-		case 38:
-		case 39:
-		case 40:
-		case 41:
-		case 42:
-		case 44:
-		case 45:
-		case 46:
-		case 47:
-		case 48:
-		case 49:
-		case 50:
-		case 51:
-		case 52:
-		case 53:
-		case 54:
-		case 55:
-		case 56:
-		case 57:
-		case 58:
-		case 59:
-		case 60:
-		case 61:
-		case 63:
-		case 64:
-		case 65:
-		case 66:
-		case 67:
-		case 68:
-		case 69:
-		case 70:
-		case 71:
-		case 72:
-		case 73:
-		case 74:
-		case 75:
-		case 76:
-		case 77:
-		case 78:
-		case 79:
-		case 80:
-		case 81:
-		case 83:
-		case 84:
-		case 85:
-		case 86:
-		case 87:
-		case 88:
-		case 89:
-		case 90:
-		case 91:
-		case 92:
-		case 93:
-		case 94:
-		case 95:
-		case 96:
-		case 97:
-		case 98:
-		case 99:
-		case 100:
-			return CreateMap(
-				"#######",
-				"#######",
-				"#######",
-				"#######",
-				"#######",
-				"#######",
-				"#######",
-				"#######");
 		case 13:
 		case 43:
 			return CreateMap(
@@ -252,8 +160,8 @@ public static class LevelMapData
 				"#######",
 				"S#S#S##");
 		default:
-			// Levels outside the table, such as the activity level, play a full board of random
-			// tiles.
+			// Levels with no stones, and those outside the table such as the activity level, play a
+			// full board of random tiles.
 			return CreateMap(
 				"#######",
 				"#######",
