@@ -1,5 +1,8 @@
+using UnityEngine;
+
 /// <summary>
-/// The device id the server gave this player. ResponseHandler stores it when UUIDAck arrives.
+/// The device id the server gave this player. ResponseHandler stores it when UUIDAck arrives, on the
+/// reader thread; Check(), on the main thread, keeps it in the saved game and takes it from there.
 /// </summary>
 public class TUuid
 {
@@ -10,6 +13,14 @@ public class TUuid
 	/// </summary>
 	public static bool Check()
 	{
+		if (string.IsNullOrEmpty(UUID))
+		{
+			UUID = PlayerPrefs.GetString("uuid_dx");
+		}
+		else if (PlayerPrefs.GetString("uuid_dx") != UUID)
+		{
+			PlayerPrefs.SetString("uuid_dx", UUID);
+		}
 		return string.IsNullOrEmpty(UUID);
 	}
 
