@@ -13,7 +13,7 @@ public static class Launch
 		unityPlatformMessageHandle.InitSelf();
 		// The game's server: the stand-in in this process, or the one the setting SECURITY_LOGIN_URL names.
 		string loginUrl = System.Environment.GetEnvironmentVariable("SECURITY_LOGIN_URL");
-		NetConfig.LOGIN_URL = string.IsNullOrEmpty(loginUrl) ? GameServer.Start() : loginUrl;
+		NetConfig.LOGIN_URL = string.IsNullOrEmpty(loginUrl) ? GameServer.Start(dataDir) : loginUrl;
 		Application.LoadLevel(scene);
 		EngineHost.Frame();   // the load happens at the end of this frame
 		EngineHost.Frame();   // Start, then the first Update

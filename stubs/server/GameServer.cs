@@ -1,14 +1,16 @@
 // Stands in for the game's server: an HttpListener on 127.0.0.1 answering the ten protocol ids of
-// ResponseHandler from its own small data (GameServerData.cs), with each player's state kept in
-// memory by UUID. A request's body is the 16-bit protocol id, the client's language (32-bit) and
-// version string, then the request's payload; the answer is the protocol id and the ack's payload
-// (the framing of stubs/net/Http.cs). Strings go as a 16-bit length and chars (long texts with a
-// 32-bit length). A request it can't read gets HTTP 400.
+// ResponseHandler from its own small data (GameServerData.cs), with each player's state kept by
+// UUID in GameServer.json in the data folder, read at Start and written when it changes, so a
+// relaunch is the same player to it. A request's body is the 16-bit protocol id, the client's
+// language (32-bit) and version string, then the request's payload; the answer is the protocol id
+// and the ack's payload (the framing of stubs/net/Http.cs). Strings go as a 16-bit length and chars
+// (long texts with a 32-bit length). A request it can't read gets HTTP 400.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.Json;
 using System.Threading;
 using net;
 
@@ -25,18 +27,24 @@ public static class GameServer
 	}
 
 	private static readonly object sync = new object();
-	private static readonly Dictionary<string, Player> players = new Dictionary<string, Player>();
+	private static readonly JsonSerializerOptions json = new JsonSerializerOptions { IncludeFields = true };
+	private static Dictionary<string, Player> players;
+	private static string file;
+	private static string saved;
 	private static string url;
 
 	/// <summary>
 	/// Starts the server once, on the port of the setting SECURITY_SERVER_PORT (any free port
 	/// without it), and returns the URL the client uses as NetConfig.LOGIN_URL. Later calls return
-	/// the same URL.
+	/// the same URL. Each call reads the players from the data folder's file (none without a folder).
 	/// </summary>
-	public static string Start()
+	public static string Start(string dataDir = null)
 	{
 		lock (sync)
 		{
+			file = dataDir == null ? null : Path.Combine(dataDir, "GameServer.json");
+			saved = file != null && File.Exists(file) ? File.ReadAllText(file) : null;
+			players = saved != null ? JsonSerializer.Deserialize<Dictionary<string, Player>>(saved, json) : new Dictionary<string, Player>();
 			if (url != null) return url;
 			string setting = Environment.GetEnvironmentVariable("SECURITY_SERVER_PORT");
 			int port = string.IsNullOrEmpty(setting) ? FreePort() : int.Parse(setting);
@@ -169,6 +177,12 @@ public static class GameServer
 					break;
 				default:
 					return null;
+			}
+			string text = JsonSerializer.Serialize(players, json);
+			if (file != null && text != saved)
+			{
+				Directory.CreateDirectory(Path.GetDirectoryName(file));
+				File.WriteAllText(file, saved = text);
 			}
 		}
 		return dos.toByteArray();
