@@ -24,6 +24,13 @@ public sealed class GameSession : IDisposable
 		host = new CommandHost(log);
 	}
 
+	// Quits and starts the game again on the same data folder, as a new process would.
+	public void Relaunch(string scene)
+	{
+		FreshProcess();
+		Launch.Start(DataDir, scene);
+	}
+
 	// What a previous launch in this process left in the game's statics, which a new process would
 	// not have.
 	static void FreshProcess()

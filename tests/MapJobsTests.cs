@@ -301,6 +301,14 @@ public class MapJobsTests
 		Assert.Equal(20, Gems);
 		// Read and claimed, the mail leaves the list.
 		Assert.False(TMailManager._Mails.ContainsKey(1002));
+		// The server knows the player after a relaunch: the claimed mail is not offered again.
+		s.Relaunch("mainMenu");
+		s.Run("wait 2", "tap StartBtnPress");
+		Until(s, () => Shown("MailBtnPress") && TMailManager._Mails != null);
+		Tap(s, "MailBtnPress");
+		Assert.Equal(2, TMailManager._Mails.Count);
+		Assert.False(TMailManager._Mails.ContainsKey(1002));
+		Assert.Equal(20, Gems);
 	}
 	[Fact]
 	public void Job16_ActivitiesWindowClaimsTheLoginAwardAndSellsPacketsAndProps()

@@ -315,5 +315,12 @@ public class PlayJobsTests
 		s.Run("tap StartGameBtnPress", "tap GetButtonPress", "wait 1");
 		Assert.True(Shown("buySpecialBagMenuPfb") && !Shown("gameReadySceneForDailyMissionActivity"));
 		Assert.Equal(10, (int)GameDate.GetTotalGemNum());
+		// After a relaunch the server knows the round is taken: the day's runs and tokens stay.
+		int tokens = GameDate.GetFakeCoin01ForAddUp();
+		s.Relaunch("mainMenu");
+		s.Run("wait 2", "tap StartBtnPress", "wait 1");
+		Panel();
+		Assert.Equal(0, GameDate.GetActive01Times());
+		Assert.Equal(tokens, GameDate.GetFakeCoin01ForAddUp());
 	}
 }
