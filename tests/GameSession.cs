@@ -35,10 +35,7 @@ public sealed class GameSession : IDisposable
 	// not have.
 	static void FreshProcess()
 	{
-		// The last launch's server answers still run game handlers on the reader thread (one reads
-		// TUuid.UUID to ask again), so its connection closes, idle, before the statics go.
-		DateTime end = DateTime.UtcNow.AddSeconds(15);
-		while (TNet.http != null && !TNet.http.isClosed && DateTime.UtcNow < end) Thread.Sleep(20);
+		Idle();
 		TUuid.UUID = null;
 		TVersion.NetSuccess = TVersion.VersionSuccess = false;
 		TMailManager._Mails = null;
@@ -51,6 +48,15 @@ public sealed class GameSession : IDisposable
 		iapControl.isWaittingAddIapReward = buySpecialBagMenu.isShowingBuySpecialBagMenu = false;
 		AndroidPlatformInterface.payAnswersPaid = false;
 		AndroidPlatformInterface.giftCodeRewards = null;
+	}
+
+	// The last launch's server answers still run game handlers on the reader thread (one reads
+	// TUuid.UUID to ask again, and the server writes its file in the data folder), so its
+	// connection closes, idle, before the statics or the folder go.
+	static void Idle()
+	{
+		DateTime end = DateTime.UtcNow.AddSeconds(15);
+		while (TNet.http != null && !TNet.http.isClosed && DateTime.UtcNow < end) Thread.Sleep(20);
 	}
 
 	// Runs the commands and returns what they printed (log lines included).
@@ -68,6 +74,7 @@ public sealed class GameSession : IDisposable
 	{
 		EngineHost.Reset(null);
 		Console.SetOut(console);
+		Idle();
 		if (Directory.Exists(DataDir)) Directory.Delete(DataDir, true);
 	}
 }
