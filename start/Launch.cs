@@ -9,6 +9,7 @@ public static class Launch
 		Builders.Register();
 		EngineHost.ComponentPlaced = Placeholders.Fill;
 		EngineHost.BlankComponent = Placeholders.Give;
+		EngineHost.AfterFrame = net.Http.AwaitAnswers;
 		// Nothing in the code calls it; the player's native side would, before any SDK reply.
 		unityPlatformMessageHandle.InitSelf();
 		// The game's server: the stand-in in this process, or the one the setting SECURITY_LOGIN_URL names.

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using T.Network;
 using UnityEngine;
 
@@ -28,10 +27,9 @@ public sealed class GameSession : IDisposable
 	// not have.
 	static void FreshProcess()
 	{
-		// The last launch's server answers still run game handlers on the reader thread (one reads
-		// TUuid.UUID to ask again), so its connection closes, idle, before the statics go.
-		DateTime end = DateTime.UtcNow.AddSeconds(15);
-		while (TNet.http != null && !TNet.http.isClosed && DateTime.UtcNow < end) Thread.Sleep(20);
+		// Answers still due run game handlers on the reader thread (one reads TUuid.UUID to ask
+		// again), so they are handled before the statics go.
+		net.Http.AwaitAnswers();
 		TUuid.UUID = null;
 		TVersion.NetSuccess = TVersion.VersionSuccess = false;
 		TMailManager._Mails = null;

@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 using T.Network;
 using UnityEngine;
 using Xunit;
@@ -28,15 +27,13 @@ public class MapJobsTests
 		});
 	}
 
-	// Runs game time until the condition holds; server answers come in real time on another thread.
+	// Runs game time, up to 15 s of it, until the condition holds.
 	static void Until(GameSession s, Func<bool> done)
 	{
-		DateTime end = DateTime.UtcNow.AddSeconds(15);
-		while (!done())
+		for (int i = 0; !done(); i++)
 		{
-			Assert.True(DateTime.UtcNow < end, "timed out");
+			Assert.True(i < 75, "timed out");
 			s.Run("wait 0.2");
-			Thread.Sleep(5);
 		}
 	}
 

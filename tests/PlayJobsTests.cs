@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -53,15 +52,13 @@ public class PlayJobsTests
 		return s;
 	}
 
-	// Game time runs until done holds; the server's answers come in real time on another thread.
+	// Runs game time, up to 15 s of it, until the condition holds.
 	static void Until(GameSession s, Func<bool> done)
 	{
-		DateTime end = DateTime.UtcNow.AddSeconds(15);
-		while (!done())
+		for (int i = 0; !done(); i++)
 		{
-			Assert.True(DateTime.UtcNow < end, "timed out");
+			Assert.True(i < 75, "timed out");
 			s.Run("wait 0.2");
-			Thread.Sleep(5);
 		}
 	}
 

@@ -17,6 +17,8 @@ namespace UnityEngine
 		// Called once for each component a scene or prefab builder made, when the builder is done
 		// (before any Awake), so the start can fill what the builder left unset.
 		public static Action<Component> ComponentPlaced;
+		// Called at the end of each frame, so the start can hold game time back while server answers are due.
+		public static Action AfterFrame;
 		// Placeholders (the start's blank objects for missing art): an object marked blank, and its
 		// copies, answers GetComponent* for a component it lacks with what BlankComponent gives.
 		public static Func<GameObject, Type, Component> BlankComponent;
@@ -116,6 +118,7 @@ namespace UnityEngine
 			objects.RemoveAll(go => go.destroyed);
 			Time.now += EngineHost.FrameSeconds;
 			Time.frames++;
+			if (EngineHost.AfterFrame != null) EngineHost.AfterFrame();
 		}
 
 		static void RunStarts()

@@ -4,7 +4,9 @@
 // protocol id and the ack's payload (stubs/server/GameServer.cs is the other end). Requests go out
 // one after another in the order sent, and their answers wait in order for the listener's reader
 // thread (ResponseListener.handleMessage). A server that can't be reached, fails or doesn't answer
-// within the timeout gives a -1 Response in place of the answer.
+// within the timeout gives a -1 Response in place of the answer. Under Unity a local server's answer
+// comes within a frame or two, so a frame of game time waits in real time (AwaitAnswers) until the
+// answers of the requests sent so far have been handled.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -28,6 +30,9 @@ namespace net
 		private DateTime lastUse = DateTime.UtcNow;
 		private Task sending = Task.CompletedTask;
 		private bool closed;
+		// Requests sent with async, over all connections, whose answers the listener hasn't handled yet.
+		static readonly object flight = new object();
+		static int inFlight;
 
 		public bool isClosed
 		{
@@ -49,6 +54,7 @@ namespace net
 				listener.handle(post(protocolID, payload));
 				return;
 			}
+			lock (flight) inFlight++;
 			lock (sync)
 			{
 				pending++;
@@ -67,8 +73,31 @@ namespace net
 							Monitor.PulseAll(sync);
 						}
 					}
-					if (noReader) listener.handle(resp);
+					if (noReader)
+						try { listener.handle(resp); } finally { Handled(); }
 				}, TaskScheduler.Default);
+			}
+		}
+
+		// Waits until every answer sent for so far has been handled, or the timeout has passed.
+		public static void AwaitAnswers()
+		{
+			DateTime end = DateTime.UtcNow + client.Timeout + TimeSpan.FromSeconds(1);
+			lock (flight)
+				while (inFlight > 0)
+				{
+					int left = (int)(end - DateTime.UtcNow).TotalMilliseconds;
+					if (left <= 0) return;
+					Monitor.Wait(flight, left);
+				}
+		}
+
+		internal static void Handled()
+		{
+			lock (flight)
+			{
+				inFlight--;
+				Monitor.PulseAll(flight);
 			}
 		}
 

@@ -15,6 +15,7 @@ namespace net
 			if (resp == null) return;
 			try { handle(resp); }
 			catch (System.Exception e) { UnityEngine.Debug.LogError(e.ToString()); }
+			finally { Http.Handled(); }
 		}
 	}
 }
