@@ -221,6 +221,7 @@ public class MapJobsTests
 		int gems = Gems;
 		Tap(s, "UpgradeBtnPress", "OkBtnPressInLessYfTipMenu");
 		Assert.Equal(3, GameDate.GetOnePcLv(1));
+		Assert.Equal(0, GameDate.GetOnePcCurrYangFen(LevelMapType.Fanqie));
 		Assert.True(Gems < gems);
 		Assert.Contains("(answered unpaid)", Tap(s, "UpToTopBtnPress", "OkBtnPressInUpToTopM"));
 		Assert.Equal(3, GameDate.GetOnePcLv(1));

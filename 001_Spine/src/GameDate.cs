@@ -519,7 +519,7 @@ public static class GameDate
 	}
 	
 	public static void UpdateOnePcCurrYangFen(LevelMapType pcEnumType, int addNum){
-		PlayerPrefs.SetInt("pcYangFen_" + (int)pcEnumType + "_dx", GetOnePcCurrYangFen(pcEnumType) + addNum);
+		PlayerPrefs.SetInt("pcYangFen_" + (int)pcEnumType + "_dx", Mathf.Max(0, GetOnePcCurrYangFen(pcEnumType) + addNum));
 	}
 	
 	public static void UpdateOneYangFenTotalNums(VTYangFenType yfType, int addNum){
