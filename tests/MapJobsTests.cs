@@ -252,7 +252,7 @@ public class MapJobsTests
 		int bombs = GameDate.GetOneAchiCompleteNeedNum(GameDate.GetOneAchiIdByEnumName(GameDate.AchievementIdName.BuyBomb100));
 		using GameSession s = OnMap(3, 100, () => GameDate.SetOneAchiCurrNum(GameDate.AchievementIdName.BuyBomb100, bombs - 1));
 		Tap(s, "AchiBtnPress");
-		Assert.Contains("achiItemPfb(Clone)", s.Run("screen"));
+		Assert.Contains("achiItemPfb(Clone)/percentPartObj/percentNumsObj/percentNumsObj_0: sprite num_9", s.Run("screen"));
 		Tap(s, "CloseBtnPress", "ShopBtnPress", "ShowGemPageBtnPress", "BuyBtnPress");
 		int achiId = GameDate.GetOneAchiIdByEnumName(GameDate.AchievementIdName.BuyBomb100);
 		Assert.True(GameDate.GetOneAchiCompleteSign(achiId));

@@ -152,7 +152,7 @@ public class achiItemPfbInListMenu : MonoBehaviour {
 				percentLineObj.GetComponent<tk2dClippedSprite>().ClipRect = new Rect(0, 0, 1, 1);
 			}
 			
-			int percentNums = (int)(ratio*100);
+			int percentNums = (int)Mathf.Round(ratio*100);
 			percentNumsObj.GetComponent<numsDsp>().SetNumsArr(percentNums);
 		} else {
 			percentPartObj.SetActive(false);
