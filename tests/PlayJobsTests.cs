@@ -278,7 +278,8 @@ public class PlayJobsTests
 	}
 
 	// Job 30: the activities' daily-mission page opens the activity level's panel, whose start
-	// spends one of the day's three free runs; the clock runs out to the end board; another run
+	// plays one of the day's three free runs, counted off as the level starts; the clock runs out
+	// to the end board, whose Again starts the next free run at once; with none left another run
 	// costs 30 gems and goes back to the map, where the panel starts it; with no run left the
 	// panel asks for 30 gems, and too few open the special-bag offer in its place.
 	[Fact]
@@ -306,7 +307,9 @@ public class PlayJobsTests
 		Assert.Contains("ActiveEnd(Clone)/board/scoreText: text \"" + ScoreManage.Instance.NowScore + "\"", s.Run("screen"));
 		Assert.True(ScoreManage.Instance.NowScore >= 10);
 		Assert.Equal(ScoreManage.Instance.NowScore / 10, GameDate.GetFakeCoin01ForAddUp());
-		s.Run("tap AgainButtonPress", "tap GetButtonPress", "wait 1");
+		s.Run("tap AgainButtonPress", "wait 5");
+		Assert.Equal(1, GameDate.GetActive01Times());
+		s.Run("wait 65", "tap AgainButtonPress", "wait 70", "tap AgainButtonPress", "tap GetButtonPress", "wait 1");
 		Assert.Equal(10, (int)GameDate.GetTotalGemNum());
 		Play();
 		Assert.Equal(0, GameDate.GetActive01Times());

@@ -2,9 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// End board of the activity level, made from the "ActiveEnd" resource when its time runs out
-/// (FailureManage). It shows the run's score; Close goes back to the map, and Again opens
-/// PopDlgForTime, which sells another run for gems. The board hides while that dialog is up and
-/// comes back through SetActive.
+/// (FailureManage). It shows the run's score; Close goes back to the map, and Again starts the
+/// next of the day's runs, or with none left opens PopDlgForTime, which sells another run for gems.
+/// The board hides while that dialog is up and comes back through SetActive.
 /// </summary>
 public class ActiveEnd : MonoBehaviour
 {
@@ -50,6 +50,11 @@ public class ActiveEnd : MonoBehaviour
 
 	void AgainButtonPress()
 	{
+		if(GameDate.GetActive01Times() > 0){
+			GameDate.nowLevel = "mainMenu";
+			Application.LoadLevelAsync("loading");
+			return;
+		}
 		board.SetActive(false);
 		Instantiate(Resources.Load("PopDlgForTime"));
 	}

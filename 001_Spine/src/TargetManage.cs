@@ -59,6 +59,7 @@ public class TargetManage : MonoBehaviour
 		// targetList stays empty, so any completion check ends the level.
 		if(LevelTypeMap.CreateLevelType(GridsManage.Instance.levelIndex) == LevelType.ActivetyPlay_01)
 		{
+			GameDate.SetActive01Times(GameDate.GetActive01Times() - 1);
 			RemoveTargetPopBoard();
 			SetTargets(false);
 		}

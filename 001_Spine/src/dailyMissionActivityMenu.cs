@@ -100,7 +100,6 @@ public class dailyMissionActivityMenu : MonoBehaviour {
 	void StartGameBtnPress(){
 		int times = GameDate.GetActive01Times();
 		if(times > 0){
-			GameDate.SetActive01Times(times - 1);
 			StartActive01();
 		}else{
 			activitysListMenuManager.Instance.PlayWindowSound();
@@ -116,6 +115,7 @@ public class dailyMissionActivityMenu : MonoBehaviour {
 		int gems = (int)GameDate.GetTotalGemNum();
 		if(gems >= 30){
 			GameDate.SetTotalGemNum(gems - 30);
+			GameDate.SetActive01Times(1);
 			StartActive01();
 		}else{
 			iapBagBtnObj.GetComponent<IapBag>().OpenIapBagBtnPress();
