@@ -11,6 +11,8 @@ public static class Launch
 		EngineHost.BlankComponent = Placeholders.Give;
 		// Nothing in the code calls it; the player's native side would, before any SDK reply.
 		unityPlatformMessageHandle.InitSelf();
+		// The object the native side answers through, by its name; kept across scene loads.
+		Object.DontDestroyOnLoad(new GameObject("PlatformMessage").AddComponent<PlatformMessage>());
 		// The game's server: the stand-in in this process, or the one the setting SECURITY_LOGIN_URL names.
 		string loginUrl = System.Environment.GetEnvironmentVariable("SECURITY_LOGIN_URL");
 		NetConfig.LOGIN_URL = string.IsNullOrEmpty(loginUrl) ? GameServer.Start() : loginUrl;

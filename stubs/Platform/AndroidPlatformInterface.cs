@@ -1,6 +1,6 @@
 // Stands in for the Android platform layer (the phone SDK behind PlatformInterface): billing, gift
-// codes, share, ads, more games, channel exit and rank. Replies go to PlatformMessageHandle as the
-// SDK's JSON messages do. Billing answers unpaid and gift codes are refused; only a test's own call
+// codes, share, ads, more games, channel exit and rank. Replies go as the SDK's JSON messages do:
+// SendMessage("handleMessage", json) to the launch's kept object named PlatformMessage. Billing answers unpaid and gift codes are refused; only a test's own call
 // may set payAnswersPaid or giftCodeRewards.
 using System;
 using LitJson;
@@ -27,7 +27,7 @@ public class AndroidPlatformInterface : PlatformInterface
 		json["methodName"] = "payNotify";
 		json["b"] = payAnswersPaid ? "true" : "false";
 		json["order"] = order;
-		PlatformMessageHandle.getInstance ().handle (json.ToJson ());
+		GameObject.Find ("PlatformMessage").SendMessage ("handleMessage", json.ToJson ());
 	}
 
 	public override Boolean isRewardEnable ()
@@ -45,7 +45,7 @@ public class AndroidPlatformInterface : PlatformInterface
 		json["methodName"] = "inputRewardNotify";
 		json["arg0"] = giftCodeRewards == null ? "false" : "true";
 		json["arg1"] = giftCodeRewards ?? "";
-		PlatformMessageHandle.getInstance ().handle (json.ToJson ());
+		GameObject.Find ("PlatformMessage").SendMessage ("handleMessage", json.ToJson ());
 	}
 
 	// The player confirms the share dialog.
@@ -58,7 +58,7 @@ public class AndroidPlatformInterface : PlatformInterface
 		json["methodName"] = "confirm";
 		json["msg"] = msg;
 		json["imgURL"] = imgURL;
-		PlatformMessageHandle.getInstance ().handle (json.ToJson ());
+		GameObject.Find ("PlatformMessage").SendMessage ("handleMessage", json.ToJson ());
 	}
 
 	/// <summary>CorSpecification's function codes (about, contact us, trial bag, logo): the channel
