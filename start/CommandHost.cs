@@ -16,7 +16,7 @@ public class CommandHost
 	// scenes may add theirs (board cells, plug-in sprites…).
 	public static readonly List<Func<Component, string>> Describers = new List<Func<Component, string>>
 	{
-		c => c is TextMesh t ? "text \"" + t.text + "\"" : null,
+		c => c is TextMesh t && t.text != "" ? "text \"" + t.text + "\"" : null,
 		c => c is tk2dBaseSprite s && s.CurrentSprite.name != "" ? "sprite " + s.CurrentSprite.name : null,
 	};
 	// Objects with one of these components are listed without their children (a describer tells

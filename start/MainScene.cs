@@ -110,6 +110,7 @@ static class MainScene
 		Pouch();
 		Tutorials();
 		RootButton(At(Add<PauseButton>(null, "PauseButtonPress").gameObject, 600, 920), "PauseButtonPress");
+		DebugInf();
 
 		foreach (GameObject go in EngineHost.SceneObjects)
 			foreach (tk2dButton b in go.GetComponents<tk2dButton>()) if (b.viewCamera == null) b.viewCamera = cam;
@@ -280,6 +281,15 @@ static class MainScene
 		b.text = Text(b, "text").GetComponent<TextMesh>();
 		Button(b, "TeachButttonBig", "ButtonPress", b);
 		m.TeachBoardBig = b.gameObject;
+	}
+
+	// The debug overlay: its nine text lines come as placeholders; a button for each message it
+	// answers.
+	static void DebugInf()
+	{
+		var d = Add<UIDebugInf>(null, "UIDebugInf");
+		foreach (string message in new[] { "DspText", "HideText", "DisplayDebugInf01", "DisplayDebugInf02", "DisplayDebugInf03", "DisplayDebugInf04", "ButtonPress01", "ButtonPress02", "ButtonPress03", "ButtonPress04" })
+			Btn(d, message, d);
 	}
 
 	static tk2dSprite Sprite(object parent, string name, bool active = true)

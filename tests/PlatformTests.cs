@@ -52,15 +52,21 @@ public class PlatformTests
 		Assert.Equal(2, (int)T.Cheat.Type.TPlayerPrefs.GetInt("TT1"));
 	}
 
-	// Job 34: the debug info screen fills its lines, hides them and shows them again.
+	// Job 34: in level 1 the debug overlay's page 1 shows the heroes' levels, page 2 the level,
+	// refreshed as play goes on; its lines hide and show again.
 	[Fact]
-	public void DebugInfoScreenShowsAndHidesItsLines()
+	public void DebugInfoOverlayShowsTheRunningLevel()
 	{
-		using var session = new GameSession("debug");
+		using var session = PlayJobsTests.Level(1);
 		Assert.Contains("UIDebugInf/text01: text \"Fanqie level = 1\"", session.Run("tap DisplayDebugInf01", "screen"));
-		string hidden = session.Run("tap HideText", "screen");
-		Assert.DoesNotContain("UIDebugInf/text", hidden);
-		Assert.Contains("UIDebugInf/text08: text \"Lajiao level = 1\"", session.Run("tap DspText", "screen"));
+		string page2 = session.Run("tap DisplayDebugInf02", "screen");
+		Assert.Contains("UIDebugInf/text01: text \"level = 1\"", page2);
+		Assert.Contains("UIDebugInf/text04: text \"now score = 0\"", page2);
+		string played = session.Run("drag 227 127 312 127 397 127", "wait 3", "screen");
+		Assert.True(ScoreManage.Instance.NowScore > 0);
+		Assert.Contains("UIDebugInf/text04: text \"now score = " + ScoreManage.Instance.NowScore + "\"", played);
+		Assert.DoesNotContain("UIDebugInf/text", session.Run("tap HideText", "screen"));
+		Assert.Contains("UIDebugInf/text04: text \"now score = ", session.Run("tap DspText", "screen"));
 	}
 
 	// Job 33: the platform test screen's pay reaches the platform stand-in, which answers unpaid.

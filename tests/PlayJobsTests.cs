@@ -15,7 +15,7 @@ public class PlayJobsTests
 	// where the new-player guide opens level 1's panel by itself), the level's button, the
 	// game-ready panel's start, "loading", then "main" once its goals pop-up has closed. Any other
 	// level starts from a saved game with the levels before it passed.
-	static GameSession Level(int level, Action more = null)
+	internal static GameSession Level(int level, Action more = null)
 	{
 		GameSession s;
 		if (level == 1 && more == null)
