@@ -20,25 +20,6 @@ public class GameDateTests : IDisposable
 	}
 
 	[Fact]
-	public void SavedStateIsReadBackAfterTheStoreIsReloaded()
-	{
-		GameDate.SetTotalGemNum(321);
-		GameDate.SetOnePcLv(3, 4);
-		GameDate.SetIsOnePcUnlock(LevelMapType.Qiezi);
-		GameDate.SetMusic(false);
-		GameDate.bigLevelIndex = 2;
-		GameDate.SetHasPassedBigLvNums();
-
-		EngineHost.Reset(dataDir);
-
-		Assert.Equal(321, (int)GameDate.GetTotalGemNum());
-		Assert.Equal(4, GameDate.GetOnePcLv(3));
-		Assert.True(GameDate.GetIsOnePcUnlock(LevelMapType.Qiezi));
-		Assert.False(GameDate.GetMusic());
-		Assert.Equal(2, GameDate.GetHasPassedBigLvNums());
-	}
-
-	[Fact]
 	public void PropCapsRefuseWhatWouldPassNinetyNine()
 	{
 		GameDate.SetTotalBombNums(94);

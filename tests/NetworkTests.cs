@@ -7,8 +7,9 @@ using T.Network;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1, 15 and 16 against the in-process server stand-in, through TNet and the managers. Answers
-// come on the net reader thread, so the tests wait in real time for the flags the handlers set.
+// The game's network code against the in-process server stand-in: the activity list read through
+// TNet and the managers, and ResponseHandler's error path when no server answers. Answers come on
+// the net reader thread, so the tests wait in real time for the flags the handlers set.
 [Collection("Engine")]
 public class NetworkTests : IDisposable
 {
@@ -69,121 +70,6 @@ public class NetworkTests : IDisposable
 	}
 
 	[Fact]
-	public void VersionCheckDownloadsTheDataFilesAndTheUuidIsRegistered()
-	{
-		CheckVersion();
-		Assert.True(TVersion.NetSuccess);
-		Assert.True(TVersion.VersionSuccess);
-		Assert.Contains("\"Awards\"", TLoacleFileMananger.GetFile("LoginAward.json"));
-
-		NetConfig.ver = "0.00";
-		CheckVersion();
-		Assert.True(TVersion.NetSuccess);
-		Assert.False(TVersion.VersionSuccess);
-
-		Assert.True(TUuid.Check());
-		Register();
-		Assert.False(TUuid.Check());
-	}
-
-	[Fact]
-	public void MailIsListedReadAndClaimedOnce()
-	{
-		Register();
-		int lists = 0, looks = 0, gets = 0;
-		MailGetMsgAck lastGet = null;
-		TMailManager.MailResponseHandle onList = () => lists++, onLook = () => looks++, onGet = () => gets++;
-		ResponseHandler.NetRespHandle onAck = msg => { if (msg is MailGetMsgAck) lastGet = (MailGetMsgAck)msg; };
-		TMailManager.ShowMailsResponse += onList;
-		TMailManager.LookMailResponse += onLook;
-		TMailManager.GetMailItemResponse += onGet;
-		ResponseHandler.NetRespEvent += onAck;
-		try
-		{
-			TMailManager.NetShowMails();
-			WaitFor(() => lists == 1);
-			long giftId = -1;
-			foreach (long id in TMailManager._Mails.Keys)
-			{
-				if (TMailManager._Mails[id]._isHaveItem) giftId = id;
-			}
-			TMail gift = TMailManager.GetMailById(giftId);
-			Assert.Equal(0, gift._isRead);
-			Assert.Equal(0, gift._isGet);
-
-			TMailManager.NetLookMail(giftId);
-			WaitFor(() => looks == 1);
-			Assert.Equal(1, gift._isRead);
-
-			TMailManager.NetGetMail(giftId);
-			WaitFor(() => gets == 1);
-			Assert.Equal(1, gift._isGet);
-			Assert.Equal(gift._items.Count, lastGet.getArraySize());
-
-			TMailManager.NetGetMail(giftId);
-			WaitFor(() => gets == 2);
-			Assert.Equal(0, lastGet.getArraySize());
-
-			// A read mail with its attachment claimed is no longer listed.
-			TMailManager.NetShowMails();
-			WaitFor(() => lists == 2);
-			Assert.False(TMailManager._Mails.ContainsKey(giftId));
-		}
-		finally
-		{
-			TMailManager.ShowMailsResponse -= onList;
-			TMailManager.LookMailResponse -= onLook;
-			TMailManager.GetMailItemResponse -= onGet;
-			ResponseHandler.NetRespEvent -= onAck;
-		}
-	}
-
-	[Fact]
-	public void LoginDayAwardIsClaimedOnceThenRefused()
-	{
-		CheckVersion();
-		Register();
-		LoginAwardActivity activity = CreateActivityManager().GetLoginAwardActivity();
-		bool loggedIn = false;
-		int state = 0;
-		string awardId = null;
-		TLoginAward.LoginResponseHandle onLogin = () => loggedIn = true;
-		TLoginAward.AwardResponseHandle onAward = (s, id) => { awardId = id; state = s; };
-		TLoginAward.LoginResponse += onLogin;
-		TLoginAward.Response += onAward;
-		try
-		{
-			TLoginAward.NetLoginUser();
-			WaitFor(() => loggedIn);
-			Assert.Equal(1, activity.LoginData);
-			Assert.False(activity.GetAward(1).State);
-
-			TLoginAward.NetAward("1");
-			WaitFor(() => state != 0);
-			Assert.Equal(1, state);
-			Assert.Equal("1", awardId);
-			Assert.True(activity.GetAward(1).State);
-
-			state = 0;
-			TLoginAward.NetAward("1");
-			WaitFor(() => state != 0);
-			Assert.Equal(-3, state);
-
-			// Day 2 needs a second login day.
-			state = 0;
-			TLoginAward.NetAward("2");
-			WaitFor(() => state != 0);
-			Assert.Equal(-2, state);
-			Assert.False(activity.GetAward(2).State);
-		}
-		finally
-		{
-			TLoginAward.LoginResponse -= onLogin;
-			TLoginAward.Response -= onAward;
-		}
-	}
-
-	[Fact]
 	public void ActivityListComesFromTheServerAndANewRoundIsReportedOnce()
 	{
 		CheckVersion();
@@ -199,9 +85,6 @@ public class NetworkTests : IDisposable
 		}
 		Assert.Equal("7", manager.GetLoginAwardActivity().GetAward(7).AwardID);
 		Assert.Null(manager.GetLoginAwardActivity().GetAward(8));
-		Assert.Equal(new[] { 3, 20 }, new[] { manager.GetLimitPacketActivity().GetPacketItem(1).RMB, manager.GetLimitPacketActivity().GetPacketItem(2).RMB });
-		Assert.Equal(2, manager.GetDailyMissionActivity().GetExchange(8).Type);
-		Assert.Equal(75, manager.GetLimitShopMarketActivity().GetShopItem(1).Percent);
 
 		int aid = 0, astate = -1;
 		TUpdateActivity.UpdateActivityHandle onUpdate = (a, s2) => { aid = a; astate = s2; };

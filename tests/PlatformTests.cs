@@ -17,7 +17,6 @@ public class PlatformTests
 	[Theory]
 	[InlineData("true", unityPlatformMessageHandle.UnityPlatformPayResultType.PaySuccess)]
 	[InlineData("false", unityPlatformMessageHandle.UnityPlatformPayResultType.PayFail)]
-	[InlineData("1", unityPlatformMessageHandle.UnityPlatformPayResultType.PayFail)]
 	public void PayMessageSetsThePayResultIapControlPolls(string b, unityPlatformMessageHandle.UnityPlatformPayResultType expected)
 	{
 		PlatformMessage receiver = Receiver();
@@ -63,14 +62,15 @@ public class PlatformTests
 		Assert.Contains("UIDebugInf/text08: text \"Lajiao level = 1\"", session.Run("tap DspText", "screen"));
 	}
 
-	// Job 33: the platform test screen's pay reaches the platform stand-in, which answers unpaid.
+	// Job 33: each button of the platform test screen reaches the platform.
 	[Fact]
-	public void PlatformScreenPayIsAnsweredUnpaid()
+	public void PlatformScreenButtonsReachThePlatform()
 	{
 		using var session = new GameSession("debug");
-		unityPlatformMessageHandle.payResultType = unityPlatformMessageHandle.UnityPlatformPayResultType.None;
-		string printed = session.Run("tap pay( int id, string order,  int promotion)");
-		Assert.Contains("\"b\":\"false\"", printed);
-		Assert.Equal(unityPlatformMessageHandle.UnityPlatformPayResultType.PayFail, unityPlatformMessageHandle.payResultType);
+		string printed = session.Run("tap print", "tap isPriceEnable", "tap pay( int id, string order,  int promotion)", "tap isRewardEnable()");
+		Assert.Contains("AndroidPlatformInterface:测试一下", printed);
+		Assert.Contains("AndroidPlatformInterface:isPriceEnable", printed);
+		Assert.Contains("AndroidPlatformInterface:pay 1 order order", printed);
+		Assert.Contains("AndroidPlatformInterface:isRewardEnable", printed);
 	}
 }

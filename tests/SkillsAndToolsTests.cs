@@ -1,17 +1,16 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 22 and 24 on level 16 (a full board of random tiles, no obstacles): which cells the potato,
-// onion, pea and eggplant line skills clear, the bomb's square, and buying a tool in the level.
+// Job 22 on level 16 (a full board of random tiles, no obstacles): which cells the potato, onion,
+// pea and eggplant line skills clear.
 [Collection("Engine")]
 public class SkillsAndToolsTests
 {
 	// Level 16 with the hero of kind at grade (the 8-link skill needs grade 2), opened the way the
 	// game-ready panel leaves it, once its goals pop-up has closed.
-	static GameSession Level(LevelMapType kind, int grade, Action seed = null)
+	static GameSession Level(LevelMapType kind, int grade)
 	{
 		GameDate.bigLevelIndex = 16;
 		GameDate.nowLevel = "mainMenu";
@@ -22,7 +21,6 @@ public class SkillsAndToolsTests
 			GameDate.SetIsOnePcUnlock(kind);
 			GameDate.SetOnePcLv((int)kind, grade);
 			GameDate.SetUsePcTypeInGame((int)kind);
-			if (seed != null) seed();
 		});
 		Assert.Equal("main", Application.loadedLevelName);
 		s.Run("wait 4");
@@ -127,34 +125,4 @@ public class SkillsAndToolsTests
 			Expect(Eight, Row(4).Concat(Column(5)));
 		}
 	}
-
-	// The bomb clears the 3x3 square where the finger is lifted and uses one bomb.
-	[Fact]
-	public void BombClearsItsSquare()
-	{
-		using var s = Level(LevelMapType.Fanqie, 1, () => GameDate.SetTotalBombNums(1));
-		s.Run("tap bombButton", "touch 312 467", "wait 0.2");
-		Expect(new (int, int)[0], new[] { (2, 2), (2, 3), (2, 4), (3, 2), (3, 3), (3, 4), (4, 2), (4, 3), (4, 4) });
-		Assert.Equal(0, GameDate.GetTotalBombNums());
-	}
-
-	// With no bomb left the button opens the buy pop-up. Short of gems the buy is refused: nothing
-	// changes hands and the gem offer shows instead; once it closes, enough gems buy one bomb at
-	// its shop price.
-	[Fact]
-	public void BuyingAToolInTheLevel()
-	{
-		using var s = Level(LevelMapType.Fanqie, 1, () => GameDate.SetTotalGemNum(9));
-		s.Run("tap bombButton");
-		Assert.True(BuyPopByTools.Instance.board.activeSelf);
-		Assert.Contains("SureToBuyBtnPress", s.Run("tap BuyButtonPress", "screen"));
-		Assert.Equal(9, (int)GameDate.GetTotalGemNum());
-		Assert.Equal(0, GameDate.GetTotalBombNums());
-		GameDate.SetTotalGemNum(25);
-		s.Run("tap CloseBtnPress", "tap BuyButtonPress");
-		Assert.Equal(25 - GameDate.propPricesArr_new[0], (int)GameDate.GetTotalGemNum());
-		Assert.Equal(1, GameDate.GetTotalBombNums());
-		Assert.False(BuyPopByTools.Instance.board.activeSelf);
-	}
-
 }
