@@ -199,6 +199,18 @@ public class MapJobsTests
 		Assert.Contains("(answered unpaid)", Tap(s, "OkBtnPressInLessMenu", "BuyIapGem2BtnPress"));
 		Assert.Equal(100 - 2 * price, Gems);
 		Assert.Equal(99, GameDate.GetTotalLeiDaNums());
+		// Answered paid (this test's own call), the bag's gems are granted and the success menu shows.
+		AndroidPlatformInterface.payAnswersPaid = true;
+		try
+		{
+			Tap(s, "BuyIapGem2BtnPress");
+			Assert.Equal(100 - 2 * price + iapControl.iapGemNumsArr[1], Gems);
+			Assert.True(Shown("iapBuySuccessMenuPfb(Clone)"));
+		}
+		finally
+		{
+			AndroidPlatformInterface.payAnswersPaid = false;
+		}
 	}
 
 	[Fact]
