@@ -242,6 +242,11 @@ public class MapMenuTests : IDisposable
 		Assert.False(arrows.downArrowObj.activeSelf);
 	}
 
+	static achiItemPfbInListMenu[] Rows(achiListMenu list)
+	{
+		return list.achiItemsParentObj.GetComponentsInChildren<achiItemPfbInListMenu>();
+	}
+
 	[Fact]
 	public void AchievementListHasARowPerAchievementAndRedrawsOnesFinishedSince()
 	{
@@ -258,14 +263,14 @@ public class MapMenuTests : IDisposable
 
 		list.InitAchiListMenu();
 		Assert.True(list.achiListMenuObj.activeSelf);
-		Assert.Equal(GameDate.achievementNums, list.achiItemsParentObj.transform.childCount);
-		achiItemPfbInListMenu third = list.achiItemsParentObj.transform.GetChild(2).GetComponent<achiItemPfbInListMenu>();
+		Assert.Equal(GameDate.achievementNums, Rows(list).Length);
+		achiItemPfbInListMenu third = Rows(list)[2];
 		Assert.Equal("icon_hg06", Sprite(third.achiIcoObj1));
 
 		GameDate.SetOneAchiCompleteSign(3);
 		list.CloseBtnPress();
 		list.InitAchiListMenu();
-		Assert.Equal(GameDate.achievementNums, list.achiItemsParentObj.transform.childCount);
+		Assert.Equal(GameDate.achievementNums, Rows(list).Length);
 		Assert.True(third.hasFinishSelfAchi);
 		Assert.Equal(GameDate.GetAchievementIcoName(3), Sprite(third.achiIcoObj1));
 

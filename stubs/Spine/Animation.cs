@@ -13,7 +13,6 @@ namespace Spine
 		}
 
 		public string Name { get { return name; } }
-		public float Duration { get { return duration; } }
 
 		/// <summary>
 		/// values holds keyframes of step floats each, the first being the key's time. Returns the

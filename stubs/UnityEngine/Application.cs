@@ -10,7 +10,6 @@ namespace UnityEngine
 		internal static int levelIndex;
 
 		public static string loadedLevelName { get { return levelName; } }
-		public static int loadedLevel { get { return levelIndex; } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 
 		public static void LoadLevel(string name) { LoadLevelAsync(name); }

@@ -59,8 +59,6 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { Engine.invokes.RemoveAll(i => ReferenceEquals(i.owner, this)); }
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.method == methodName); }
-		public bool IsInvoking() { return Engine.invokes.Exists(i => ReferenceEquals(i.owner, this)); }
-		public bool IsInvoking(string methodName) { return Engine.invokes.Exists(i => ReferenceEquals(i.owner, this) && i.method == methodName); }
 
 		// Runs the coroutine now up to its first yield.
 		public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
@@ -82,14 +80,6 @@ namespace UnityEngine
 			Engine.coroutines.Add(c);
 			c.Step();
 			return c;
-		}
-		public void StopCoroutine(string methodName) { Stop(c => c.methodName == methodName); }
-		public void StopCoroutine(IEnumerator routine) { Stop(c => c.stack.Count > 0 && c.stack.ToArray()[c.stack.Count - 1] == routine); }
-		public void StopCoroutine(Coroutine routine) { Stop(c => c == routine); }
-		public void StopAllCoroutines() { Stop(c => true); }
-		void Stop(Predicate<Coroutine> which)
-		{
-			foreach (Coroutine c in Engine.coroutines) if (ReferenceEquals(c.owner, this) && which(c)) c.done = true;
 		}
 	}
 }

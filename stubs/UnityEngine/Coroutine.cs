@@ -16,7 +16,6 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		internal bool done;
-		public bool isDone { get { return done; } }
 		public float progress { get { return done ? 1f : 0f; } }
 	}
 

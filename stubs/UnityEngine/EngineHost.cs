@@ -50,7 +50,7 @@ namespace UnityEngine
 			while (Time.now < end) Engine.Frame();
 		}
 
-		// One finger, fed to Input.touches and to mouse button 0; each call is one frame's change.
+		// One finger, fed to Input.touches; each call is one frame's change.
 		public static void TouchDown(Vector2 screenPos) { Input.pending.Enqueue(new Input.Change { kind = TouchPhase.Began, pos = screenPos }); }
 		public static void TouchMove(Vector2 screenPos) { Input.pending.Enqueue(new Input.Change { kind = TouchPhase.Moved, pos = screenPos }); }
 		public static void TouchUp() { Input.pending.Enqueue(new Input.Change { kind = TouchPhase.Ended }); }

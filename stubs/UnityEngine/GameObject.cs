@@ -127,10 +127,6 @@ namespace UnityEngine
 		{
 			return Engine.objects.FirstOrDefault(go => go.inScene && go.activeInHierarchy && go.tag == tag);
 		}
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			return Engine.objects.Where(go => go.inScene && go.activeInHierarchy && go.tag == tag).ToArray();
-		}
 
 		// Calls the method on every script of this object (not when it is inactive).
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }

@@ -1,4 +1,4 @@
-// Stands in for Unity's UnityEngine.Input (one finger, mouse button 0 and keys), fed by the host
+// Stands in for Unity's UnityEngine.Input (one finger and keys), fed by the host
 // through EngineHost.TouchDown/TouchMove/TouchUp/PressKey, one change a frame.
 using System.Collections.Generic;
 
@@ -14,7 +14,6 @@ namespace UnityEngine
 		public Vector2 position { get; internal set; }
 		public Vector2 deltaPosition { get; internal set; }
 		public TouchPhase phase { get; internal set; }
-		public int tapCount { get; internal set; }
 	}
 
 	public static class Input
@@ -50,7 +49,7 @@ namespace UnityEngine
 			if (c.kind == TouchPhase.Began && !touching)
 			{
 				touching = true;
-				touch = new Touch { fingerId = 0, position = c.pos, phase = TouchPhase.Began, tapCount = 1 };
+				touch = new Touch { fingerId = 0, position = c.pos, phase = TouchPhase.Began };
 			}
 			else if (c.kind != TouchPhase.Ended && touching)
 			{
@@ -64,11 +63,6 @@ namespace UnityEngine
 		public static int touchCount { get { return touching ? 1 : 0; } }
 		public static Touch[] touches { get { return touching ? new[] { touch } : new Touch[0]; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
-
-		public static Vector3 mousePosition { get { return touch.position; } }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && touching && touch.phase == TouchPhase.Began; }
-		public static bool GetMouseButton(int button) { return button == 0 && touching && touch.phase != TouchPhase.Ended; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && touching && touch.phase == TouchPhase.Ended; }
 
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 	}

@@ -41,8 +41,6 @@ namespace UnityEngine
 		public static float GetFloat(string key, float defaultValue) { return store.floats.TryGetValue(key, out float v) ? v : defaultValue; }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { return store.strings.TryGetValue(key, out string v) ? v : defaultValue; }
-		public static bool HasKey(string key) { return store.ints.ContainsKey(key) || store.floats.ContainsKey(key) || store.strings.ContainsKey(key); }
-		public static void DeleteKey(string key) { Remove(key); Save(); }
 		public static void DeleteAll() { store = new Store(); Save(); }
 	}
 }
