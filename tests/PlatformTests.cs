@@ -5,13 +5,11 @@ using Xunit;
 [Collection("Engine")]
 public class PlatformTests
 {
-	// Job 31: a platform JSON message handed to PlatformMessage.handleMessage reaches
-	// unityPlatformMessageHandle and sets the result the menus poll.
-	static PlatformMessage Receiver()
+	// Job 31: a platform JSON message, sent to the launch's PlatformMessage object as the native side
+	// sends it, reaches unityPlatformMessageHandle and sets the result the menus poll.
+	static void Send(string json)
 	{
-		EngineHost.Reset(null);
-		unityPlatformMessageHandle.InitSelf();
-		return new GameObject("PlatformMessage").AddComponent<PlatformMessage>();
+		GameObject.Find("PlatformMessage").SendMessage("handleMessage", json);
 	}
 
 	[Theory]
@@ -19,23 +17,23 @@ public class PlatformTests
 	[InlineData("false", unityPlatformMessageHandle.UnityPlatformPayResultType.PayFail)]
 	public void PayMessageSetsThePayResultIapControlPolls(string b, unityPlatformMessageHandle.UnityPlatformPayResultType expected)
 	{
-		PlatformMessage receiver = Receiver();
+		using var session = new GameSession("debug");
 		unityPlatformMessageHandle.payResultType = unityPlatformMessageHandle.UnityPlatformPayResultType.None;
-		receiver.handleMessage("{\"action\":\"pay\",\"className\":\"PaymentListener\",\"methodName\":\"payNotify\",\"b\":\"" + b + "\",\"order\":\"o1\"}");
+		Send("{\"action\":\"pay\",\"className\":\"PaymentListener\",\"methodName\":\"payNotify\",\"b\":\"" + b + "\",\"order\":\"o1\"}");
 		Assert.Equal(expected, unityPlatformMessageHandle.payResultType);
 	}
 
 	[Fact]
 	public void GiftCodeAndShareMessagesSetTheirResults()
 	{
-		PlatformMessage receiver = Receiver();
-		receiver.handleMessage("{\"action\":\"inputRewardKey\",\"className\":\"RewardListener\",\"methodName\":\"inputRewardNotify\",\"arg0\":\"true\",\"arg1\":\"1*2*3\"}");
+		using var session = new GameSession("debug");
+		Send("{\"action\":\"inputRewardKey\",\"className\":\"RewardListener\",\"methodName\":\"inputRewardNotify\",\"arg0\":\"true\",\"arg1\":\"1*2*3\"}");
 		Assert.Equal(unityPlatformMessageHandle.UnityPlatformInputRewardType.Success, unityPlatformMessageHandle.inputRewardResultType);
 		Assert.Equal("1*2*3", unityPlatformMessageHandle.vipRewardsStr);
-		receiver.handleMessage("{\"action\":\"inputRewardKey\",\"className\":\"RewardListener\",\"methodName\":\"inputRewardNotify\",\"arg0\":\"false\",\"arg1\":\"1*2*3\"}");
+		Send("{\"action\":\"inputRewardKey\",\"className\":\"RewardListener\",\"methodName\":\"inputRewardNotify\",\"arg0\":\"false\",\"arg1\":\"1*2*3\"}");
 		Assert.Equal(unityPlatformMessageHandle.UnityPlatformInputRewardType.Fail, unityPlatformMessageHandle.inputRewardResultType);
 		Assert.Equal("", unityPlatformMessageHandle.vipRewardsStr);
-		receiver.handleMessage("{\"action\":\"share\",\"className\":\"DialogListener\",\"methodName\":\"cancel\",\"msg\":\"m\",\"imgURL\":\"\"}");
+		Send("{\"action\":\"share\",\"className\":\"DialogListener\",\"methodName\":\"cancel\",\"msg\":\"m\",\"imgURL\":\"\"}");
 		Assert.Equal(unityPlatformMessageHandle.UnityPlatformShareAchievementResultType.Fail, unityPlatformMessageHandle.shareAchievementResultType);
 	}
 
