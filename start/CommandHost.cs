@@ -17,7 +17,7 @@ public class CommandHost
 	public static readonly List<Func<Component, string>> Describers = new List<Func<Component, string>>
 	{
 		c => c is TextMesh t ? "text \"" + t.text + "\"" : null,
-		c => c is tk2dBaseSprite s && s.CurrentSprite.name != "" ? "sprite " + s.CurrentSprite.name : null,
+		c => c is tk2dBaseSprite s ? "sprite " + (s.CurrentSprite.name != "" ? s.CurrentSprite.name : "(no art)") : null,
 	};
 	// Objects with one of these components are listed without their children (a describer tells
 	// what they hold, e.g. the board's cells).

@@ -166,6 +166,9 @@ public class MapJobsTests
 		Until(s, () => GameDate.GetCurrentSceneIndex() == GameDate.SceneName.GameReady);
 		Tap(s, "CloseGameReadyBtnPress", "RegistBtnPress");
 		Assert.True(Shown("RewardDock"));
+		string cards = s.Run("screen");
+		Assert.Contains("dayCard1/hasGetSignObj: sprite (no art)", cards);
+		Assert.Contains("dayCard2/notReachedMaskObj: sprite (no art)", cards);
 		Tap(s, "GetRewardButtonPress");
 		Assert.Equal(2, GameDate.GetOnePcCurrYangFen(LevelMapType.Fanqie));
 	}
