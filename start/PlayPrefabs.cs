@@ -56,10 +56,11 @@ static class PlayPrefabs
 	}
 
 	// The night levels' dark mask (NightManage.GridPb): one quad over the board on the "Night"
-	// layer, its hole moved by MoveUvMask.
+	// layer, its hole moved by MoveUvMask. NightManage parents its clone keeping the world
+	// position, so it is built centred on the board, where NightManage stands.
 	public static GameObject NightMaskPrefab()
 	{
-		GameObject go = Go(null, "NightMask");
+		GameObject go = At(Go(null, "NightMask"), 312, 424.5f, -3);
 		go.AddComponent<MeshRenderer>();
 		go.AddComponent<MoveUvMask>();
 		Collider(go, "Night", 609f, 694f);
