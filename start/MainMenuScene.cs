@@ -515,7 +515,7 @@ static class MainMenuScene
 		c.pcIcoObj = Spr(card, "pcIcoObj");
 		c.pcSelectSignObj = Spr(card, "pcSelectSignObj");
 		c.pcNameObj = Spr(card, "pcNameObj");
-		c.lockSptObj = Spr(card, "lockSptObj", "icon_lock");
+		c.lockSptObj = Spr(c.pcIcoObj, "lockSptObj", "icon_lock");
 		c.pcLvPartObj = Go(card, "pcLvPartObj");
 		c.pcLvObj = Nums(c.pcLvPartObj, "pcLvObj", 1);
 		c.upgradeBtnObj = Btn(card, "upOrSeeBtnPress", c);

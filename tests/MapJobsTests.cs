@@ -219,7 +219,11 @@ public class MapJobsTests
 	public void Job11_HeroesUpgradeWithNutrientsOrGemsAndLockedOnesUnlock()
 	{
 		using GameSession s = OnMap(12, 400, () => GameDate.UpdateOneYangFenTotalNums(VTYangFenType.FanqieYF, 10));
-		Tap(s, "PcUpgradeBtnPress", "upOrSeeBtnPress", "UpgradeBtnPress");
+		Tap(s, "PcUpgradeBtnPress");
+		string heroes = s.Run("screen");
+		Assert.Contains("pc8/pcIcoObj/lockSptObj: sprite icon_lock", heroes);
+		Assert.DoesNotMatch(@"pc1/\S*lockSptObj", heroes);   // the hero played from the start
+		Tap(s, "upOrSeeBtnPress", "UpgradeBtnPress");
 		Assert.Equal(2, GameDate.GetOnePcLv(1));
 		int gems = Gems;
 		Tap(s, "UpgradeBtnPress", "OkBtnPressInLessYfTipMenu");
