@@ -201,6 +201,19 @@ public class PlayJobsTests
 		Assert.Contains("target03/num02: sprite play_num_69", screen);
 	}
 
+	// Night levels: after the torch's opening sweep, a touch anywhere on the board reaches the
+	// night layer and lights it, and a line drawn there clears.
+	[Fact]
+	public void ATouchLightsTheNightBoard()
+	{
+		using var s = Level(20, () => { TeachForPlay.PT67Complete(); TeachForPlay.PT68Complete(); TeachForPlay.PT70Complete(); TeachForPlay.PT71Complete(); });
+		s.Run("wait 12");
+		Assert.Contains("U_darkS1", s.Run("touch 400 600"));
+		int moves = FailureManage.Instance.RemainNum;
+		s.Run(FindLine(s, 3), "wait 3");
+		Assert.Equal(moves - 1, FailureManage.Instance.RemainNum);
+	}
+
 	// Job 26: a level won with goal lines shows the results board and is saved: passed, its medal,
 	// its best score, and the achievements' progress; the next-level button goes back to the map.
 	[Fact]
