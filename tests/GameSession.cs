@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using T.Network;
 using UnityEngine;
 
@@ -35,7 +34,9 @@ public sealed class GameSession : IDisposable
 	// not have.
 	static void FreshProcess()
 	{
-		Idle();
+		// Answers still due run game handlers on the reader thread (one reads TUuid.UUID to ask
+		// again), so they are handled before the statics go.
+		net.Http.AwaitAnswers();
 		TUuid.UUID = null;
 		TVersion.NetSuccess = TVersion.VersionSuccess = false;
 		TMailManager._Mails = null;
@@ -48,15 +49,6 @@ public sealed class GameSession : IDisposable
 		iapControl.isWaittingAddIapReward = buySpecialBagMenu.isShowingBuySpecialBagMenu = false;
 		AndroidPlatformInterface.payAnswersPaid = false;
 		AndroidPlatformInterface.giftCodeRewards = null;
-	}
-
-	// The last launch's server answers still run game handlers on the reader thread (one reads
-	// TUuid.UUID to ask again, and the server writes its file in the data folder), so its
-	// connection closes, idle, before the statics or the folder go.
-	static void Idle()
-	{
-		DateTime end = DateTime.UtcNow.AddSeconds(15);
-		while (TNet.http != null && !TNet.http.isClosed && DateTime.UtcNow < end) Thread.Sleep(20);
 	}
 
 	// Runs the commands and returns what they printed (log lines included).
@@ -74,7 +66,8 @@ public sealed class GameSession : IDisposable
 	{
 		EngineHost.Reset(null);
 		Console.SetOut(console);
-		Idle();
+		// Requests still due have the server stand-in write its file in the data folder.
+		net.Http.AwaitAnswers();
 		if (Directory.Exists(DataDir)) Directory.Delete(DataDir, true);
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 using T.Network;
 using UnityEngine;
 using Xunit;
@@ -28,15 +27,13 @@ public class MapJobsTests
 		});
 	}
 
-	// Runs game time until the condition holds; server answers come in real time on another thread.
+	// Runs game time, up to 15 s of it, until the condition holds.
 	static void Until(GameSession s, Func<bool> done)
 	{
-		DateTime end = DateTime.UtcNow.AddSeconds(15);
-		while (!done())
+		for (int i = 0; !done(); i++)
 		{
-			Assert.True(DateTime.UtcNow < end, "timed out");
+			Assert.True(i < 75, "timed out");
 			s.Run("wait 0.2");
-			Thread.Sleep(5);
 		}
 	}
 
@@ -166,6 +163,9 @@ public class MapJobsTests
 		Until(s, () => GameDate.GetCurrentSceneIndex() == GameDate.SceneName.GameReady);
 		Tap(s, "CloseGameReadyBtnPress", "RegistBtnPress");
 		Assert.True(Shown("RewardDock"));
+		string cards = s.Run("screen");
+		Assert.Contains("dayCard1/hasGetSignObj: sprite (no art)", cards);
+		Assert.Contains("dayCard2/notReachedMaskObj: sprite (no art)", cards);
 		Tap(s, "GetRewardButtonPress");
 		Assert.Equal(2, GameDate.GetOnePcCurrYangFen(LevelMapType.Fanqie));
 	}
@@ -199,6 +199,18 @@ public class MapJobsTests
 		Assert.Contains("(answered unpaid)", Tap(s, "OkBtnPressInLessMenu", "BuyIapGem2BtnPress"));
 		Assert.Equal(100 - 2 * price, Gems);
 		Assert.Equal(99, GameDate.GetTotalLeiDaNums());
+		// Answered paid (this test's own call), the bag's gems are granted and the success menu shows.
+		AndroidPlatformInterface.payAnswersPaid = true;
+		try
+		{
+			Tap(s, "BuyIapGem2BtnPress");
+			Assert.Equal(100 - 2 * price + iapControl.iapGemNumsArr[1], Gems);
+			Assert.True(Shown("iapBuySuccessMenuPfb(Clone)"));
+		}
+		finally
+		{
+			AndroidPlatformInterface.payAnswersPaid = false;
+		}
 	}
 
 	[Fact]
@@ -216,11 +228,16 @@ public class MapJobsTests
 	public void Job11_HeroesUpgradeWithNutrientsOrGemsAndLockedOnesUnlock()
 	{
 		using GameSession s = OnMap(12, 400, () => GameDate.UpdateOneYangFenTotalNums(VTYangFenType.FanqieYF, 10));
-		Tap(s, "PcUpgradeBtnPress", "upOrSeeBtnPress", "UpgradeBtnPress");
+		Tap(s, "PcUpgradeBtnPress");
+		string heroes = s.Run("screen");
+		Assert.Contains("pc8/pcIcoObj/lockSptObj: sprite icon_lock", heroes);
+		Assert.DoesNotMatch(@"pc1/\S*lockSptObj", heroes);   // the hero played from the start
+		Tap(s, "upOrSeeBtnPress", "UpgradeBtnPress");
 		Assert.Equal(2, GameDate.GetOnePcLv(1));
 		int gems = Gems;
 		Tap(s, "UpgradeBtnPress", "OkBtnPressInLessYfTipMenu");
 		Assert.Equal(3, GameDate.GetOnePcLv(1));
+		Assert.Equal(0, GameDate.GetOnePcCurrYangFen(LevelMapType.Fanqie));
 		Assert.True(Gems < gems);
 		Assert.Contains("(answered unpaid)", Tap(s, "UpToTopBtnPress", "OkBtnPressInUpToTopM"));
 		Assert.Equal(3, GameDate.GetOnePcLv(1));
@@ -251,7 +268,7 @@ public class MapJobsTests
 		int bombs = GameDate.GetOneAchiCompleteNeedNum(GameDate.GetOneAchiIdByEnumName(GameDate.AchievementIdName.BuyBomb100));
 		using GameSession s = OnMap(3, 100, () => GameDate.SetOneAchiCurrNum(GameDate.AchievementIdName.BuyBomb100, bombs - 1));
 		Tap(s, "AchiBtnPress");
-		Assert.Contains("achiItemPfb(Clone)", s.Run("screen"));
+		Assert.Contains("achiItemPfb(Clone)/percentPartObj/percentNumsObj/percentNumsObj_0: sprite num_9", s.Run("screen"));
 		Tap(s, "CloseBtnPress", "ShopBtnPress", "ShowGemPageBtnPress", "BuyBtnPress");
 		int achiId = GameDate.GetOneAchiIdByEnumName(GameDate.AchievementIdName.BuyBomb100);
 		Assert.True(GameDate.GetOneAchiCompleteSign(achiId));

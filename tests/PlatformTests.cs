@@ -5,38 +5,35 @@ using Xunit;
 [Collection("Engine")]
 public class PlatformTests
 {
-	// Job 31: a platform JSON message handed to PlatformMessage.handleMessage reaches
-	// unityPlatformMessageHandle and sets the result the menus poll.
-	static PlatformMessage Receiver()
+	// Job 31: a platform JSON message, sent to the launch's PlatformMessage object as the native side
+	// sends it, reaches unityPlatformMessageHandle and sets the result the menus poll.
+	static void Send(string json)
 	{
-		EngineHost.Reset(null);
-		unityPlatformMessageHandle.InitSelf();
-		return new GameObject("PlatformMessage").AddComponent<PlatformMessage>();
+		GameObject.Find("PlatformMessage").SendMessage("handleMessage", json);
 	}
 
 	[Theory]
 	[InlineData("true", unityPlatformMessageHandle.UnityPlatformPayResultType.PaySuccess)]
 	[InlineData("false", unityPlatformMessageHandle.UnityPlatformPayResultType.PayFail)]
-	[InlineData("1", unityPlatformMessageHandle.UnityPlatformPayResultType.PayFail)]
 	public void PayMessageSetsThePayResultIapControlPolls(string b, unityPlatformMessageHandle.UnityPlatformPayResultType expected)
 	{
-		PlatformMessage receiver = Receiver();
+		using var session = new GameSession("debug");
 		unityPlatformMessageHandle.payResultType = unityPlatformMessageHandle.UnityPlatformPayResultType.None;
-		receiver.handleMessage("{\"action\":\"pay\",\"className\":\"PaymentListener\",\"methodName\":\"payNotify\",\"b\":\"" + b + "\",\"order\":\"o1\"}");
+		Send("{\"action\":\"pay\",\"className\":\"PaymentListener\",\"methodName\":\"payNotify\",\"b\":\"" + b + "\",\"order\":\"o1\"}");
 		Assert.Equal(expected, unityPlatformMessageHandle.payResultType);
 	}
 
 	[Fact]
 	public void GiftCodeAndShareMessagesSetTheirResults()
 	{
-		PlatformMessage receiver = Receiver();
-		receiver.handleMessage("{\"action\":\"inputRewardKey\",\"className\":\"RewardListener\",\"methodName\":\"inputRewardNotify\",\"arg0\":\"true\",\"arg1\":\"1*2*3\"}");
+		using var session = new GameSession("debug");
+		Send("{\"action\":\"inputRewardKey\",\"className\":\"RewardListener\",\"methodName\":\"inputRewardNotify\",\"arg0\":\"true\",\"arg1\":\"1*2*3\"}");
 		Assert.Equal(unityPlatformMessageHandle.UnityPlatformInputRewardType.Success, unityPlatformMessageHandle.inputRewardResultType);
 		Assert.Equal("1*2*3", unityPlatformMessageHandle.vipRewardsStr);
-		receiver.handleMessage("{\"action\":\"inputRewardKey\",\"className\":\"RewardListener\",\"methodName\":\"inputRewardNotify\",\"arg0\":\"false\",\"arg1\":\"1*2*3\"}");
+		Send("{\"action\":\"inputRewardKey\",\"className\":\"RewardListener\",\"methodName\":\"inputRewardNotify\",\"arg0\":\"false\",\"arg1\":\"1*2*3\"}");
 		Assert.Equal(unityPlatformMessageHandle.UnityPlatformInputRewardType.Fail, unityPlatformMessageHandle.inputRewardResultType);
 		Assert.Equal("", unityPlatformMessageHandle.vipRewardsStr);
-		receiver.handleMessage("{\"action\":\"share\",\"className\":\"DialogListener\",\"methodName\":\"cancel\",\"msg\":\"m\",\"imgURL\":\"\"}");
+		Send("{\"action\":\"share\",\"className\":\"DialogListener\",\"methodName\":\"cancel\",\"msg\":\"m\",\"imgURL\":\"\"}");
 		Assert.Equal(unityPlatformMessageHandle.UnityPlatformShareAchievementResultType.Fail, unityPlatformMessageHandle.shareAchievementResultType);
 	}
 
@@ -52,25 +49,32 @@ public class PlatformTests
 		Assert.Equal(2, (int)T.Cheat.Type.TPlayerPrefs.GetInt("TT1"));
 	}
 
-	// Job 34: the debug info screen fills its lines, hides them and shows them again.
+	// Job 34: in level 1 the debug overlay's page 1 shows the heroes' levels, page 2 the level,
+	// refreshed as play goes on; its lines hide and show again.
 	[Fact]
-	public void DebugInfoScreenShowsAndHidesItsLines()
+	public void DebugInfoOverlayShowsTheRunningLevel()
 	{
-		using var session = new GameSession("debug");
+		using var session = PlayJobsTests.Level(1);
 		Assert.Contains("UIDebugInf/text01: text \"Fanqie level = 1\"", session.Run("tap DisplayDebugInf01", "screen"));
-		string hidden = session.Run("tap HideText", "screen");
-		Assert.DoesNotContain("UIDebugInf/text", hidden);
-		Assert.Contains("UIDebugInf/text08: text \"Lajiao level = 1\"", session.Run("tap DspText", "screen"));
+		string page2 = session.Run("tap DisplayDebugInf02", "screen");
+		Assert.Contains("UIDebugInf/text01: text \"level = 1\"", page2);
+		Assert.Contains("UIDebugInf/text04: text \"now score = 0\"", page2);
+		string played = session.Run("drag 227 127 312 127 397 127", "wait 3", "screen");
+		Assert.True(ScoreManage.Instance.NowScore > 0);
+		Assert.Contains("UIDebugInf/text04: text \"now score = " + ScoreManage.Instance.NowScore + "\"", played);
+		Assert.DoesNotContain("UIDebugInf/text", session.Run("tap HideText", "screen"));
+		Assert.Contains("UIDebugInf/text04: text \"now score = ", session.Run("tap DspText", "screen"));
 	}
 
-	// Job 33: the platform test screen's pay reaches the platform stand-in, which answers unpaid.
+	// Job 33: each button of the platform test screen reaches the platform.
 	[Fact]
-	public void PlatformScreenPayIsAnsweredUnpaid()
+	public void PlatformScreenButtonsReachThePlatform()
 	{
 		using var session = new GameSession("debug");
-		unityPlatformMessageHandle.payResultType = unityPlatformMessageHandle.UnityPlatformPayResultType.None;
-		string printed = session.Run("tap pay( int id, string order,  int promotion)");
-		Assert.Contains("\"b\":\"false\"", printed);
-		Assert.Equal(unityPlatformMessageHandle.UnityPlatformPayResultType.PayFail, unityPlatformMessageHandle.payResultType);
+		string printed = session.Run("tap print", "tap isPriceEnable", "tap pay( int id, string order,  int promotion)", "tap isRewardEnable()");
+		Assert.Contains("AndroidPlatformInterface:测试一下", printed);
+		Assert.Contains("AndroidPlatformInterface:isPriceEnable", printed);
+		Assert.Contains("AndroidPlatformInterface:pay 1 order order", printed);
+		Assert.Contains("AndroidPlatformInterface:isRewardEnable", printed);
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -15,7 +14,7 @@ public class PlayJobsTests
 	// where the new-player guide opens level 1's panel by itself), the level's button, the
 	// game-ready panel's start, "loading", then "main" once its goals pop-up has closed. Any other
 	// level starts from a saved game with the levels before it passed.
-	static GameSession Level(int level, Action more = null)
+	internal static GameSession Level(int level, Action more = null)
 	{
 		GameSession s;
 		if (level == 1 && more == null)
@@ -53,15 +52,13 @@ public class PlayJobsTests
 		return s;
 	}
 
-	// Game time runs until done holds; the server's answers come in real time on another thread.
+	// Runs game time, up to 15 s of it, until the condition holds.
 	static void Until(GameSession s, Func<bool> done)
 	{
-		DateTime end = DateTime.UtcNow.AddSeconds(15);
-		while (!done())
+		for (int i = 0; !done(); i++)
 		{
-			Assert.True(DateTime.UtcNow < end, "timed out");
+			Assert.True(i < 75, "timed out");
 			s.Run("wait 0.2");
-			Thread.Sleep(5);
 		}
 	}
 
@@ -204,6 +201,19 @@ public class PlayJobsTests
 		Assert.Contains("target03/num02: sprite play_num_69", screen);
 	}
 
+	// Night levels: after the torch's opening sweep, a touch anywhere on the board reaches the
+	// night layer and lights it, and a line drawn there clears.
+	[Fact]
+	public void ATouchLightsTheNightBoard()
+	{
+		using var s = Level(20, () => { TeachForPlay.PT67Complete(); TeachForPlay.PT68Complete(); TeachForPlay.PT70Complete(); TeachForPlay.PT71Complete(); });
+		s.Run("wait 12");
+		Assert.Contains("U_darkS1", s.Run("touch 400 600"));
+		int moves = FailureManage.Instance.RemainNum;
+		s.Run(FindLine(s, 3), "wait 3");
+		Assert.Equal(moves - 1, FailureManage.Instance.RemainNum);
+	}
+
 	// Job 26: a level won with goal lines shows the results board and is saved: passed, its medal,
 	// its best score, and the achievements' progress; the next-level button goes back to the map.
 	[Fact]
@@ -278,7 +288,8 @@ public class PlayJobsTests
 	}
 
 	// Job 30: the activities' daily-mission page opens the activity level's panel, whose start
-	// spends one of the day's three free runs; the clock runs out to the end board; another run
+	// plays one of the day's three free runs, counted off as the level starts; the clock runs out
+	// to the end board, whose Again starts the next free run at once; with none left another run
 	// costs 30 gems and goes back to the map, where the panel starts it; with no run left the
 	// panel asks for 30 gems, and too few open the special-bag offer in its place.
 	[Fact]
@@ -306,7 +317,9 @@ public class PlayJobsTests
 		Assert.Contains("ActiveEnd(Clone)/board/scoreText: text \"" + ScoreManage.Instance.NowScore + "\"", s.Run("screen"));
 		Assert.True(ScoreManage.Instance.NowScore >= 10);
 		Assert.Equal(ScoreManage.Instance.NowScore / 10, GameDate.GetFakeCoin01ForAddUp());
-		s.Run("tap AgainButtonPress", "tap GetButtonPress", "wait 1");
+		s.Run("tap AgainButtonPress", "wait 5");
+		Assert.Equal(1, GameDate.GetActive01Times());
+		s.Run("wait 65", "tap AgainButtonPress", "wait 70", "tap AgainButtonPress", "tap GetButtonPress", "wait 1");
 		Assert.Equal(10, (int)GameDate.GetTotalGemNum());
 		Play();
 		Assert.Equal(0, GameDate.GetActive01Times());

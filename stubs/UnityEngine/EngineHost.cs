@@ -17,6 +17,8 @@ namespace UnityEngine
 		// Called once for each component a scene or prefab builder made, when the builder is done
 		// (before any Awake), so the start can fill what the builder left unset.
 		public static Action<Component> ComponentPlaced;
+		// Called at the end of each frame, so the start can hold game time back while server answers are due.
+		public static Action AfterFrame;
 		// Placeholders (the start's blank objects for missing art): an object marked blank, and its
 		// copies, answers GetComponent* for a component it lacks with what BlankComponent gives.
 		public static Func<GameObject, Type, Component> BlankComponent;
@@ -50,7 +52,7 @@ namespace UnityEngine
 			while (Time.now < end) Engine.Frame();
 		}
 
-		// One finger, fed to Input.touches and to mouse button 0; each call is one frame's change.
+		// One finger, fed to Input.touches; each call is one frame's change.
 		public static void TouchDown(Vector2 screenPos) { Input.pending.Enqueue(new Input.Change { kind = TouchPhase.Began, pos = screenPos }); }
 		public static void TouchMove(Vector2 screenPos) { Input.pending.Enqueue(new Input.Change { kind = TouchPhase.Moved, pos = screenPos }); }
 		public static void TouchUp() { Input.pending.Enqueue(new Input.Change { kind = TouchPhase.Ended }); }
@@ -116,6 +118,7 @@ namespace UnityEngine
 			objects.RemoveAll(go => go.destroyed);
 			Time.now += EngineHost.FrameSeconds;
 			Time.frames++;
+			if (EngineHost.AfterFrame != null) EngineHost.AfterFrame();
 		}
 
 		static void RunStarts()
