@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static GameSession;
 
 // The play board's rules that no job's test reaches, in the start's play scene "main": every
 // level's board against its goals, a replayed first level, the shuffle, the clock running out, and
@@ -40,12 +41,6 @@ public class BoardTests
 	static LevelMapType Kind(int row, int col)
 	{
 		return Tile(row, col).GetComponent<VTSprite>().Type;
-	}
-
-	// A cell's screen point, as the screen listing gives it.
-	static string Drag(params (int row, int col)[] cells)
-	{
-		return "drag " + string.Join(" ", cells.Select(c => (57 + 85 * c.col) + " " + (722 - 85 * c.row)));
 	}
 
 	static bool BoardFull()

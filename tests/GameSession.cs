@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using T.Network;
 using UnityEngine;
+using Xunit;
 
 // Shared by the tests: a fresh engine in a temp data folder, launched as the start does, driven by
 // the start's typed commands. Use it inside [Collection("Engine")] classes.
@@ -57,6 +59,28 @@ public sealed class GameSession : IDisposable
 		int start = log.GetStringBuilder().Length;
 		foreach (string c in commands) host.Execute(c);
 		return log.ToString().Substring(start);
+	}
+
+	// Runs game time, up to 15 s of it, until the condition holds.
+	public static void Until(GameSession s, Func<bool> done)
+	{
+		for (int i = 0; !done(); i++)
+		{
+			Assert.True(i < 75, "timed out");
+			s.Run("wait 0.2");
+		}
+	}
+
+	public static bool Shown(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		return go != null && go.activeInHierarchy;
+	}
+
+	// A cell's screen point, as the screen listing gives it.
+	public static string Drag(params (int row, int col)[] cells)
+	{
+		return "drag " + string.Join(" ", cells.Select(c => (57 + 85 * c.col) + " " + (722 - 85 * c.row)));
 	}
 
 	// Everything printed since the launch.

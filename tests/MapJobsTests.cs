@@ -2,6 +2,7 @@ using System;
 using T.Network;
 using UnityEngine;
 using Xunit;
+using static GameSession;
 
 // Jobs 1-19: the title screen, the level map and its menus, and the game-ready panel (scene
 // mainMenu), each played through the start's typed commands from a fresh data folder.
@@ -27,16 +28,6 @@ public class MapJobsTests
 		});
 	}
 
-	// Runs game time, up to 15 s of it, until the condition holds.
-	static void Until(GameSession s, Func<bool> done)
-	{
-		for (int i = 0; !done(); i++)
-		{
-			Assert.True(i < 75, "timed out");
-			s.Run("wait 0.2");
-		}
-	}
-
 	// From the title screen to the resting map, once the server's mails, activities and login days
 	// are in.
 	static GameSession OnMap(int passed, int gems = 0, Action more = null)
@@ -46,12 +37,6 @@ public class MapJobsTests
 		Until(s, () => Shown("MailBtnPress") && Shown("ActivityBtnPress") && TActivityManager.Instance.GetLoginAwardActivity().LoginData > 0);
 		s.Run("wait 0.5");
 		return s;
-	}
-
-	static bool Shown(string name)
-	{
-		GameObject go = GameObject.Find(name);
-		return go != null && go.activeInHierarchy;
 	}
 
 	static int Gems { get { return (int)GameDate.GetTotalGemNum(); } }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
+using static GameSession;
 
 // Jobs 20–30: a level of the scene "main", reached the way a player reaches it, played through
 // the start's typed commands from a fresh data folder.
@@ -50,28 +51,6 @@ public class PlayJobsTests
 		});
 		s.Run("wait 2", "tap StartBtnPress", "wait 1");
 		return s;
-	}
-
-	// Runs game time, up to 15 s of it, until the condition holds.
-	static void Until(GameSession s, Func<bool> done)
-	{
-		for (int i = 0; !done(); i++)
-		{
-			Assert.True(i < 75, "timed out");
-			s.Run("wait 0.2");
-		}
-	}
-
-	static bool Shown(string name)
-	{
-		GameObject go = GameObject.Find(name);
-		return go != null && go.activeInHierarchy;
-	}
-
-	// A cell's screen point, as the screen listing gives it.
-	static string Drag(params (int row, int col)[] cells)
-	{
-		return "drag " + string.Join(" ", cells.Select(c => (57 + 85 * c.col) + " " + (722 - 85 * c.row)));
 	}
 
 	static string Kind(int row, int col)
