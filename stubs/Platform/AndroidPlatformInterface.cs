@@ -1,7 +1,8 @@
 // Stands in for the Android platform layer (the phone SDK behind PlatformInterface): billing, gift
 // codes, share, ads, more games, channel exit and rank. Replies go as the SDK's JSON messages do:
-// SendMessage("handleMessage", json) to the launch's kept object named PlatformMessage. Billing answers unpaid and gift codes are refused; only a test's own call
-// may set payAnswersPaid or giftCodeRewards.
+// SendMessage("handleMessage", json) to the launch's kept object named PlatformMessage. Billing
+// answers unpaid and gift codes are refused; only a test's own call may set payAnswersPaid or
+// giftCodeRewards.
 using System;
 using LitJson;
 using UnityEngine;

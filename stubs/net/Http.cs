@@ -79,7 +79,7 @@ namespace net
 			}
 		}
 
-		// Waits until every answer sent for so far has been handled, or the timeout has passed.
+		// Waits until the answers to all requests sent so far have been handled, or the timeout has passed.
 		public static void AwaitAnswers()
 		{
 			DateTime end = DateTime.UtcNow + client.Timeout + TimeSpan.FromSeconds(1);
