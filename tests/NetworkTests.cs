@@ -2,14 +2,13 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 using T.Network;
 using UnityEngine;
 using Xunit;
 
 // The game's network code against the in-process server stand-in: the activity list read through
 // TNet and the managers, and ResponseHandler's error path when no server answers. Answers come on
-// the net reader thread, so the tests wait in real time for the flags the handlers set.
+// the net reader thread, so the tests wait until they are handled, then check what the handlers set.
 [Collection("Engine")]
 public class NetworkTests : IDisposable
 {
@@ -28,14 +27,11 @@ public class NetworkTests : IDisposable
 		if (Directory.Exists(dataDir)) Directory.Delete(dataDir, true);
 	}
 
+	// Once every answer so far has been handled, what its handlers set must hold.
 	static void WaitFor(Func<bool> done)
 	{
-		DateTime end = DateTime.UtcNow.AddSeconds(10);
-		while (!done())
-		{
-			Assert.True(DateTime.UtcNow < end, "no answer from the server");
-			Thread.Sleep(5);
-		}
+		net.Http.AwaitAnswers();
+		Assert.True(done(), "no answer from the server");
 	}
 
 	// The version check as mainMenu starts it; true once TLoacleFileMananger reports it over.
