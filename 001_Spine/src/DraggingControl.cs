@@ -187,12 +187,13 @@ public class DraggingControl : MonoBehaviour {
 		}
 		else {
 			// Horizontal drags have no glide; only the last delta is applied.
+			theDragStateType = DragStateType.WaitToStartDrag;
 			if(currHitPoint.x < hitPoint.x) {//向左滑
-				if(IsTouchBtnsRect(currHitPoint)) return;
+				if(IsTouchBtnsRect(currHitPoint)) { isAllowTapBtnInBigLvScene = true; return; }
 				illsMoveDirX(currHitPoint.x - hitPoint.x);
 			}
 			else if(currHitPoint.x > hitPoint.x) {
-				if(IsTouchBtnsRect(currHitPoint)) return;
+				if(IsTouchBtnsRect(currHitPoint)) { isAllowTapBtnInBigLvScene = true; return; }
 				illsMoveDirX(currHitPoint.x - hitPoint.x);
 			}
 		}
