@@ -238,6 +238,11 @@ public class FailureManage : MonoBehaviour
 		}
 		numForBurstTime = num;
 		CreateRandomPoint(numForBurstTime);
+		if (deletList.Count == 0)
+		{
+			Invoke("PlayHeroSkill", 1f);
+			return;
+		}
 		// Targets are drawn before the repeating starts, and each tick then uses up one of them.
 		InvokeRepeating("PlayMoveTrailEffect", DataTween.bonusTimeOffset, DataTween.scoreToSkill_rate);
 	}
