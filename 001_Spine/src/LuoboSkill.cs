@@ -82,7 +82,7 @@ public class LuoboSkill : VSkillBase
         SpriteManage.Instance.touchPanCol = col;
         SpriteManage.Instance.RemoveTouchPan(false);
 
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < 8; i++)
         {
             switch (i)
             {
@@ -110,6 +110,14 @@ public class LuoboSkill : VSkillBase
                     newRow = row;
                     newCol = col - 6;
                     break;
+                case 6:
+                    newRow = row;
+                    newCol = col - 7;
+                    break;
+                case 7:
+                    newRow = row;
+                    newCol = col - 8;
+                    break;
             }
 
             if (SpriteManage.Instance.IsInLevelData(newRow, newCol))
@@ -118,7 +126,7 @@ public class LuoboSkill : VSkillBase
             }
         }
 
-        for (int i = 0; i < 7; i++)
+        for (int i = 0; i < 8; i++)
         {
             switch (i)
             {
@@ -145,6 +153,14 @@ public class LuoboSkill : VSkillBase
                 case 5:
                     newRow = row;
                     newCol = col + 6;
+                    break;
+                case 6:
+                    newRow = row;
+                    newCol = col + 7;
+                    break;
+                case 7:
+                    newRow = row;
+                    newCol = col + 8;
                     break;
             }
 
