@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Threading;
+using System.Globalization;
 
 /// <summary>
 /// Places up to four ore or treasure pickups after enough big levels are passed, refreshes them at
@@ -113,7 +114,7 @@ public class OreAndTreasueControl : MonoBehaviour
 		int lastUpdateYear = GameDate.GetLastUpdateKuangYear();
 		// Days in the saved month bridge a month change: last update on Jan 31 and now Feb 1 gives
 		// 1 + 31 - 31 = 1, so the pair counts as consecutive days.
-		int maxDayOfLastUpdateMonth = Thread.CurrentThread.CurrentUICulture.Calendar.GetDaysInMonth(lastUpdateYear, lastUpdateMonth);
+		int maxDayOfLastUpdateMonth = CultureInfo.InvariantCulture.Calendar.GetDaysInMonth(lastUpdateYear, lastUpdateMonth);
 		// 一、以下，最后保存矿石更新时间与刷新时间在同一年同一个月
 		if (nowYear == lastUpdateYear && nowMonth == lastUpdateMonth && nowDay == lastUpdateDay && 
 			(nowHour - lastUpdateHour) >= disCheckHourTime)
@@ -177,14 +178,21 @@ public class OreAndTreasueControl : MonoBehaviour
 		{
 			// 重新显示当前小时刷新的宝物和矿石，这里是游戏重新开始打开进入游戏的情况，并不是时间块变化进行的矿石更新显示
 			ShowCurrHourOres(nowHour, true);
+			// Writes the first stamp when none was saved yet; a saved one already holds this hour.
+			GameDate.SetLastUpdateKuangTime();
 		}
 		else if (IsNowTimeCanUpdateOreAndTreasure())
 		{
 			ShowCurrHourOres(nowHour, false);
+			// Stamped only on a refresh, so the next four-hour window counts from this refresh.
+			GameDate.SetLastUpdateKuangTime();
 		}
-		// Stamped even when nothing was refreshed, so the next four-hour window counts from this
-		// launch.
-		GameDate.SetLastUpdateKuangTime();
+		else if (GameDate.GetHasPassedBigLvNums() == 3 &&
+			!tutorialData.GetHasFinishOneTutorialSign(tutorialData.TutorialType.ToTapRandomOreBtnWhenPassBigLv3))
+		{
+			ShowCurrHourOres(nowHour, false);
+			GameDate.SetLastUpdateKuangTime();
+		}
 
 		// 以下更新矿石上的提示箭标状态
 		Invoke("CheckIsShowOreTipArrows", 0.5f);
