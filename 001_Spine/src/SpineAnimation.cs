@@ -5,6 +5,7 @@ using Spine;
 public class SpineAnimation : MonoBehaviour
 {
 	private SkeletonAnimation _animation;
+	private Spine.AnimationState.CompleteDelegate _completeHandler;
 	void Awake ()
 	{
 		_animation = GetComponent <SkeletonAnimation>();
@@ -40,14 +41,24 @@ public class SpineAnimation : MonoBehaviour
 			_animation = GetComponent <SkeletonAnimation> ();
 		}
 		
-		// Each call adds another Complete handler and none is ever removed. Every handler added so
-		// far runs on each completion.
-		_animation.state.Complete+=delegate(Spine.AnimationState state, int trackIndex, int loop) {
+		// Each call replaces the pending Complete handler, and the handler removes itself once it
+		// has run.
+		if (_completeHandler != null) {
+			_animation.state.Complete -= _completeHandler;
+		}
+		Spine.AnimationState.CompleteDelegate handler = null;
+		handler = delegate(Spine.AnimationState state, int trackIndex, int loop) {
+			_animation.state.Complete -= handler;
+			if (_completeHandler == handler) {
+				_completeHandler = null;
+			}
 			if(CallBackisReset){
 				_animation.Reset();
 			}
 			_animation.state.SetAnimation (0, callBackAnim, callBackAnimLoop);
 		};
+		_completeHandler = handler;
+		_animation.state.Complete += handler;
 
 		
 		if (isReset) {
@@ -62,12 +73,22 @@ public class SpineAnimation : MonoBehaviour
 			_animation = GetComponent <SkeletonAnimation> ();
 		}
 		
-		_animation.state.Complete+=delegate(Spine.AnimationState state, int trackIndex, int loop) {
+		if (_completeHandler != null) {
+			_animation.state.Complete -= _completeHandler;
+		}
+		Spine.AnimationState.CompleteDelegate handler = null;
+		handler = delegate(Spine.AnimationState state, int trackIndex, int loop) {
+			_animation.state.Complete -= handler;
+			if (_completeHandler == handler) {
+				_completeHandler = null;
+			}
 			if(CallBackisReset){
 				_animation.Reset();
 			}
 			callbackAction();
 		};
+		_completeHandler = handler;
+		_animation.state.Complete += handler;
 
 		
 		if (isReset) {
