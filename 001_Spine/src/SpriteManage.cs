@@ -1272,7 +1272,7 @@ public class SpriteManage : gribMap {
 	bool IsLeftUpObj (int row, int col)
 	{
 		GameObject obj = appearBuffer.IsHave (row -1, col -1);
-		if (obj != null) {
+		if (obj != null && obj.GetComponent<VTSprite>().isCanMove()) {
 			appearBuffer.Remove (row -1, col -1);
 			MoveObj(obj, row, col);
 			return true;
@@ -1283,7 +1283,7 @@ public class SpriteManage : gribMap {
 	bool IsRightUpObj (int row, int col)
 	{
 		GameObject obj = appearBuffer.IsHave (row -1, col +1);
-		if (obj != null) {
+		if (obj != null && obj.GetComponent<VTSprite>().isCanMove()) {
 			appearBuffer.Remove (row -1, col +1);
 			MoveObj(obj, row, col);
 			return true;
