@@ -776,7 +776,7 @@ public class TeachBoardSmall : MonoBehaviour
         fingerAnimation.SetActive(true);
         GameObject obj = GameObject.FindWithTag("RadarButton");
         Vector3 fingerPos = Vector3.zero;
-        if (obj.activeSelf)
+        if (obj != null && obj.activeSelf)
         {
             fingerPos = obj.transform.position;
         }
@@ -1210,7 +1210,8 @@ public class TeachBoardSmall : MonoBehaviour
         fingerAnimation.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, 0));
         fingerAnimation.GetComponent<SkeletonAnimation>().loop = true;
         fingerAnimation.GetComponent<SpineAnimation>().Play("finger01", true);
-        fingerAnimation.transform.SetPositionZ(obj.transform.position.z - 10);
+        if (obj != null)
+            fingerAnimation.transform.SetPositionZ(obj.transform.position.z - 10);
         EndPlay72Event += endEvent;
 
         BuriedPoint.CollectTeachPoint(41);
