@@ -304,11 +304,11 @@ public class VTSprite : MonoBehaviour
         // 消灭蔬菜计数
         AchievementManage.Instance.KillVESprite(type);
 
-        // Pausing stops a running path tween from carrying the parked tile back. A paused tween
-        // does not reach OnComplete, so MoveEnd does not run.
+        // Completing a running path tween runs MoveEnd before the tile is parked, so the tween
+        // cannot carry the parked tile back.
         if (DOTween.IsTweening(thisTransform))
         {
-            DOTween.Pause(thisTransform);
+            DOTween.Kill(thisTransform, true);
         }
 
         DisAppear(); //表现上消失
@@ -611,7 +611,7 @@ public class VTSprite : MonoBehaviour
         //消失时拍水泥底
         if (GridsManage.Instance.CurrentLevelType == LevelType.Night)
         {
-            thisTransform.localPosition = new Vector3(thisTransform.position.x, thisTransform.position.y, GribZ);
+            thisTransform.localPosition = new Vector3(thisTransform.localPosition.x, thisTransform.localPosition.y, GribZ);
         }
     }
 

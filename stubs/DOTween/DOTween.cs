@@ -32,7 +32,7 @@ namespace DG.Tweening
 			tweens.Clear();
 		}
 
-		/// <summary>True while a tween of this target is alive (playing or paused).</summary>
+		/// <summary>True while a tween of this target is alive.</summary>
 		public static bool IsTweening(object target)
 		{
 			foreach (Tweener t in tweens)
@@ -40,31 +40,20 @@ namespace DG.Tweening
 			return false;
 		}
 
-		/// <summary>Pauses the target's tweens; returns how many.</summary>
-		public static int Pause(object target)
+		/// <summary>
+		/// Kills the target's tweens; with complete, each is first sent to its end and its
+		/// completion callback runs. Returns how many.
+		/// </summary>
+		public static int Kill(object target, bool complete = false)
 		{
 			int n = 0;
-			foreach (Tweener t in tweens)
-			{
-				if (!t.killed && !t.paused && (object)t.target == target)
-				{
-					t.paused = true;
-					n++;
-				}
-			}
-			return n;
-		}
-
-		/// <summary>Kills the target's tweens, without completion callbacks; returns how many.</summary>
-		internal static int Kill(object target)
-		{
-			int n = 0;
-			foreach (Tweener t in tweens)
+			foreach (Tweener t in tweens.ToArray())
 			{
 				if (!t.killed && (object)t.target == target)
 				{
 					t.killed = true;
 					n++;
+					if (complete) t.Complete();
 				}
 			}
 			tweens.RemoveAll(t => t.killed);
@@ -75,7 +64,7 @@ namespace DG.Tweening
 		{
 			foreach (Tweener t in tweens.ToArray())
 			{
-				if (t.killed || t.paused) continue;
+				if (t.killed) continue;
 				// A tween whose target was destroyed dies quietly.
 				if (t.target == null)
 				{

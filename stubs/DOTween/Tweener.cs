@@ -10,14 +10,13 @@ namespace DG.Tweening
 	/// </summary>
 	public class Tweener
 	{
-		/// <summary>Called once when the tween has played all its loops (not when killed).</summary>
+		/// <summary>Called once when the tween has played all its loops, or is killed with complete.</summary>
 		public TweenCallback onComplete;
 
 		internal Transform target;
 		internal float duration;
 		internal Ease ease = Ease.OutQuad;
 		internal int loops = 1;
-		internal bool paused;
 		internal bool killed;
 		private readonly Func<Action<float>> startUp;
 		private Action<float> apply;
@@ -49,6 +48,14 @@ namespace DG.Tweening
 		{
 			onComplete = action;
 			return this;
+		}
+
+		/// <summary>Sends the target to the end value and runs the completion callback.</summary>
+		internal void Complete()
+		{
+			if (apply == null) apply = startUp();
+			apply(1);
+			if (onComplete != null) onComplete();
 		}
 
 		/// <summary>Advances by deltaTime; returns true when the tween has finished.</summary>
