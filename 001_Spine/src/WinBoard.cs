@@ -75,6 +75,7 @@ public class WinBoard : MonoBehaviour
     private int levelNum;
     private int _num;
     private int _times;
+    private int _oldHighScore;
 
     private Camera screenCamera;
 
@@ -112,6 +113,17 @@ public class WinBoard : MonoBehaviour
         // Step per tick, at least 1. Example: NowScore 12345 gives 246 per tick, about 51 ticks.
         // NowScore 30 gives 1 per tick, 30 ticks.
         _times = Mathf.Max(1, ScoreManage.Instance.NowScore / TIMES);
+
+        _oldHighScore = LevelMapScore.GetHightScore();
+        if (ScoreManage.Instance.NowScore > _oldHighScore)
+        {
+            LevelMapScore.SetHightScore(ScoreManage.Instance.NowScore);
+        }
+        // The medal is saved here, not when DspAnimation shows it 0.5s later, since next or close
+        // may unload the scene before then. StarTypeE.NULL saves LOCK.
+        GameDate.SetCurrBigLvStateSign(ScoreManage.Instance.StarType == ScoreManage.StarTypeE.Glod ? GameBigLvStateEnum.GOLD
+            : ScoreManage.Instance.StarType == ScoreManage.StarTypeE.Silver ? GameBigLvStateEnum.SILVER
+            : ScoreManage.Instance.StarType == ScoreManage.StarTypeE.Copper ? GameBigLvStateEnum.COPPER : GameBigLvStateEnum.LOCK);
 
         GameDate.SetHasPassedBigLvNums();
         //===============================
@@ -398,14 +410,13 @@ public class WinBoard : MonoBehaviour
     //动画
     private void DspAnimation()
     {
-        // The medal kind decides the animation, sound, saved level state and statistics.
-        // StarTypeE.NULL saves LOCK and plays nothing.
+        // The medal kind decides the animation, sound and statistics. StarTypeE.NULL plays
+        // nothing.
         if (ScoreManage.Instance.StarType == ScoreManage.StarTypeE.Copper)
         {
             SoundManage.Instance.PlaySound("U_winS1");
             medalAnimation2.GetComponent<SpineAnimation>().Play("copper", true);
 
-            GameDate.SetCurrBigLvStateSign(GameBigLvStateEnum.COPPER);
             //数据统计
             BuriedPoint.CollectTongPaiPoint(levelNum);                         //铜牌
             BuriedPoint.CollectTongGuanJiangPaiPoint(levelNum, 0);             //铜奖牌
@@ -415,7 +426,6 @@ public class WinBoard : MonoBehaviour
             SoundManage.Instance.PlaySound("U_winS1");
             medalAnimation2.GetComponent<SpineAnimation>().Play("silver", true);
 
-            GameDate.SetCurrBigLvStateSign(GameBigLvStateEnum.SILVER);
             //数据统计
             BuriedPoint.CollectYinPaiPoint(levelNum);                          //银牌
             BuriedPoint.CollectTongGuanJiangPaiPoint(levelNum, 1);             //银奖牌
@@ -425,14 +435,9 @@ public class WinBoard : MonoBehaviour
             SoundManage.Instance.PlaySound("U_winS2");
             medalAnimation2.GetComponent<SpineAnimation>().Play("golden", true);
 
-            GameDate.SetCurrBigLvStateSign(GameBigLvStateEnum.GOLD);
             //数据统计
             BuriedPoint.CollectJinPaiPoint(levelNum);                          //金牌
             BuriedPoint.CollectTongGuanJiangPaiPoint(levelNum, 2);             //金奖牌
-        }
-        else if (ScoreManage.Instance.StarType == ScoreManage.StarTypeE.NULL)
-        {
-            GameDate.SetCurrBigLvStateSign(GameBigLvStateEnum.LOCK);
         }
         // Particles start 1s after the medal, 1.5s after Start, whatever the medal kind.
         Invoke("PlayEffect", 1f);
@@ -484,16 +489,15 @@ public class WinBoard : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs on every tick, so the high score is saved and newWord appears as soon as the running
+    /// Runs on every tick, so newWord appears as soon as the running
     /// count passes the old best. Digit slots are only ever switched on; this works because the
     /// count only rises. 0 and values of a million or more leave the sprites unchanged.
     /// </summary>
     private void DspScore(int num)
     {
-        if (num > LevelMapScore.GetHightScore())
+        if (num > _oldHighScore)
         {
             newWord.SetActive(true);
-            LevelMapScore.SetHightScore(num);
         }
 
         if (num > 0 && num < 10)
