@@ -306,6 +306,7 @@ public class achiCheckObj : MonoBehaviour {
 		}
 	}
 	public void OkBtnInAchiRewardMenuPress(){
+		isNeedListen = false;
 		ShowAchiRewardMenuOrNot(false);
 		if(achiId < GameDate.achievementNums){
 			CheckNextAchiState();
@@ -319,6 +320,7 @@ public class achiCheckObj : MonoBehaviour {
 		
 		isNeedListen = true;
 		
+		unityPlatformMessageHandle.shareAchievementResultType = unityPlatformMessageHandle.UnityPlatformShareAchievementResultType.None;
 		PlatformInterface.getInstance().share(string.Empty, string.Empty);
 	}
 	private void ShareBtnForIosWeiXinFriendsPress(){
@@ -326,6 +328,7 @@ public class achiCheckObj : MonoBehaviour {
 		
 		isNeedListen = true;
 		
+		unityPlatformMessageHandle.shareAchievementResultType = unityPlatformMessageHandle.UnityPlatformShareAchievementResultType.None;
 		PlatformInterface.getInstance().share("dialog", string.Empty);
 	}
 	private void ShareBtnForIosWeiXinFriendCirclePress(){
@@ -333,6 +336,7 @@ public class achiCheckObj : MonoBehaviour {
 		
 		isNeedListen = true;
 		
+		unityPlatformMessageHandle.shareAchievementResultType = unityPlatformMessageHandle.UnityPlatformShareAchievementResultType.None;
 		PlatformInterface.getInstance().share("circle", string.Empty);
 	}
 	private void GetShareResultSuccess(){
