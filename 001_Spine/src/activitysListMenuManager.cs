@@ -312,6 +312,7 @@ public class activitysListMenuManager : MonoBehaviour {
 	private void CheckAndShowInTimePageBtn()
 	{
 		lastCheckBtnExistTime = Time.time;
+		disTimeForCheckBtnExist = 0;
 		Camera theCamera = pageCameraObj.GetComponent<tk2dCamera>().camera;
 		if(acPageBtnArrList == null)
 		{
@@ -339,7 +340,7 @@ public class activitysListMenuManager : MonoBehaviour {
 			}
 		}
 		else{
-			if(acPageBtnArrList == null || acPageBtnArrList.Count == 0) { return; }
+			if(acPageBtnArrList == null) { return; }
 			// Inactive buttons are gathered first and removed afterwards, because removing from an
 			// ArrayList inside its own foreach throws.
 			ArrayList removeArrList = new ArrayList();//remove in_activity;
@@ -373,7 +374,13 @@ public class activitysListMenuManager : MonoBehaviour {
 					cacheBtnNum ++;
 				}
 				else if(isInPageBtnList){
-					((GameObject)acPageBtnArrList[cacheBtnNum]).transform.localPosition = firstPageBtnLocalPos + new Vector3(cacheBtnNum * disWidth_pageBtn, 0f, 0f);
+					foreach(GameObject ga in acPageBtnArrList)
+					{
+						if(GetActivityListPageStateBy(ga.GetComponent<activityPageBtnPfb>().GetAcPageType()) == GetActivityListPageStateBy(theActivityType))
+						{
+							ga.transform.localPosition = firstPageBtnLocalPos + new Vector3(cacheBtnNum * disWidth_pageBtn, 0f, 0f);
+						}
+					}
 					cacheBtnNum ++; //positionState;
 				}
 			}
@@ -508,12 +515,12 @@ public class activitysListMenuManager : MonoBehaviour {
 		TActivityBean.TTime eTime = theLoginActivity.ETime;
 		float disTime = GameDate.GetDisTimeForNowToAcitivyEndTime(sTime, eTime);
 		
-		// Keeps the smallest remaining time seen across the activities, with zero meaning unset.
+		// Keeps the smallest positive remaining time seen across the activities, with zero meaning unset.
 		// For example, if login reports 300 and then the shop reports 120, the value becomes 120,
 		// so the window re-checks after 120 seconds.
-		disTimeForCheckBtnExist = (disTimeForCheckBtnExist == 0 ? 
-		                           disTime : 
-		                           (disTimeForCheckBtnExist > disTime ? disTime : disTimeForCheckBtnExist));
+		disTimeForCheckBtnExist = (disTime <= 0 ? disTimeForCheckBtnExist : 
+		                           ((disTimeForCheckBtnExist <= 0 || disTimeForCheckBtnExist > disTime) ? 
+		                           disTime : disTimeForCheckBtnExist));
 		//check
 		ShowLogForTTime(sTime);
 		ShowLogForTTime(eTime);
@@ -527,9 +534,9 @@ public class activitysListMenuManager : MonoBehaviour {
 		TActivityBean.TTime eTime = theDailMissionActivity.ETime;
 		float disTime = GameDate.GetDisTimeForNowToAcitivyEndTime(sTime, eTime);
 		
-		disTimeForCheckBtnExist = (disTimeForCheckBtnExist == 0 ? 
-		                           disTime : 
-		                           (disTimeForCheckBtnExist > disTime ? disTime : disTimeForCheckBtnExist));
+		disTimeForCheckBtnExist = (disTime <= 0 ? disTimeForCheckBtnExist : 
+		                           ((disTimeForCheckBtnExist <= 0 || disTimeForCheckBtnExist > disTime) ? 
+		                           disTime : disTimeForCheckBtnExist));
 		//check
 		ShowLogForTTime(sTime);
 		ShowLogForTTime(eTime);
@@ -546,9 +553,9 @@ public class activitysListMenuManager : MonoBehaviour {
 		TActivityBean.TTime eTime = theLmtPacketActivity.ETime;
 		float disTime = GameDate.GetDisTimeForNowToAcitivyEndTime(sTime, eTime);
 		
-		disTimeForCheckBtnExist = (disTimeForCheckBtnExist == 0 ? 
-		                           disTime : 
-		                           (disTimeForCheckBtnExist > disTime ? disTime : disTimeForCheckBtnExist));
+		disTimeForCheckBtnExist = (disTime <= 0 ? disTimeForCheckBtnExist : 
+		                           ((disTimeForCheckBtnExist <= 0 || disTimeForCheckBtnExist > disTime) ? 
+		                           disTime : disTimeForCheckBtnExist));
 		//check
 		ShowLogForTTime(sTime);
 		ShowLogForTTime(eTime);
@@ -562,9 +569,9 @@ public class activitysListMenuManager : MonoBehaviour {
 		TActivityBean.TTime eTime = theLmtShopActivity.ETime;
 		float disTime = GameDate.GetDisTimeForNowToAcitivyEndTime(sTime, eTime);
 		
-		disTimeForCheckBtnExist = (disTimeForCheckBtnExist == 0 ? 
-		                           disTime : 
-		                           (disTimeForCheckBtnExist > disTime ? disTime : disTimeForCheckBtnExist));
+		disTimeForCheckBtnExist = (disTime <= 0 ? disTimeForCheckBtnExist : 
+		                           ((disTimeForCheckBtnExist <= 0 || disTimeForCheckBtnExist > disTime) ? 
+		                           disTime : disTimeForCheckBtnExist));
 		//check
 		ShowLogForTTime(sTime);
 		ShowLogForTTime(eTime);
@@ -706,7 +713,7 @@ public class activitysListMenuManager : MonoBehaviour {
 		// The check is skipped while a child dialog is open, so a tab is never removed from under
 		// an open dialog.
 		if(IsShowingAnyChildMenuForActivity()) { return; }
-		if(acPageBtnArrList == null || acPageBtnArrList.Count == 0) { return; }
+		if(acPageBtnArrList == null) { return; }
 		foreach(GameObject ga in acPageBtnArrList)
 		{
 			TActivityType theType = ga.GetComponent<activityPageBtnPfb>().GetAcPageType();
