@@ -103,11 +103,11 @@ public class btnPfb : MonoBehaviour {
 					int oneBit;
 					if (theLvNo > 99) {
 						if (i < 2) {
-							oneBit = theLvNo % 100;
+							oneBit = (theLvNo / theBase) % 10;
 						} else {
 							oneBit = theLvNo/theBase;
 						}
-						theBase = 100;
+						theBase *= 10;
 					} else {
 						// For levels under 100, slot 0 shows the units digit and slot 1 the tens
 						// digit. For 47, slot 0 shows 7 and slot 1 shows 4.
