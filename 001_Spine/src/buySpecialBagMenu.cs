@@ -73,6 +73,7 @@ public class buySpecialBagMenu : MonoBehaviour {
 			
 			CheckIsShowClientTelLabel();
 			InitIapControlPart();
+			hasInitSign = true;
 		}
 		
 		
