@@ -559,9 +559,13 @@ public class gameReadyScene : MonoBehaviour
     private void InitBuySpecialBagBtn()
     {
         buySpecialBagBtnObj.GetComponent<IapBag>().InitBuySpecialBagBtn(1);
+        buySpecialBagBtnObj.GetComponent<IapBag>().closeBuySpecialBagMenuDoneEvent -= CloseBuySpecialBagMenuDone;
         buySpecialBagBtnObj.GetComponent<IapBag>().closeBuySpecialBagMenuDoneEvent += CloseBuySpecialBagMenuDone;
+		buySpecialBagBtnObj.GetComponent<IapBag>().closeMenuPlaySoundEvent -= PlaySoundOfCloseMenu;
 		buySpecialBagBtnObj.GetComponent<IapBag>().closeMenuPlaySoundEvent += PlaySoundOfCloseMenu;
+		buySpecialBagBtnObj.GetComponent<IapBag>().playWindowSoundEvent -= PlaySoundOfPopupMenu;
 		buySpecialBagBtnObj.GetComponent<IapBag>().playWindowSoundEvent += PlaySoundOfPopupMenu;
+        buySpecialBagBtnObj.GetComponent<IapBag>().updateTotalGemEvent -= UpdateTotalGemLabel;
         buySpecialBagBtnObj.GetComponent<IapBag>().updateTotalGemEvent += UpdateTotalGemLabel;
     }
     
