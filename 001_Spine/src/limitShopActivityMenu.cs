@@ -288,8 +288,8 @@ public class limitShopActivityMenu : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Rewards are granted only for entries that get an icon slot. Entries beyond the slot count
-	/// are neither shown nor granted.
+	/// Rewards are granted for every entry. Entries beyond the slot count are granted but not
+	/// shown.
 	/// </summary>
 	void InitRewardsInGetRwardMenu(LimitShopItem oneLmtTimeShopItem){
 		bool hasGainGem = false;
@@ -297,33 +297,31 @@ public class limitShopActivityMenu : MonoBehaviour {
 			LimitShopItem.LShopItem[] awardsArr = oneLmtTimeShopItem.ItemList;
 			int itemsShowArrLen = getRewardMenuObj.GetComponent<getRwardsMenu>().GetIcoArrLen();
 			for (int i=0; i< awardsArr.Length; i++) {
-				if (i < itemsShowArrLen) {	//items in this package
-					int awardType =  awardsArr[i].Type;
-					int awardId = awardsArr[i].Id;
-					int awardNum = awardsArr[i].Num;
-					string itemIcoSptName = GameDate.GetMailRewardIcoSptName(awardId, awardType);
+				int awardType =  awardsArr[i].Type;
+				int awardId = awardsArr[i].Id;
+				int awardNum = awardsArr[i].Num;
+				string itemIcoSptName = GameDate.GetMailRewardIcoSptName(awardId, awardType);
 
+				if (i < itemsShowArrLen) {
 					getRewardMenuObj.GetComponent<getRwardsMenu>().ShowIcoAndNums(i, itemIcoSptName, awardNum);
-
-					GameDate.AddAndStoreReward(awardId, awardNum);
-					// Ids 401 and 402 also advance their achievement counters by the amount
-					// granted.
-					if(awardId == 401)
-					{
-						GameDate.UpdateOneAchiCurrNum(GameDate.AchievementIdName.BuyLeiDa100, awardNum);
-					}else if(awardId == 402)
-					{
-						GameDate.UpdateOneAchiCurrNum(GameDate.AchievementIdName.BuyBomb100, awardNum);
-					}
-					//如果奖励中有钻石，则需要更新自己account中的钻石数量
-					if (!hasGainGem && GameDate.CheckOneRewardIsGem(awardId)) {
-						hasGainGem = true;
-					}
-					GameDate.StoreBuriedPointForBuyPropsWithGems(awardType, awardId, awardNum);
-					
-				}else{//more awards can not show in this item receive
-					break;
 				}
+
+				GameDate.AddAndStoreReward(awardId, awardNum);
+				// Ids 401 and 402 also advance their achievement counters by the amount
+				// granted.
+				if(awardId == 401)
+				{
+					GameDate.UpdateOneAchiCurrNum(GameDate.AchievementIdName.BuyLeiDa100, awardNum);
+				}else if(awardId == 402)
+				{
+					GameDate.UpdateOneAchiCurrNum(GameDate.AchievementIdName.BuyBomb100, awardNum);
+				}
+				//如果奖励中有钻石，则需要更新自己account中的钻石数量
+				if (!hasGainGem && GameDate.CheckOneRewardIsGem(awardId)) {
+					hasGainGem = true;
+				}
+				GameDate.StoreBuriedPointForBuyPropsWithGems(awardType, awardId, awardNum);
+				
 			}
 		}
 
