@@ -265,7 +265,7 @@ public class loginActivityMenu : MonoBehaviour {
         for(int i=1;i<=lRewardItemsObjArr.Length;i++)
         {
             LoginAward dayLoginAwardFrLuaTable = activitysListMenuManager.Instance.theLoginActivity.GetAward(i);
-            if(dayLoginAwardFrLuaTable.AwardID.Equals(awardID))
+            if(dayLoginAwardFrLuaTable != null && dayLoginAwardFrLuaTable.AwardID.Equals(awardID))
             {
                 dayNo = i;
                 break;
