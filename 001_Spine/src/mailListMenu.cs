@@ -391,6 +391,8 @@ public class mailListMenu : MonoBehaviour
 			}
 			else
 			{
+				hadReadMailNum++;
+				
 				mailItemObj.SetActive(false);
 			}
 		}
@@ -401,7 +403,7 @@ public class mailListMenu : MonoBehaviour
 		int hadRemoveNum = 0;
 		
 		// Walks backwards so Remove does not shift rows not yet visited. The loop stops once as
-		// many rows were removed as were counted read.
+		// many rows were removed as were counted hidden.
 		for(int i =(currArrNum-1) ;i>=0 ;i--)
 		{
 			GameObject tempMailItem = (GameObject)mailItemArrList[i];
@@ -640,7 +642,7 @@ public class mailListMenu : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Fills icon slots in item order and adds each shown reward to the player's stores. The gem
+	/// Fills icon slots in item order and adds every reward to the player's stores. The gem
 	/// total is refreshed once after the loop if any item was a gem.
 	/// </summary>
 	private void InitRewardsInGetRwardMenu()
@@ -676,7 +678,12 @@ public class mailListMenu : MonoBehaviour
 			}
 			else
 			{
-				break;
+				GameDate.AddAndStoreReward(theKey,TMailManager._Mails[tapMailId]._items[theKey].Num);
+				
+				if(!isNeedUpdateGem && GameDate.CheckOneRewardIsGem(theKey))
+				{
+					isNeedUpdateGem = true;
+				}
 			}
 		}
 		
@@ -804,7 +811,7 @@ public class mailListMenu : MonoBehaviour
 	/// </summary>
 	private void AskServiceToLookOneMail(long theTapMailId)
 	{
-		if(IsMailItemBtnOutOfShowRange(theTapMailId))
+		if(!isShowingAllMailSign && IsMailItemBtnOutOfShowRange(theTapMailId))
 		{
 			return;
 		}
