@@ -24,26 +24,27 @@ public class randomYfBagDockInMachine : MonoBehaviour
 		{
 			VTYangFenType yfType = GameDate.RandomYfArr[i];
 			
-			// NULL entries are skipped, but slot i still follows position i in RandomYfArr.
+			// NULL entries are skipped, and real entries fill the slots in order.
 			if(yfType != VTYangFenType.NULL)
 			{
+				int slot = yfNums;
 				yfNums ++;
 				
 				LevelMapType _lvType = GameDate.GetOnePcEnumTypeByYfType(yfType);
 				
 				string curYfSptName = GameDate.GetOnePcYfSptName(_lvType);
 				
-				if(i < yfSptArr.Length)
+				if(slot < yfSptArr.Length)
 				{
-					yfSptArr[i].SetActive(true);
+					yfSptArr[slot].SetActive(true);
 					
-					tk2dSprite curYfSpt = yfSptArr[i].GetComponent<tk2dSprite>();
+					tk2dSprite curYfSpt = yfSptArr[slot].GetComponent<tk2dSprite>();
 					curYfSpt.spriteId = curYfSpt.GetSpriteIdByName(curYfSptName);
 					
 					// Each slot shows 2 when iapBuySuccessMenu flags a double reward, otherwise 1.
 					int curNumValue = iapBuySuccessMenu.isNeedShowDoubleRewardNums ? 2 : 1;
 					// yfNumsArr must be at least as long as yfSptArr.
-					yfNumsArr[i].GetComponent<numsDsp>().SetNumsArrFromHighToLow(curNumValue);
+					yfNumsArr[slot].GetComponent<numsDsp>().SetNumsArrFromHighToLow(curNumValue);
 				}
 			}
 		}
