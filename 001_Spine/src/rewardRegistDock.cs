@@ -70,13 +70,17 @@ public class rewardRegistDock : MonoBehaviour {
 
 	#region 日期返回格式
 	/// <summary>
-	/// Expects month/day/year separated by '/' and zero-pads the month and day, so "4/9/yyyy"
-	/// becomes "04/09/yyyy". A 10-character string is returned unchanged without checking its
-	/// layout, and fewer than three parts throws.
+	/// Gives the date as MM/dd/yyyy. Dates come from ToShortDateString, so they are read in the
+	/// device culture, whatever its order, separator or calendar. One that culture can't read,
+	/// such as the "06/26/2013" default under a day-first culture, is taken as month/day/year
+	/// separated by '/' with the month and day zero-padded; a 10-character one is kept as it is.
 	/// </summary>
 	public string GetRightFormatForDayTime(string theDayTimeStr) {
 		string rightDayTimeStr = string.Empty;
-		if(theDayTimeStr.Length == 10) {
+		System.DateTime theDay;
+		if(System.DateTime.TryParse(theDayTimeStr, out theDay)) {
+			rightDayTimeStr = theDay.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+		} else if(theDayTimeStr.Length == 10) {
 			rightDayTimeStr = theDayTimeStr;
 		} else {
 			string[] strArr = theDayTimeStr.Split('/');
