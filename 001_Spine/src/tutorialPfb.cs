@@ -60,6 +60,16 @@ public class tutorialPfb : MonoBehaviour {
         isShowingTutorial = false;
     }
 
+    void OnDestroy()
+    {
+        // The None step has cleared the flag already, and by the end of its frame another overlay
+        // may have raised it again.
+        if (currTutorialType != tutorialData.TutorialType.None)
+        {
+            Destroy();
+        }
+    }
+
 
     public delegate void updateTotalGemHandleEvent();
 
