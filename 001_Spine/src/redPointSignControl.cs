@@ -37,10 +37,15 @@ public class redPointSignControl : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Zero-pads month and day of a month/day/year date, as rewardRegistDock.GetRightFormatForDayTime
-	/// does, so "4/9/2015" and "04/09/2015" match.
+	/// Gives the date as MM/dd/yyyy, as rewardRegistDock.GetRightFormatForDayTime does: read in the
+	/// device culture ToShortDateString wrote it in, else zero-padded as month/day/year, so
+	/// "4/9/2015" and "04/09/2015" match.
 	/// </summary>
 	static string NormalizeDay(string dayStr){
+		System.DateTime day;
+		if(System.DateTime.TryParse(dayStr, out day)){
+			return day.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+		}
 		string[] parts = dayStr.Split('/');
 		return parts[0].PadLeft(2, '0') + "/" + parts[1].PadLeft(2, '0') + "/" + parts[2];
 	}
