@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using T.Network;
 using UnityEngine;
 using Xunit;
@@ -153,6 +154,27 @@ public class MapJobsTests
 		Assert.Contains("dayCard2/notReachedMaskObj: sprite (no art)", cards);
 		Tap(s, "GetRewardButtonPress");
 		Assert.Equal(2, GameDate.GetOnePcCurrYangFen(LevelMapType.Fanqie));
+	}
+
+	[Fact]
+	public void Job07_SignInUnderYearFirstDeviceDatesClaimsTheDayRewardOnce()
+	{
+		CultureInfo was = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("zh-CN");
+		try
+		{
+			using GameSession s = Launch();
+			s.Run("wait 2");
+			Tap(s, "StartBtnPress", "GetRewardButtonPress");
+			Assert.Equal(2, GameDate.GetOnePcCurrYangFen(LevelMapType.Fanqie));
+			Until(s, () => GameDate.GetCurrentSceneIndex() == GameDate.SceneName.GameReady);
+			Tap(s, "CloseGameReadyBtnPress", "RegistBtnPress", "GetRewardButtonPress");
+			Assert.Equal(2, GameDate.GetOnePcCurrYangFen(LevelMapType.Fanqie));
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = was;
+		}
 	}
 
 	[Fact]
