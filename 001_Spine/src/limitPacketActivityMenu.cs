@@ -358,41 +358,36 @@ public class limitPacketActivityMenu : MonoBehaviour {
 			LimitPacket.LPacketItem[]itemList=oneLmtTimePacketBag.ItemList;
 
 			int rewardIcoLen=getRewardMenuObj.GetComponent<getRwardsMenu>().GetIcoArrLen();
-			// Only as many items as the menu has icon slots are shown and granted. Items past
-			// GetIcoArrLen are skipped entirely.
+			// Every item is granted; only as many as the menu has icon slots are shown.
 			for(int i=0;i<itemList.Length;i++)
 			{
+				int itemType=itemList[i].Type;
+				int itemId=itemList[i].Id;
+				int num=itemList[i].Num;
+				string icoSptName=GameDate.GetMailRewardIcoSptName(itemId,itemType);
 				if(i<rewardIcoLen)
 				{
-					int itemType=itemList[i].Type;
-					int itemId=itemList[i].Id;
-					int num=itemList[i].Num;
-					string icoSptName=GameDate.GetMailRewardIcoSptName(itemId,itemType);
 					getRewardMenuObj.GetComponent<getRwardsMenu>().ShowIcoAndNums(i,icoSptName,num);
-					GameDate.AddAndStoreReward(itemId,num);
-					// Items 401 and 402 also advance their purchase achievements by the granted
-					// amount.
-					if(itemId==401)
-					{
-						GameDate.UpdateOneAchiCurrNum(GameDate.AchievementIdName.BuyLeiDa100, num);
-					}
-					else if(itemId==402)
-					{
-						GameDate.UpdateOneAchiCurrNum(GameDate.AchievementIdName.BuyBomb100, num);
-					}
-					// The gem total is refreshed once, after the loop, if any granted item is a
-					// gem.
-					if(isNeedToUpdateGemNumUi==false)
-					{
-						if(GameDate.CheckOneRewardIsGem(itemId))
-						{
-							isNeedToUpdateGemNumUi=true;
-						}
-					}
 				}
-				else
+				GameDate.AddAndStoreReward(itemId,num);
+				// Items 401 and 402 also advance their purchase achievements by the granted
+				// amount.
+				if(itemId==401)
 				{
-					break;
+					GameDate.UpdateOneAchiCurrNum(GameDate.AchievementIdName.BuyLeiDa100, num);
+				}
+				else if(itemId==402)
+				{
+					GameDate.UpdateOneAchiCurrNum(GameDate.AchievementIdName.BuyBomb100, num);
+				}
+				// The gem total is refreshed once, after the loop, if any granted item is a
+				// gem.
+				if(isNeedToUpdateGemNumUi==false)
+				{
+					if(GameDate.CheckOneRewardIsGem(itemId))
+					{
+						isNeedToUpdateGemNumUi=true;
+					}
 				}
 			}
 			CallBuriedPointFun(oneLmtTimePacketBag.RMB);
