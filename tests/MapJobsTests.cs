@@ -314,6 +314,23 @@ public class MapJobsTests
 	}
 
 	[Fact]
+	public void Job14_ThirdBigLevelPassedInANewHourOfTheWindowShowsTheOreTutorial()
+	{
+		// The last refresh was two clock hours ago, and the ore tutorial waits.
+		DateTime last = DateTime.Now.AddHours(-2);
+		using GameSession s = OnMap(3, 0, () =>
+		{
+			PlayerPrefs.SetInt("lastUpdateKuangYear_dx", last.Year);
+			PlayerPrefs.SetInt("lastUpdateKuangMonth_dx", last.Month);
+			PlayerPrefs.SetInt("lastUpdateKuangDay_dx", last.Day);
+			PlayerPrefs.SetInt("lastUpdateKuangHour_dx", last.Hour);
+			PlayerPrefs.SetInt("hasFinishTutorial_ToTapRandomOreBtnWhenPassBigLv3_dx", 0);
+		});
+		Assert.NotNull(GameObject.Find("OreAndTreasueMenu").GetComponent<OreAndTreasueControl>().fourOreObjArr[0]);
+		Assert.True(Shown("tutorialPfb"));
+	}
+
+	[Fact]
 	public void Job15_MailsAreReadAndTheirAttachmentClaimedOnce()
 	{
 		using GameSession s = OnMap(3);
