@@ -213,6 +213,24 @@ public class PlayJobsTests
 		Assert.Equal("mainMenu", Application.loadedLevelName);
 	}
 
+	// Job 26: next tapped as soon as the results board shows, during the score count-up, still
+	// saves the level's best score and medal.
+	[Fact]
+	public void WinIsSavedWhenNextIsTappedAtOnce()
+	{
+		using var s = Level(12, TeachForPlay.ComplateTeachEighth);
+		string[] goals = GameTargetDate.SeltLevelTargetToPlay.VTArr.Select(t => t.type.ToString().ToLower()).ToArray();
+		while (stepDock.Instance.stepNum > 0 && !TargetManage.Instance.isSuccess)
+			s.Run(goals.SelectMany(k => new[] { 5, 4, 3 }.Select(n => FindLine(s, n, k))).FirstOrDefault(d => d != null) ?? FindLine(s, 3), "wait 3");
+		s.Run("wait 5");
+		Until(s, () => Shown("NextLevelButton"));
+		int score = ScoreManage.Instance.NowScore;
+		s.Run("tap NextLevelButton", "wait 1");
+		Assert.Equal("mainMenu", Application.loadedLevelName);
+		Assert.Equal(score, LevelMapScore.GetHightScore());
+		Assert.NotEqual(GameBigLvStateEnum.NONE, GameDate.GetOneBigLvStateSign(12));
+	}
+
 	// Job 27: out of moves the lose board offers five more, free the first time (tutorial 80), and
 	// play goes on.
 	[Fact]
