@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using static GameSession;
 
-// Jobs 1-19: the title screen, the level map and its menus, and the game-ready panel (scene
+// The title screen, the level map and its menus, and the game-ready panel (scene
 // mainMenu), each played through the start's typed commands from a fresh data folder.
 [Collection("Engine")]
 public class MapJobsTests
@@ -55,7 +55,7 @@ public class MapJobsTests
 	}
 
 	[Fact]
-	public void Job01_LaunchChecksTheVersionRegistersAndPlaysTheMenuMusic()
+	public void LaunchChecksTheVersionRegistersAndPlaysTheMenuMusic()
 	{
 		using GameSession s = Launch();
 		Until(s, () => TVersion.NetSuccess && !TUuid.Check());
@@ -67,7 +67,7 @@ public class MapJobsTests
 	}
 
 	[Fact]
-	public void Job02_StartGoesToTheMapAndBackKeysLeadToTheQuitPrompt()
+	public void StartGoesToTheMapAndBackKeysLeadToTheQuitPrompt()
 	{
 		using GameSession s = OnMap(3);
 		Assert.Equal(GameDate.SceneName.BigLv, GameDate.GetCurrentSceneIndex());
@@ -82,7 +82,7 @@ public class MapJobsTests
 	}
 
 	[Fact]
-	public void Job03_SettingsSwitchMusicOnTheTitleAndSoundOnTheMap()
+	public void SettingsSwitchMusicOnTheTitleAndSoundOnTheMap()
 	{
 		using GameSession s = OnMap(3);
 		s.Run("key back", "wait 2");
@@ -94,7 +94,7 @@ public class MapJobsTests
 	}
 
 	[Fact]
-	public void Job04_CustomerServicePanelOpensAndClosesOnTheTitleAndTheMap()
+	public void CustomerServicePanelOpensAndClosesOnTheTitleAndTheMap()
 	{
 		using GameSession s = OnMap(3);
 		Tap(s, "LianXiKeFuBtnPress");
@@ -109,7 +109,7 @@ public class MapJobsTests
 	}
 
 	[Fact]
-	public void Job05_MoreGamesAndGiftCodesGoToThePlatformWhichRefusesCodes()
+	public void MoreGamesAndGiftCodesGoToThePlatformWhichRefusesCodes()
 	{
 		using GameSession s = Launch(3, 10);
 		s.Run("wait 2");
@@ -122,7 +122,7 @@ public class MapJobsTests
 	}
 
 	[Fact]
-	public void Job06_MapShowsOpenLevelsScrollsAndWalksTheFlagToANewLevel()
+	public void MapShowsOpenLevelsScrollsAndWalksTheFlagToANewLevel()
 	{
 		// Level 12 was just won: the flag walks on to level 13 and opens it.
 		using GameSession s = Launch(12, 0, () => { GameDate.SetNextWaitToPassLevelIndex(12); GameDate.SetIsNeedShowAutoAniForOpenNewLv(); });
@@ -139,7 +139,7 @@ public class MapJobsTests
 	}
 
 	[Fact]
-	public void Job07_SignInClaimsTheDayRewardOnce()
+	public void SignInClaimsTheDayRewardOnce()
 	{
 		using GameSession s = Launch();
 		s.Run("wait 2");
@@ -157,7 +157,7 @@ public class MapJobsTests
 	}
 
 	[Fact]
-	public void Job07_SignInUnderYearFirstDeviceDatesClaimsTheDayRewardOnce()
+	public void SignInUnderYearFirstDeviceDatesClaimsTheDayRewardOnce()
 	{
 		CultureInfo was = CultureInfo.CurrentCulture;
 		CultureInfo.CurrentCulture = new CultureInfo("zh-CN");
@@ -178,7 +178,7 @@ public class MapJobsTests
 	}
 
 	[Fact]
-	public void Job08_PowerIsBoughtWithGemsAndTheForeverPowerPurchaseEndsUnpaid()
+	public void PowerIsBoughtWithGemsAndTheForeverPowerPurchaseEndsUnpaid()
 	{
 		using GameSession s = OnMap(3, 40, () => { GameDate.SetCurrPower(2); GameDate.SetStoreWholeTimeForLastRecoverPowerInBigLv(); });
 		Tap(s, "AddPowerBtnPress", "BuyPowerBtn1Press", "SureToBuyBtnPress");
@@ -192,7 +192,7 @@ public class MapJobsTests
 	}
 
 	[Fact]
-	public void Job09_ShopSellsPropsForGemsWithinTheirCapAndGemBagsEndUnpaid()
+	public void ShopSellsPropsForGemsWithinTheirCapAndGemBagsEndUnpaid()
 	{
 		using GameSession s = OnMap(3, 100, () => GameDate.SetTotalLeiDaNums(99));
 		int price = GameDate.propPricesArr_new[0] * GameDate.propNumsArr_new[0];
@@ -221,7 +221,7 @@ public class MapJobsTests
 	}
 
 	[Fact]
-	public void Job10_TrialBagAndSpecialBagPurchasesEndUnpaid()
+	public void TrialBagAndSpecialBagPurchasesEndUnpaid()
 	{
 		using GameSession s = OnMap(8, 5);
 		string printed = Tap(s, "TiYanBagOpenBtnPress", "SureToBuyBtnPress", "CloseBtnPress", "lvBtn2", "OpenIapBagBtnPress", "SureToBuyBtnPress");
@@ -232,7 +232,7 @@ public class MapJobsTests
 	}
 
 	[Fact]
-	public void Job11_HeroesUpgradeWithNutrientsOrGemsAndLockedOnesUnlock()
+	public void HeroesUpgradeWithNutrientsOrGemsAndLockedOnesUnlock()
 	{
 		using GameSession s = OnMap(12, 400, () => GameDate.UpdateOneYangFenTotalNums(VTYangFenType.FanqieYF, 10));
 		Tap(s, "PcUpgradeBtnPress");
@@ -257,7 +257,7 @@ public class MapJobsTests
 	}
 
 	[Fact]
-	public void Job12_PiecesAreExchangedForPropsAndGemsMakeUpAShortfall()
+	public void PiecesAreExchangedForPropsAndGemsMakeUpAShortfall()
 	{
 		int need = GameDate.GetOnePieceNeedNumsToExchangeOneProp(1);
 		using GameSession s = OnMap(12, 200, () => GameDate.SetOneExchangePieceNum(1, need));
@@ -270,7 +270,7 @@ public class MapJobsTests
 	}
 
 	[Fact]
-	public void Job13_AchievementListAndAClaimedAchievementReward()
+	public void AchievementListAndAClaimedAchievementReward()
 	{
 		int bombs = GameDate.GetOneAchiCompleteNeedNum(GameDate.GetOneAchiIdByEnumName(GameDate.AchievementIdName.BuyBomb100));
 		using GameSession s = OnMap(3, 100, () => GameDate.SetOneAchiCurrNum(GameDate.AchievementIdName.BuyBomb100, bombs - 1));
@@ -285,7 +285,7 @@ public class MapJobsTests
 	}
 
 	[Fact]
-	public void Job14_OresRefreshAfterFourHoursGiveGemsAndBoxesCostGems()
+	public void OresRefreshAfterFourHoursGiveGemsAndBoxesCostGems()
 	{
 		// The last refresh was five hours ago, and pickup 1 of it was taken.
 		DateTime last = DateTime.Now.AddHours(-5);
@@ -314,7 +314,7 @@ public class MapJobsTests
 	}
 
 	[Fact]
-	public void Job14_ThirdBigLevelPassedInANewHourOfTheWindowShowsTheOreTutorial()
+	public void ThirdBigLevelPassedInANewHourOfTheWindowShowsTheOreTutorial()
 	{
 		// The last refresh was two clock hours ago, and the ore tutorial waits.
 		DateTime last = DateTime.Now.AddHours(-2);
@@ -331,7 +331,7 @@ public class MapJobsTests
 	}
 
 	[Fact]
-	public void Job15_MailsAreReadAndTheirAttachmentClaimedOnce()
+	public void MailsAreReadAndTheirAttachmentClaimedOnce()
 	{
 		using GameSession s = OnMap(3);
 		Tap(s, "MailBtnPress", "OpenMailBtnPress#2");
@@ -352,7 +352,7 @@ public class MapJobsTests
 		Assert.Equal(20, Gems);
 	}
 	[Fact]
-	public void Job16_ActivitiesWindowClaimsTheLoginAwardAndSellsPacketsAndProps()
+	public void ActivitiesWindowClaimsTheLoginAwardAndSellsPacketsAndProps()
 	{
 		using GameSession s = OnMap(3, 50);
 		Tap(s, "ActivityBtnPress");
@@ -372,7 +372,7 @@ public class MapJobsTests
 	}
 
 	[Fact]
-	public void Job17_DrawerOpensAndClosesAndRedDotsMarkWhatWaits()
+	public void DrawerOpensAndClosesAndRedDotsMarkWhatWaits()
 	{
 		using GameSession s = OnMap(3);
 		// Three unread mails wait; today's sign-in is taken.
@@ -386,7 +386,7 @@ public class MapJobsTests
 	}
 
 	[Fact]
-	public void Job18_TheFirstLevelsGuideThePlayer()
+	public void TheFirstLevelsGuideThePlayer()
 	{
 		using GameSession s = Launch();
 		s.Run("wait 2");
@@ -398,7 +398,7 @@ public class MapJobsTests
 	}
 
 	[Fact]
-	public void Job19_GameReadyShowsTheGoalsChoosesAHeroAndStartsForOnePower()
+	public void GameReadyShowsTheGoalsChoosesAHeroAndStartsForOnePower()
 	{
 		using GameSession s = OnMap(12, 0, () => GameDate.SetIsOnePcUnlock(LevelMapType.Luobo));
 		Tap(s, "lvBtn3");

@@ -1,11 +1,11 @@
 using UnityEngine;
 using Xunit;
 
-// Platform and test screens (jobs 31-34).
+// Platform and test screens.
 [Collection("Engine")]
 public class PlatformTests
 {
-	// Job 31: a platform JSON message, sent to the launch's PlatformMessage object as the native side
+	// A platform JSON message, sent to the launch's PlatformMessage object as the native side
 	// sends it, reaches unityPlatformMessageHandle and sets the result the menus poll.
 	static void Send(string json)
 	{
@@ -37,7 +37,7 @@ public class PlatformTests
 		Assert.Equal(unityPlatformMessageHandle.UnityPlatformShareAchievementResultType.Fail, unityPlatformMessageHandle.shareAchievementResultType);
 	}
 
-	// Job 32: the tamper test screen's "B tt1" raises the protected value, which TPlayerPrefs
+	// The tamper test screen's "B tt1" raises the protected value, which TPlayerPrefs
 	// writes and reads back.
 	[Fact]
 	public void TamperScreenBumpsTheProtectedValueThroughTPlayerPrefs()
@@ -49,7 +49,7 @@ public class PlatformTests
 		Assert.Equal(2, (int)T.Cheat.Type.TPlayerPrefs.GetInt("TT1"));
 	}
 
-	// Job 34: in level 1 the debug overlay's page 1 shows the heroes' levels, page 2 the level,
+	// In level 1 the debug overlay's page 1 shows the heroes' levels, page 2 the level,
 	// refreshed as play goes on; its lines hide and show again.
 	[Fact]
 	public void DebugInfoOverlayShowsTheRunningLevel()
@@ -66,7 +66,7 @@ public class PlatformTests
 		Assert.Contains("UIDebugInf/text04: text \"now score = ", session.Run("tap DspText", "screen"));
 	}
 
-	// Job 33: each button of the platform test screen reaches the platform.
+	// Each button of the platform test screen reaches the platform.
 	[Fact]
 	public void PlatformScreenButtonsReachThePlatform()
 	{

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 using static GameSession;
 
-// Jobs 20–30: a level of the scene "main", reached the way a player reaches it, played through
+// A level of the scene "main", reached the way a player reaches it, played through
 // the start's typed commands from a fresh data folder.
 [Collection("Engine")]
 public class PlayJobsTests
@@ -90,7 +90,7 @@ public class PlayJobsTests
 		return null;
 	}
 
-	// Job 20: the board from the level's data; a line is drawn over the cells the screen lists,
+	// The board from the level's data; a line is drawn over the cells the screen lists,
 	// a step back undoes a tile, a line under three doesn't clear, three clear and the column
 	// falls in.
 	[Fact]
@@ -107,7 +107,7 @@ public class PlayJobsTests
 		Assert.Contains("row 7 y 127 tudou   luobo   tudou   fanqie  tudou   fanqie  tudou", s.Run("screen"));
 	}
 
-	// Job 21: on a timed level the seconds run down from the goals pop-up on; a line of a goal's
+	// On a timed level the seconds run down from the goals pop-up on; a line of a goal's
 	// vegetable counts it down and scores.
 	[Fact]
 	public void GoalsTimeAndScore()
@@ -123,7 +123,7 @@ public class PlayJobsTests
 		Assert.True(dock.TimeNum <= before - 3);
 	}
 
-	// Job 22: under tutorial 09 a line under five is refused; five tomatoes play the tomato's
+	// Under tutorial 09 a line under five is refused; five tomatoes play the tomato's
 	// skill, which also clears the four cells round the line's end.
 	[Fact]
 	public void FiveLinksPlayTheSkill()
@@ -137,7 +137,7 @@ public class PlayJobsTests
 		Assert.NotNull(SpriteManage.Instance.fanqieSkill);
 	}
 
-	// Job 23: the hero tutorial fills the meter with one long line; dragging the hero from its
+	// The hero tutorial fills the meter with one long line; dragging the hero from its
 	// dock onto the board plays its skill and empties the meter.
 	[Fact]
 	public void HeroMeterAndSkill()
@@ -151,7 +151,7 @@ public class PlayJobsTests
 		Assert.True(ScoreManage.Instance.NowScore > score);
 	}
 
-	// Job 24: the bomb clears the 3x3 square under the finger and uses one; with none left the
+	// The bomb clears the 3x3 square under the finger and uses one; with none left the
 	// button offers one for gems, and too few gems open the gem offer instead.
 	[Fact]
 	public void BombAndBuyingOne()
@@ -167,7 +167,7 @@ public class PlayJobsTests
 		Assert.Equal(0, GameDate.GetTotalBombNums());
 	}
 
-	// Job 25: after the stones' tip, a stone breaks when a line clears next to it, and its goal
+	// After the stones' tip, a stone breaks when a line clears next to it, and its goal
 	// counts down; the cell then takes tiles.
 	[Fact]
 	public void StonesBreakNextToALine()
@@ -193,7 +193,7 @@ public class PlayJobsTests
 		Assert.Equal(moves - 1, FailureManage.Instance.RemainNum);
 	}
 
-	// Job 26: a level won with goal lines shows the results board and is saved: passed, its medal,
+	// A level won with goal lines shows the results board and is saved: passed, its medal,
 	// its best score, and the achievements' progress; the next-level button goes back to the map.
 	[Fact]
 	public void WinIsSaved()
@@ -213,7 +213,7 @@ public class PlayJobsTests
 		Assert.Equal("mainMenu", Application.loadedLevelName);
 	}
 
-	// Job 26: next tapped as soon as the results board shows, during the score count-up, still
+	// Next tapped as soon as the results board shows, during the score count-up, still
 	// saves the level's best score and medal.
 	[Fact]
 	public void WinIsSavedWhenNextIsTappedAtOnce()
@@ -231,7 +231,7 @@ public class PlayJobsTests
 		Assert.NotEqual(GameBigLvStateEnum.NONE, GameDate.GetOneBigLvStateSign(12));
 	}
 
-	// Job 27: out of moves the lose board offers five more, free the first time (tutorial 80), and
+	// Out of moves the lose board offers five more, free the first time (tutorial 80), and
 	// play goes on.
 	[Fact]
 	public void LoseAndRevive()
@@ -248,7 +248,7 @@ public class PlayJobsTests
 		Assert.False(SpriteManage.Instance.blnLook());
 	}
 
-	// Job 28: pause stops the clock and the board; sound off is saved; resume; the back key
+	// Pause stops the clock and the board; sound off is saved; resume; the back key
 	// pauses again; quit goes to the map.
 	[Fact]
 	public void PauseSoundResumeAndQuit()
@@ -270,7 +270,7 @@ public class PlayJobsTests
 		Assert.Equal(GameDate.SceneName.BigLv, GameDate.GetCurrentSceneIndex());
 	}
 
-	// Job 29: level 1's tutorial: only the raised tiles take a line, each step saves itself and
+	// Level 1's tutorial: only the raised tiles take a line, each step saves itself and
 	// the next one shows.
 	[Fact]
 	public void FirstLevelTutorial()
@@ -284,7 +284,7 @@ public class PlayJobsTests
 		Assert.Contains(teachWord.shuXiangLianXian_03, s.Run("screen"));
 	}
 
-	// Job 30: the activities' daily-mission page opens the activity level's panel, whose start
+	// The activities' daily-mission page opens the activity level's panel, whose start
 	// plays one of the day's three free runs, counted off as the level starts; the clock runs out
 	// to the end board, whose Again starts the next free run at once; with none left another run
 	// costs 30 gems and goes back to the map, where the panel starts it; with no run left the

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 22 on level 16 (a full board of random tiles, no obstacles): which cells the potato, onion,
+// On level 16 (a full board of random tiles, no obstacles): which cells the potato, onion,
 // pea and eggplant line skills clear.
 [Collection("Engine")]
 public class SkillsAndToolsTests
