@@ -446,7 +446,7 @@ public static class GameDate
 	}
 	
 	public static LevelMapType GetOnePcEnumTypeByYfType(VTYangFenType yfType){
-		return (LevelMapType)(int)yfType;
+		return (LevelMapType)yfType;
 	}
 	
 	public static bool IsPcTuDou(int pcType){ return pcType == (int)LevelMapType.Tudou; }

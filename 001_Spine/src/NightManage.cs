@@ -66,7 +66,7 @@ public class NightManage : gribMap
                 viewCamera = tk2dCamera.Instance.ScreenCamera;
             }
             nightMap = new GameObject[rowNum, colNum];
-            GameObject item = (GameObject)Instantiate(GridPb) as GameObject;
+            GameObject item = (GameObject)Instantiate(GridPb);
             item.transform.parent = this.transform;
             item.transform.SetLocalPositionY(item.transform.GetLocalPositionY() + ScaleOffsetY);
             // The mask position after the Y offset is the fixed origin that the hint pass measures

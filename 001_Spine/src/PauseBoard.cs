@@ -21,11 +21,11 @@ public class PauseBoard : MonoBehaviour {
 	{
         levelNum = GameDate.bigLevelIndex;
         gameObject.GetComponent<tk2dCameraAnchor>().AnchorCamera = tk2dCamera.Instance.ScreenCamera;
-        yangfenMachine = (GameObject)Instantiate(Resources.Load("machinePfb")) as GameObject;
+        yangfenMachine = (GameObject)Instantiate(Resources.Load("machinePfb"));
         yangfenMachine.name = "machinePfb";
         // Replaces the prefab reference with a spawned copy inside the top-left panel. From here
         // on, giftsBag refers to that copy.
-        giftsBag = (GameObject)Instantiate(giftsBag, Vector3.zero, Quaternion.identity) as GameObject;
+        giftsBag = (GameObject)Instantiate(giftsBag, Vector3.zero, Quaternion.identity);
         giftsBag.transform.parent = leftTopBan;
         giftsBag.transform.localPosition = new Vector3(0.0f, 0.0f, -1.0f);
         PlayGiftEffect();

@@ -1194,7 +1194,7 @@ public class SpriteManage : gribMap {
 					appearBuffer.Remove (i, col);					//		移除此位置对象
 					return obj;
 				}
-			} else if (i > (int)GridsManage.Instance.GetTopByLevel(col)){
+			} else if (i > GridsManage.Instance.GetTopByLevel(col)){
 				return null;
 			}
 			

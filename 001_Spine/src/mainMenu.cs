@@ -351,7 +351,7 @@ public class mainMenu : MonoBehaviour {
 				pcUpgradeBtnObj.transform.position=new Vector3(pcUpgradeBtnObj.transform.position.x,pcUpgradeBtnObj.transform.position.y,pcUpgradeBtnObj.transform.position.z-10);
 				tutorialObj.transform.localPosition=new Vector3(pcUpgradeBtnObj.transform.localPosition.x,pcUpgradeBtnObj.transform.localPosition.y,pcUpgradeBtnObj.transform.localPosition.z+1);
 				
-				Vector3 tutoriaTxtAndMaskPos=new Vector3(((Transform)anchorTopObj).transform.position.x,pcUpgradeBtnObj.transform.position.y+200,0);
+				Vector3 tutoriaTxtAndMaskPos=new Vector3(anchorTopObj.transform.position.x,pcUpgradeBtnObj.transform.position.y+200,0);
 				
 				Vector3 upBtnPos=pcUpgradeBtnObj.transform.position+new Vector3(0,0,-2);
 				Camera theMoveableButtonCamera=shopBtnObj.GetComponent<tk2dButton>().viewCamera;
@@ -482,7 +482,7 @@ public class mainMenu : MonoBehaviour {
 				pieceExBtnObj.transform.position=new Vector3(pieceExBtnObj.transform.position.x,pieceExBtnObj.transform.position.y,pieceExBtnObj.transform.position.z-5);
 				tutorialObj.transform.localPosition=new Vector3(pieceExBtnObj.transform.localPosition.x,pieceExBtnObj.transform.localPosition.y,pieceExBtnObj.transform.localPosition.z+1);
 				
-				Vector3 tutoriaTxtAndMaskPos=new Vector3(((Transform)anchorTopObj).transform.position.x,pieceExBtnObj.transform.position.y-350,0);
+				Vector3 tutoriaTxtAndMaskPos=new Vector3(anchorTopObj.transform.position.x,pieceExBtnObj.transform.position.y-350,0);
 				
 				Vector3 upBtnPos=pieceExBtnObj.transform.position+new Vector3(0,0,-2);
 				Camera theMoveableButtonCamera=shopBtnObj.GetComponent<tk2dButton>().viewCamera;
@@ -1594,9 +1594,9 @@ public class mainMenu : MonoBehaviour {
 		if(tiYanBagMenuObj==null){
 			tiYanBagMenuObj=(GameObject)Instantiate(Resources.Load("buyTiYanBagMenuPfb"));
 			tiYanBagMenuObj.transform.parent=null;
-			((Transform)tiYanBagMenuObj.transform).name="buyTiYanBagMenu";
+			tiYanBagMenuObj.transform.name="buyTiYanBagMenu";
 			
-			tiYanBagMenuObj.transform.position=new Vector3(((Transform)anchorTopObj).transform.position.x,((Transform)anchorLeftObj).transform.position.y,-250f);
+			tiYanBagMenuObj.transform.position=new Vector3(anchorTopObj.transform.position.x,anchorLeftObj.transform.position.y,-250f);
 			
 			CorSpecification.CorType showingType=CorSpecification.Instance.GetCorObjectState(CorSpecification.FunctionCodeType.EXPERIENCE);
 			Camera tk2camera=shopBtnObj.GetComponent<tk2dButton>().viewCamera;

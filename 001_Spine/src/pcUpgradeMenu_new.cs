@@ -277,7 +277,7 @@ public class pcUpgradeMenu_new : MonoBehaviour
 				
 				tutorialShowStateForUpgradeFanQie = TutorialShowState.WaitTapFanQieUpgradBtnInPcUpgradeMainMenu;
 				
-				tutorialObj = (GameObject)Instantiate(Resources.Load("tutorialPfb")) as GameObject;
+				tutorialObj = (GameObject)Instantiate(Resources.Load("tutorialPfb"));
 				tutorialObj.transform.parent = pcLockTipMenuObj.transform.parent;
 				
 				// Pulled 2 units toward negative z for this step. TapOnePcUpgradeOrSeeBtnDown adds
@@ -309,7 +309,7 @@ public class pcUpgradeMenu_new : MonoBehaviour
 					upgradePcBtnObj.GetComponent<tk2dButton>().enabled = false;
 					upToTopBtnObj.GetComponent<tk2dButton>().enabled = false;
 					
-					tutorialObj = (GameObject)Instantiate(Resources.Load("tutorialPfb")) as GameObject;
+					tutorialObj = (GameObject)Instantiate(Resources.Load("tutorialPfb"));
 					tutorialObj.transform.parent = yfPercentPartObj.transform.parent;
 					
 					// The -5 on yfPercentPartObj is undone in UpgradeBtnPress. The label's -5
@@ -340,7 +340,7 @@ public class pcUpgradeMenu_new : MonoBehaviour
 					
 					upgradePcBtnObj.GetComponent<tk2dButton>().enabled = true;
 					
-					tutorialObj = (GameObject)Instantiate(Resources.Load("tutorialPfb")) as GameObject;
+					tutorialObj = (GameObject)Instantiate(Resources.Load("tutorialPfb"));
 					tutorialObj.transform.parent = yfPercentPartObj.transform.parent;
 					
 					// Undone by the +8 in UpgradeBtnPress after the tap.
@@ -366,7 +366,7 @@ public class pcUpgradeMenu_new : MonoBehaviour
 						upgradePcBtnObj.GetComponent<tk2dButton>().enabled = false;
 						upToTopBtnObj.GetComponent<tk2dButton>().enabled = false;
 						
-						tutorialObj = (GameObject)Instantiate(Resources.Load("tutorialPfb")) as GameObject;
+						tutorialObj = (GameObject)Instantiate(Resources.Load("tutorialPfb"));
 						tutorialObj.transform.parent = yfPercentPartObj.transform.parent;
 						tutorialObj.transform.localPosition = new Vector3(upgradePcBtnObj.transform.localPosition.x, upgradePcBtnObj.transform.localPosition.y, yfPercentPartObj.transform.localPosition.z - 6);
 						
@@ -398,7 +398,7 @@ public class pcUpgradeMenu_new : MonoBehaviour
 						upgradePcBtnObj.GetComponent<tk2dButton>().enabled = false;
 						upToTopBtnObj.GetComponent<tk2dButton>().enabled = false;
 						
-						tutorialObj = (GameObject)Instantiate(Resources.Load("tutorialPfb")) as GameObject;
+						tutorialObj = (GameObject)Instantiate(Resources.Load("tutorialPfb"));
 						tutorialObj.transform.parent = pcLockTipMenuObj.transform.parent;
 						tutorialObj.transform.localPosition = new Vector3(pcLockTipMenuObj.transform.localPosition.x, pcLockTipMenuObj.transform.localPosition.y, pcLockTipMenuObj.transform.localPosition.z - 5);
 						
@@ -428,7 +428,7 @@ public class pcUpgradeMenu_new : MonoBehaviour
 						upToTopBtnObj.GetComponent<tk2dButton>().enabled = false;
 						upgradePcBtnObj.GetComponent<tk2dButton>().enabled = false;
 						
-						tutorialObj = (GameObject)Instantiate(Resources.Load("tutorialPfb")) as GameObject;
+						tutorialObj = (GameObject)Instantiate(Resources.Load("tutorialPfb"));
 						tutorialObj.transform.parent = yfPercentPartObj.transform.parent;
 						
 						// Undone by the +2 in ClosePcUpgradeChildBtnPress.
@@ -460,7 +460,7 @@ public class pcUpgradeMenu_new : MonoBehaviour
 						upToTopBtnObj.GetComponent<tk2dButton>().enabled = false;
 						upgradePcBtnObj.GetComponent<tk2dButton>().enabled = false;
 						
-						tutorialObj = (GameObject)Instantiate(Resources.Load("tutorialPfb")) as GameObject;
+						tutorialObj = (GameObject)Instantiate(Resources.Load("tutorialPfb"));
 						
 						tutorialObj.transform.parent = greyBgObjForPcListMenu.transform;
 						
@@ -670,7 +670,7 @@ public class pcUpgradeMenu_new : MonoBehaviour
 		for(int i=0;i<boneArrLen;i++){
 			// Spine i belongs to hero type i + 1, matching the type-minus-one indexing used
 			// elsewhere.
-			selectPcBoneAniObjArr[i] = (GameObject)Instantiate(GameDate.GetPcSpineFromLoadSpinePfb(i)) as GameObject;
+			selectPcBoneAniObjArr[i] = (GameObject)Instantiate(GameDate.GetPcSpineFromLoadSpinePfb(i));
 			selectPcBoneAniObjArr[i].transform.parent = pcBoneAniParentObjForUpPart.transform;
 			
 			Vector3 bonAnilocalPos = new Vector3(0f, 90f, 0f) + GameDate.GetOnePcBoneAniLocalPosInGameReadyMenu(i+1);
@@ -694,7 +694,7 @@ public class pcUpgradeMenu_new : MonoBehaviour
 				pcArr[i].GetComponent<pcBtnInPcUpgradeMenu_new>().TapOnePcUpgradeOrSeeBtnEvent += new pcBtnInPcUpgradeMenu_new.TapOnePcUpgradeOrSeeBtnHandleEvent(TapOnePcUpgradeOrSeeBtnDown);
 				pcArr[i].GetComponent<pcBtnInPcUpgradeMenu_new>().TapOnePcPowerSkillBtnEvent += new pcBtnInPcUpgradeMenu_new.TapOnePcPowerSkillBtnHandleEvent(TapOnePcPowerSkillInfoBtnDown);
 				
-				pcBoneAniObjArr[i] = (GameObject)Instantiate(GameDate.GetPcSpineFromLoadSpinePfb(i)) as GameObject;
+				pcBoneAniObjArr[i] = (GameObject)Instantiate(GameDate.GetPcSpineFromLoadSpinePfb(i));
 			}
 			
 			pcArr[i].GetComponent<pcBtnInPcUpgradeMenu_new>().InitPcBtn(thePcType, pcBoneAniObjArr[i]);
@@ -1496,7 +1496,7 @@ public class pcUpgradeMenu_new : MonoBehaviour
 			
 			// The field is replaced by its instance, so this must run only once. A second call
 			// would clone the clone.
-			bgEffect = (GameObject)Instantiate(bgEffect, Vector3.zero, Quaternion.identity) as GameObject; 
+			bgEffect = (GameObject)Instantiate(bgEffect, Vector3.zero, Quaternion.identity); 
 			
 			bgEffect.transform.parent = bgObj.transform;
 			bgEffect.transform.localPosition = new Vector3(0, 0, -1);
@@ -1513,7 +1513,7 @@ public class pcUpgradeMenu_new : MonoBehaviour
 	private void InitEffectForPcLvUpgrade(){
 		// Same as bgEffect: the prefab reference becomes the instance, so this runs only from the
 		// one-time init.
-		upgradePcLvEffect = (GameObject)Instantiate(upgradePcLvEffect, Vector3.zero, Quaternion.identity) as GameObject;
+		upgradePcLvEffect = (GameObject)Instantiate(upgradePcLvEffect, Vector3.zero, Quaternion.identity);
 		upgradePcLvEffect.transform.parent = seltPcEachLvLabelParetnObjsArr[0].transform;
 	}
 	

@@ -368,7 +368,7 @@ public class pieceExchangeMenu : MonoBehaviour
 		if(currNum >= needNum){
 			// Integer division, so for example 45 pieces at 20 each gives 2 items. This also
 			// stores the count that ShowSuccessMenu displays.
-			tapedPieceCanExchangePropNums = (int)(currNum / needNum);
+			tapedPieceCanExchangePropNums = currNum / needNum;
 			return true; 
 		}
 		return false;

@@ -49,14 +49,14 @@ namespace u2dex
                 {
                     // Floor snaps each line to a multiple of gridSize, so lines stay fixed in
                     // world space. For example, y = 70 with size 64 draws at 64.
-                    Gizmos.DrawLine(new Vector3(-lineLength, Mathf.Floor((float)y / gridSize.y) * gridSize.y, 0),
-                                    new Vector3(lineLength, Mathf.Floor((float)y / gridSize.y) * gridSize.y, 0));
+                    Gizmos.DrawLine(new Vector3(-lineLength, Mathf.Floor(y / gridSize.y) * gridSize.y, 0),
+                                    new Vector3(lineLength, Mathf.Floor(y / gridSize.y) * gridSize.y, 0));
                 }
 
                 for (float x = pos.x - mCameraOrthographicSize; x < pos.x + mCameraOrthographicSize; x += gridSize.x)
                 {
-                    Gizmos.DrawLine(new Vector3(Mathf.Floor((float)x / gridSize.x) * gridSize.x, -lineLength, 0),
-                                    new Vector3(Mathf.Floor((float)x / gridSize.x) * gridSize.x, lineLength, 0));
+                    Gizmos.DrawLine(new Vector3(Mathf.Floor(x / gridSize.x) * gridSize.x, -lineLength, 0),
+                                    new Vector3(Mathf.Floor(x / gridSize.x) * gridSize.x, lineLength, 0));
                 }
             }
         }
