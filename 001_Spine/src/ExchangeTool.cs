@@ -209,18 +209,10 @@ public class ExchangeTool : AllTools
 
 	private void ExchangeVESprite()
 	{
-		int rowFir;
-		int colFir;
-		int rowSec;
-		int colSec;
-		GridsManage.RowAnCol rowAnColByPos = GridsManage.Instance.GetRowAnColByPos(firstPos);
-		rowFir = rowAnColByPos.row;
-		GridsManage.RowAnCol rowAnColByPos2 = GridsManage.Instance.GetRowAnColByPos(firstPos);
-		colFir = rowAnColByPos2.col;
-		GridsManage.RowAnCol rowAnColByPos3 = GridsManage.Instance.GetRowAnColByPos(secondPos);
-		rowSec = rowAnColByPos3.row;
-		GridsManage.RowAnCol rowAnColByPos4 = GridsManage.Instance.GetRowAnColByPos(secondPos);
-		colSec = rowAnColByPos4.col;
+		int rowFir = GridsManage.Instance.GetRowAnColByPos(firstPos).row;
+		int colFir = GridsManage.Instance.GetRowAnColByPos(firstPos).col;
+		int rowSec = GridsManage.Instance.GetRowAnColByPos(secondPos).row;
+		int colSec = GridsManage.Instance.GetRowAnColByPos(secondPos).col;
 		SpriteManage.Instance.appearBuffer.ExchangeObj(rowFir, colFir, rowSec, colSec);
 		firstPos = Vector3.zero;
 		secondPos = Vector3.zero;
