@@ -962,7 +962,6 @@ public class HeroManage : MonoBehaviour {
 		
 	}
 
-	static Comparison<Vector2> cr;
 	#endregion
 
 }

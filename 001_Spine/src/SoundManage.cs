@@ -60,8 +60,6 @@ public class SoundManage:MonoBehaviour
 
     public AudioClip U_fivesteps;
 
-    static Dictionary<string, int> cv;
-
     /// <summary>
     /// Instance is set in the constructor instead of in Awake, so it always refers to the most
     /// recently constructed SoundManage.
