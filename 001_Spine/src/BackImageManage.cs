@@ -14,10 +14,10 @@ public class BackImageManage : gribMap
 			{
 				if (levelData[i, j] != 0)
 				{
-					GameObject gameObject = Object.Instantiate(GridPb) as GameObject;
-					gameObject.transform.parent = base.transform;
-					gameObject.transform.localPosition = new Vector3(initPos.x + (float)j * gribWide, initPos.y - (float)i * gribLongth, initPos.z + gribZ);
-					gameObject.name = "backImage_" + i + "_" + j;
+					GameObject cell = Object.Instantiate(GridPb) as GameObject;
+					cell.transform.parent = base.transform;
+					cell.transform.localPosition = new Vector3(initPos.x + (float)j * gribWide, initPos.y - (float)i * gribLongth, initPos.z + gribZ);
+					cell.name = "backImage_" + i + "_" + j;
 				}
 			}
 		}

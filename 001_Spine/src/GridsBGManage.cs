@@ -12,10 +12,10 @@ public class GridsBGManage : gribMap
 			{
 				if (levelData[i, j] != 0 && flag)
 				{
-					GameObject gameObject = Object.Instantiate(GridPb) as GameObject;
-					gameObject.transform.parent = base.transform;
-					gameObject.transform.localPosition = new Vector3(initPos.x + (float)j * gribWide, initPos.y - (float)i * gribLongth, initPos.z + gribZ);
-					gameObject.name = "gribBG_" + i;
+					GameObject cell = Object.Instantiate(GridPb) as GameObject;
+					cell.transform.parent = base.transform;
+					cell.transform.localPosition = new Vector3(initPos.x + (float)j * gribWide, initPos.y - (float)i * gribLongth, initPos.z + gribZ);
+					cell.name = "gribBG_" + i;
 				}
 				flag = !flag;
 			}

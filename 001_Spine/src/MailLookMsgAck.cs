@@ -7,13 +7,13 @@ using net;
 public class MailLookMsgAck
 {
 	private long mid;
-	private int s;
+	private int state;
 
 	public MailLookMsgAck(Response resp)
 	{
 		var dis = resp.getInputStream();
 		mid = dis.readLong();
-		s = dis.readByte();
+		state = dis.readByte();
 	}
 
 	public long getMid()
@@ -23,6 +23,6 @@ public class MailLookMsgAck
 
 	public int getS()
 	{
-		return s;
+		return state;
 	}
 }
