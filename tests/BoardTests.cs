@@ -45,8 +45,8 @@ public class BoardTests
 
 	static bool BoardFull()
 	{
-		for (int r = 0; r < 8; r++)
-			for (int c = 0; c < 7; c++)
+		for (int r = 0; r < GridsManage.rowNum; r++)
+			for (int c = 0; c < GridsManage.colNum; c++)
 				if (SpriteManage.Instance.IsLevelDateVSprite(r, c) && Tile(r, c) == null) return false;
 		return true;
 	}
@@ -57,14 +57,14 @@ public class BoardTests
 	public void EveryLevelHoldsWhatItsGoalsAskFor()
 	{
 		using var s = Level(1);
-		for (int level = 1; level <= 100; level++)
+		for (int level = 1; level <= GameDate.maxBigLevelNum; level++)
 		{
 			TutorialsBefore(level);
 			if (level > 1) Level(level, null, s);
 			LevelTargetToPlay goals = GameTargetDate.SeltLevelTargetToPlay;
 			int stones = 0, ice = 0;
-			for (int r = 0; r < 8; r++)
-				for (int c = 0; c < 7; c++)
+			for (int r = 0; r < GridsManage.rowNum; r++)
+				for (int c = 0; c < GridsManage.colNum; c++)
 				{
 					if (StoneManage.Instance.stonesMap[r, c] != null) stones++;
 					if (Tile(r, c) != null && Tile(r, c).GetComponent<VTSprite>().CurrentState == VTSprite.VTState.Freezing) ice++;
@@ -98,8 +98,8 @@ public class BoardTests
 		// Four kinds laid out so that no two alike touch.
 		List<LevelMapType> kinds = SpriteManage.Instance.displayList;
 		var count = new Dictionary<LevelMapType, int>();
-		for (int r = 0; r < 8; r++)
-			for (int c = 0; c < 7; c++)
+		for (int r = 0; r < GridsManage.rowNum; r++)
+			for (int c = 0; c < GridsManage.colNum; c++)
 			{
 				LevelMapType kind = kinds[(r % 2) * 2 + c % 2];
 				Tile(r, c).GetComponent<VTSprite>().ChangeType(kind);
@@ -110,7 +110,7 @@ public class BoardTests
 		s.Run("wait 2");
 		Assert.NotNull(SpriteManage.Instance.appearBuffer.ThreeList(SpriteManage.Instance.levelData));
 		foreach (var pair in count)
-			Assert.Equal(pair.Value, Enumerable.Range(0, 56).Count(i => Kind(i / 7, i % 7) == pair.Key));
+			Assert.Equal(pair.Value, Enumerable.Range(0, GridsManage.rowNum * GridsManage.colNum).Count(i => Kind(i / GridsManage.colNum, i % GridsManage.colNum) == pair.Key));
 	}
 
 	[Fact]

@@ -39,8 +39,8 @@ public class SkillsAndToolsTests
 	static List<(int, int)> Cleared()
 	{
 		var list = new List<(int, int)>();
-		for (int row = 0; row < 8; row++)
-			for (int col = 0; col < 7; col++)
+		for (int row = 0; row < GridsManage.rowNum; row++)
+			for (int col = 0; col < GridsManage.colNum; col++)
 				if (SpriteManage.Instance.appearBuffer.GetObj(row, col) == null) list.Add((row, col));
 		return list;
 	}
@@ -53,8 +53,8 @@ public class SkillsAndToolsTests
 	static readonly (int, int)[] Five = { (3, 0), (3, 1), (3, 2), (3, 3), (3, 4) };
 	static readonly (int, int)[] Eight = { (3, 0), (3, 1), (3, 2), (3, 3), (3, 4), (3, 5), (3, 6), (4, 5) };
 
-	static IEnumerable<(int, int)> Column(int col) { return Enumerable.Range(0, 8).Select(r => (r, col)); }
-	static IEnumerable<(int, int)> Row(int row) { return Enumerable.Range(0, 7).Select(c => (row, c)); }
+	static IEnumerable<(int, int)> Column(int col) { return Enumerable.Range(0, GridsManage.rowNum).Select(r => (r, col)); }
+	static IEnumerable<(int, int)> Row(int row) { return Enumerable.Range(0, GridsManage.colNum).Select(c => (row, c)); }
 
 	// The potato slams its column: 2 cells up and down from the line's end, or the whole column.
 	[Fact]
@@ -84,7 +84,7 @@ public class SkillsAndToolsTests
 		using (var s = Level(LevelMapType.Yangcong, 2))
 		{
 			Link(s, LevelMapType.Yangcong, 1, Eight);
-			Expect(Eight, new[] { (2, 4), (2, 6), (3, 3), (3, 5), (3, 7), (4, 3), (4, 7), (5, 4), (5, 6), (6, 5) }.Where(c => c.Item2 < 7));
+			Expect(Eight, new[] { (2, 4), (2, 6), (3, 3), (3, 5), (3, 7), (4, 3), (4, 7), (5, 4), (5, 6), (6, 5) }.Where(c => c.Item2 < GridsManage.colNum));
 		}
 	}
 

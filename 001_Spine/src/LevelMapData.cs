@@ -14,8 +14,8 @@ public static class LevelMapData
 		int[,] map = CreateLevelMap(levelNum);
 		if (levelNum >= 1 && levelNum <= 8 && !CommonMethods.IsFrontEightTeachLevel())
 		{
-			for (int r = 0; r < 8; r++)
-				for (int c = 0; c < 7; c++)
+			for (int r = 0; r < GridsManage.rowNum; r++)
+				for (int c = 0; c < GridsManage.colNum; c++)
 					if (map[r, c] != (int)LevelMapType.Stone) map[r, c] = 100;
 		}
 		return map;
@@ -176,10 +176,10 @@ public static class LevelMapData
 
 	private static int[,] CreateMap(params string[] rows)
 	{
-		int[,] map = new int[8, 7];
-		for (int r = 0; r < 8; r++)
+		int[,] map = new int[GridsManage.rowNum, GridsManage.colNum];
+		for (int r = 0; r < GridsManage.rowNum; r++)
 		{
-			for (int c = 0; c < 7; c++)
+			for (int c = 0; c < GridsManage.colNum; c++)
 			{
 				char cell = rows[r][c];
 				if (cell == '#')

@@ -203,9 +203,9 @@ public static class LevelMapIce
 	private static Vector2[] CreateIcePos(params string[] rows)
 	{
 		List<Vector2> list = new List<Vector2>();
-		for (int r = 0; r < 8; r++)
+		for (int r = 0; r < GridsManage.rowNum; r++)
 		{
-			for (int c = 0; c < 7; c++)
+			for (int c = 0; c < GridsManage.colNum; c++)
 			{
 				if (rows[r][c] == 'I')
 				{

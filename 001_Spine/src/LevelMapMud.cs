@@ -159,16 +159,16 @@ public static class LevelMapMud
 				".M.M.M.",
 				".......");
 		default:
-			return new int[8, 7];
+			return new int[GridsManage.rowNum, GridsManage.colNum];
 		}
 	}
 
 	private static int[,] CreateMap(params string[] rows)
 	{
-		int[,] map = new int[8, 7];
-		for (int r = 0; r < 8; r++)
+		int[,] map = new int[GridsManage.rowNum, GridsManage.colNum];
+		for (int r = 0; r < GridsManage.rowNum; r++)
 		{
-			for (int c = 0; c < 7; c++)
+			for (int c = 0; c < GridsManage.colNum; c++)
 			{
 				if (rows[r][c] == 'M')
 				{

@@ -1274,7 +1274,7 @@ public class pcUpgradeMenu_new : MonoBehaviour
 					lastShowYfNum = nowYf + seltPcCurrYfNums;
 					// Capped at 999 for display, and the cap also feeds the bar fraction below.
 					// Example: level 2 with a running total of 30 and 12 stored shows 42.
-					lastShowYfNum = (lastShowYfNum > 999) ? 999 : lastShowYfNum;
+					lastShowYfNum = (lastShowYfNum > GameDate.YangFenMaxLimitNum) ? GameDate.YangFenMaxLimitNum : lastShowYfNum;
 					seltPcCurrYfNumsObj.GetComponent<numsDsp>().SetNumsArrFromHighToLow(lastShowYfNum);
 					
 					seltPcCurrYfNumsText.GetComponent<TextMesh>().text = GameDate.GetOnePcCurrYfNumsTextStr(lastShowYfNum);
