@@ -41,24 +41,9 @@ public class SpineAnimation : MonoBehaviour
 			_animation = GetComponent <SkeletonAnimation> ();
 		}
 		
-		// Each call replaces the pending Complete handler, and the handler removes itself once it
-		// has run.
-		if (_completeHandler != null) {
-			_animation.state.Complete -= _completeHandler;
-		}
-		Spine.AnimationState.CompleteDelegate handler = null;
-		handler = delegate(Spine.AnimationState state, int trackIndex, int loop) {
-			_animation.state.Complete -= handler;
-			if (_completeHandler == handler) {
-				_completeHandler = null;
-			}
-			if(CallBackisReset){
-				_animation.Reset();
-			}
+		OnNextComplete (CallBackisReset, delegate {
 			_animation.state.SetAnimation (0, callBackAnim, callBackAnimLoop);
-		};
-		_completeHandler = handler;
-		_animation.state.Complete += handler;
+		});
 
 		
 		if (isReset) {
@@ -73,6 +58,22 @@ public class SpineAnimation : MonoBehaviour
 			_animation = GetComponent <SkeletonAnimation> ();
 		}
 		
+		OnNextComplete (CallBackisReset, callbackAction);
+
+		
+		if (isReset) {
+			_animation.Reset ();
+		}
+		_animation.state.SetAnimation (0, anim, false);
+	}
+	
+	/// <summary>
+	/// Runs callback once, at the next completion, after resetting the skeleton when
+	/// CallBackisReset is set. Each call replaces the pending handler, and the handler removes
+	/// itself once it has run.
+	/// </summary>
+	void OnNextComplete (bool CallBackisReset, Action callback)
+	{
 		if (_completeHandler != null) {
 			_animation.state.Complete -= _completeHandler;
 		}
@@ -85,16 +86,10 @@ public class SpineAnimation : MonoBehaviour
 			if(CallBackisReset){
 				_animation.Reset();
 			}
-			callbackAction();
+			callback();
 		};
 		_completeHandler = handler;
 		_animation.state.Complete += handler;
-
-		
-		if (isReset) {
-			_animation.Reset ();
-		}
-		_animation.state.SetAnimation (0, anim, false);
 	}
 	
 	public void setLoop (bool loop)
