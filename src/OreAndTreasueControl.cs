@@ -181,16 +181,11 @@ public class OreAndTreasueControl : MonoBehaviour
 			// Writes the first stamp when none was saved yet; a saved one already holds this hour.
 			GameDate.SetLastUpdateKuangTime();
 		}
-		else if (IsNowTimeCanUpdateOreAndTreasure())
+		else if (IsNowTimeCanUpdateOreAndTreasure() || (GameDate.GetHasPassedBigLvNums() == 3 &&
+			!tutorialData.GetHasFinishOneTutorialSign(tutorialData.TutorialType.ToTapRandomOreBtnWhenPassBigLv3)))
 		{
 			ShowCurrHourOres(nowHour, false);
 			// Stamped only on a refresh, so the next four-hour window counts from this refresh.
-			GameDate.SetLastUpdateKuangTime();
-		}
-		else if (GameDate.GetHasPassedBigLvNums() == 3 &&
-			!tutorialData.GetHasFinishOneTutorialSign(tutorialData.TutorialType.ToTapRandomOreBtnWhenPassBigLv3))
-		{
-			ShowCurrHourOres(nowHour, false);
 			GameDate.SetLastUpdateKuangTime();
 		}
 
