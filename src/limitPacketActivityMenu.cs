@@ -364,9 +364,9 @@ public class limitPacketActivityMenu : MonoBehaviour {
 				int itemType=itemList[i].Type;
 				int itemId=itemList[i].Id;
 				int num=itemList[i].Num;
-				string icoSptName=GameDate.GetMailRewardIcoSptName(itemId,itemType);
 				if(i<rewardIcoLen)
 				{
+					string icoSptName=GameDate.GetMailRewardIcoSptName(itemId,itemType);
 					getRewardMenuObj.GetComponent<getRwardsMenu>().ShowIcoAndNums(i,icoSptName,num);
 				}
 				GameDate.AddAndStoreReward(itemId,num);

@@ -300,9 +300,9 @@ public class limitShopActivityMenu : MonoBehaviour {
 				int awardType =  awardsArr[i].Type;
 				int awardId = awardsArr[i].Id;
 				int awardNum = awardsArr[i].Num;
-				string itemIcoSptName = GameDate.GetMailRewardIcoSptName(awardId, awardType);
 
 				if (i < itemsShowArrLen) {
+					string itemIcoSptName = GameDate.GetMailRewardIcoSptName(awardId, awardType);
 					getRewardMenuObj.GetComponent<getRwardsMenu>().ShowIcoAndNums(i, itemIcoSptName, awardNum);
 				}
 

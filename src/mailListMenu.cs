@@ -668,22 +668,13 @@ public class mailListMenu : MonoBehaviour
 				getRewardMenuObj.GetComponent<getRwardsMenu>().ShowIcoAndNums(spawnIcoNum, theIcoSptName,tempNum);
 				
 				spawnIcoNum++;
-				
-				GameDate.AddAndStoreReward(tempId,tempNum);
-				
-				if(!isNeedUpdateGem && GameDate.CheckOneRewardIsGem(tempId))
-				{
-					isNeedUpdateGem = true;
-				}
 			}
-			else
+			
+			GameDate.AddAndStoreReward(theKey,TMailManager._Mails[tapMailId]._items[theKey].Num);
+			
+			if(!isNeedUpdateGem && GameDate.CheckOneRewardIsGem(theKey))
 			{
-				GameDate.AddAndStoreReward(theKey,TMailManager._Mails[tapMailId]._items[theKey].Num);
-				
-				if(!isNeedUpdateGem && GameDate.CheckOneRewardIsGem(theKey))
-				{
-					isNeedUpdateGem = true;
-				}
+				isNeedUpdateGem = true;
 			}
 		}
 		
