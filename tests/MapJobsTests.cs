@@ -138,37 +138,28 @@ public class MapJobsTests
 		Assert.NotEqual(before, GameDate.GetBigLvSceneObjLastAnchorOffsetY());
 	}
 
-	[Fact]
-	public void SignInClaimsTheDayRewardOnce()
-	{
-		using GameSession s = Launch();
-		s.Run("wait 2");
-		Tap(s, "StartBtnPress", "GetRewardButtonPress");
-		Assert.Equal(1, PlayerPrefs.GetInt("loginKeepDay_dx"));
-		Assert.Equal(2, GameDate.GetOnePcCurrYangFen(LevelMapType.Fanqie));
-		Until(s, () => GameDate.GetCurrentSceneIndex() == GameDate.SceneName.GameReady);
-		Tap(s, "CloseGameReadyBtnPress", "RegistBtnPress");
-		Assert.True(Shown("RewardDock"));
-		string cards = s.Run("screen");
-		Assert.Contains("dayCard1/hasGetSignObj: sprite (no art)", cards);
-		Assert.Contains("dayCard2/notReachedMaskObj: sprite (no art)", cards);
-		Tap(s, "GetRewardButtonPress");
-		Assert.Equal(2, GameDate.GetOnePcCurrYangFen(LevelMapType.Fanqie));
-	}
-
-	[Fact]
-	public void SignInUnderYearFirstDeviceDatesClaimsTheDayRewardOnce()
+	// Also under a device culture whose short dates put the year first.
+	[Theory]
+	[InlineData(null)]
+	[InlineData("zh-CN")]
+	public void SignInClaimsTheDayRewardOnce(string culture)
 	{
 		CultureInfo was = CultureInfo.CurrentCulture;
-		CultureInfo.CurrentCulture = new CultureInfo("zh-CN");
+		if (culture != null) CultureInfo.CurrentCulture = new CultureInfo(culture);
 		try
 		{
 			using GameSession s = Launch();
 			s.Run("wait 2");
 			Tap(s, "StartBtnPress", "GetRewardButtonPress");
+			Assert.Equal(1, PlayerPrefs.GetInt("loginKeepDay_dx"));
 			Assert.Equal(2, GameDate.GetOnePcCurrYangFen(LevelMapType.Fanqie));
 			Until(s, () => GameDate.GetCurrentSceneIndex() == GameDate.SceneName.GameReady);
-			Tap(s, "CloseGameReadyBtnPress", "RegistBtnPress", "GetRewardButtonPress");
+			Tap(s, "CloseGameReadyBtnPress", "RegistBtnPress");
+			Assert.True(Shown("RewardDock"));
+			string cards = s.Run("screen");
+			Assert.Contains("dayCard1/hasGetSignObj: sprite (no art)", cards);
+			Assert.Contains("dayCard2/notReachedMaskObj: sprite (no art)", cards);
+			Tap(s, "GetRewardButtonPress");
 			Assert.Equal(2, GameDate.GetOnePcCurrYangFen(LevelMapType.Fanqie));
 		}
 		finally

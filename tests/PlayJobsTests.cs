@@ -193,15 +193,30 @@ public class PlayJobsTests
 		Assert.Equal(moves - 1, FailureManage.Instance.RemainNum);
 	}
 
+	// Level 12 played with goal lines, the longest first, until it is won.
+	static GameSession WonLevel12()
+	{
+		GameSession s = Level(12, TeachForPlay.ComplateTeachEighth);
+		try
+		{
+			string[] goals = GameTargetDate.SeltLevelTargetToPlay.VTArr.Select(t => t.type.ToString().ToLower()).ToArray();
+			while (stepDock.Instance.stepNum > 0 && !TargetManage.Instance.isSuccess)
+				s.Run(goals.SelectMany(k => new[] { 5, 4, 3 }.Select(n => FindLine(s, n, k))).FirstOrDefault(d => d != null) ?? FindLine(s, 3), "wait 3");
+			return s;
+		}
+		catch
+		{
+			s.Dispose();
+			throw;
+		}
+	}
+
 	// A level won with goal lines shows the results board and is saved: passed, its medal,
 	// its best score, and the achievements' progress; the next-level button goes back to the map.
 	[Fact]
 	public void WinIsSaved()
 	{
-		using var s = Level(12, TeachForPlay.ComplateTeachEighth);
-		string[] goals = GameTargetDate.SeltLevelTargetToPlay.VTArr.Select(t => t.type.ToString().ToLower()).ToArray();
-		while (stepDock.Instance.stepNum > 0 && !TargetManage.Instance.isSuccess)
-			s.Run(goals.SelectMany(k => new[] { 5, 4, 3 }.Select(n => FindLine(s, n, k))).FirstOrDefault(d => d != null) ?? FindLine(s, 3), "wait 3");
+		using var s = WonLevel12();
 		s.Run("wait 40");
 		Assert.Contains("NextLevelButton", s.Run("screen"));
 		Assert.Equal(12, GameDate.GetHasPassedBigLvNums());
@@ -218,10 +233,7 @@ public class PlayJobsTests
 	[Fact]
 	public void WinIsSavedWhenNextIsTappedAtOnce()
 	{
-		using var s = Level(12, TeachForPlay.ComplateTeachEighth);
-		string[] goals = GameTargetDate.SeltLevelTargetToPlay.VTArr.Select(t => t.type.ToString().ToLower()).ToArray();
-		while (stepDock.Instance.stepNum > 0 && !TargetManage.Instance.isSuccess)
-			s.Run(goals.SelectMany(k => new[] { 5, 4, 3 }.Select(n => FindLine(s, n, k))).FirstOrDefault(d => d != null) ?? FindLine(s, 3), "wait 3");
+		using var s = WonLevel12();
 		s.Run("wait 5");
 		Until(s, () => Shown("NextLevelButton"));
 		int score = ScoreManage.Instance.NowScore;
