@@ -78,8 +78,8 @@ public class LoseBoard : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Undoes FailureManage.GameOver: the moves are added as a revive and the board, touches and
-	/// tools come back.
+	/// Undoes FailureManage.GameOver: the moves are added as a revive and the board, touches,
+	/// tools and the night torch hint come back.
 	/// </summary>
 	private void Relive()
 	{
@@ -87,6 +87,7 @@ public class LoseBoard : MonoBehaviour
 		SpriteManage.Instance.StartTouch();
 		SpriteManage.Instance.UnLock();
 		ToolsManage.Instance.EnableToolsButton();
+		NightManage.Instance.StartFireTip();
 		Destroy(gameObject);
 	}
 

@@ -197,9 +197,9 @@ public class NightManage : gribMap
     {
         if (gameObject.activeSelf)
         {
+            CancelInvoke();
             if (isMove == true)
             {
-                CancelInvoke();
                 // DOKill does not fire OnComplete by default, so EndFireTip is called directly.
                 moveObj.transform.DOKill();
                 EndFireTip();

@@ -181,7 +181,8 @@ public class PlayJobsTests
 	}
 
 	// Night levels: after the torch's opening sweep, a touch anywhere on the board reaches the
-	// night layer and lights it, and a line drawn there clears.
+	// night layer and lights it, and a line drawn there clears. Out of moves, the torch's hint
+	// stops under the lose board, and a revive brings it back.
 	[Fact]
 	public void ATouchLightsTheNightBoard()
 	{
@@ -191,6 +192,14 @@ public class PlayJobsTests
 		int moves = FailureManage.Instance.RemainNum;
 		s.Run(FindLine(s, 3), "wait 3");
 		Assert.Equal(moves - 1, FailureManage.Instance.RemainNum);
+		while (stepDock.Instance.stepNum > 0) s.Run("touch 400 600", FindLine(s, 3), "wait 3");
+		for (int i = 0; i < 7; i++)
+		{
+			s.Run("wait 2");
+			Assert.False(EffectManage.Instance.firebrandEffect.activeSelf);
+		}
+		s.Run("tap stepAddButton", "wait 3");
+		Assert.True(EffectManage.Instance.firebrandEffect.activeSelf);
 	}
 
 	// Level 12 played with goal lines, the longest first, until it is won.
